@@ -1,0 +1,412 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+using SimpleJSON;
+using XUPorterJSON;
+
+public partial class RaidBossSetting
+{
+	public const string BASE_URL = "https://game-server.example/API/";
+	private const string MAIN_SERVER_URL = "https://game-server.example/API/base_api/";
+	private const string RAIDBOSS_SERVER_URL = "https://game-server.example/API/raidboss_api/";
+	private const string RAIDBOSS_RANKING_SERVER_URL = "https://game-server.example/API/raidboss_ranking_api/";
+	private const string PRIZE_SERVER_URL = "https://game-server.example/API/prize_api/";
+	private const string PRIZE2_SERVER_URL = "https://game-server.example/API/prize2_api/";
+	private const string ADD_PLAYER_PARTY_RECORD_URL = "https://game-server.example/API/check_player_party_params_api/";
+
+	/// <summary>
+	/// Null until something subscribes, so it should be invoked with ?.Invoke().
+	/// </summary>
+	public static Action ServerErrorAction;
+
+	/// <summary>
+	/// These query sets are declared without initializers, so each one stays null until it is
+	/// assigned.
+	/// </summary>
+	private static APIHelper.EncQuerySet MAIN_SERVER_LOGIN;
+	private static APIHelper.EncQuerySet GET_AND_UPDATE_RAIDBOSSES_STATUS;
+	private static APIHelper.EncQuerySet ATTACK_RAIDBOSS;
+	private static APIHelper.EncQuerySet CALL_FOR_REINFORCEMENTS;
+	private static APIHelper.EncQuerySet GET_CURRENT_RANK;
+	private static APIHelper.EncQuerySet GET_RANKING_LIST;
+	private static APIHelper.EncQuerySet STAMINA_RESTORE;
+	private static APIHelper.EncQuerySet GET_PRIZE_LIST;
+	private static APIHelper.EncQuerySet GET_PRIZE;
+	private static APIHelper.EncQuerySet USE_STAMINA;
+	private static APIHelper.EncQuerySet ADD_RANKING_POINT;
+	private static APIHelper.EncQuerySet GET_OLD_RANK;
+	private static APIHelper.EncQuerySet MATCHLESS_ATTACK_RAIDBOSS;
+	private static APIHelper.EncQuerySet CUSTOM_MATCHLESS_ATTACK_RAIDBOSS;
+	private static APIHelper.EncQuerySet ADD_PLAYER_PARTY_RECORD;
+	private static APIHelper.EncQuerySet GET_PRIZE2_LIST;
+	private static APIHelper.EncQuerySet GET_PRIZE2;
+
+
+	public static int playerId;
+	public static int campaignStartTime;
+	public static int campaignEndTime;
+	public static int stamina;
+	public static int staminaRestoreRestTime;
+
+	/// <summary>
+	/// Stays null until a boss is assigned, so reading it first needs a null check.
+	/// </summary>
+	public static RaidBoss.RaidBossInformationBase raidBossInformation = null;
+	public static List<RaidBoss.RaidBossInformationBase> requestBossInformation = new List<RaidBoss.RaidBossInformationBase>();
+	public static RaidBoss.RankingDataBase selfRankingData = null;
+	/// <summary>
+	/// Both ranking fields stay null until they are set, and the array can also be empty after
+	/// that.
+	/// </summary>
+	public static RaidBoss.RankingDataBase[] rankingData = null;
+
+	/// <summary>
+	/// Zero means no campaign id has been set yet.
+	/// </summary>
+	public static int currentCampaignId = 0;
+	/// <summary>
+	/// Starts at 0.
+	/// </summary>
+	public static int reinforceDeflateCount = 0;
+
+	/// <summary>
+	/// Both notice flags start false.
+	/// </summary>
+	public static bool noCheckNoticeSelfBoss = false;
+	public static bool noCheckNoticeRequest = false;
+
+	/// <summary>
+	/// Keys are user ids as strings, and 2107 to 2109 also appear as values in airFriends. Each
+	/// entry maps an id to a URL.
+	/// </summary>
+	public static Dictionary<string, string> PayCharaList = new Dictionary<string, string>() {
+		{ "2107", "https://shop.example/"},
+		{ "2108", "https://shop.example/" },
+		{ "2109", "https://shop.example/" },
+	};
+	/// <summary>
+	/// Outer key is a tier from 0 to 3, inner key is a summon id, and the value is the price for
+	/// that summon at that tier. For example summonPrice[3][2] is 12 and summonPrice[0][13] is 1.
+	/// An id missing from a tier makes an indexer lookup throw KeyNotFoundException, so a new
+	/// summon needs an entry in all four tiers.
+	/// </summary>
+	public static Dictionary<int, Dictionary<int, int>> summonPrice = new Dictionary<int, Dictionary<int, int>> {
+		{ 0, new Dictionary<int, int>(){
+			{2, 3 }, // 妖狐ガチャ
+			{4, 2 }, // 精霊ガチャ
+			{7, 2 }, // 畜生ガチャ
+			{10, 2 }, // ブランドガチャ
+			{13, 1 }, // 白澤ガチャ
+			{16, 3 }, // 人エレメントガチャ
+			{19, 2 }, // 刀自ガチャ
+			{22, 2 }, // 精密機械ガチャ 
+		}},
+		{ 1, new Dictionary<int, int>(){
+			{2, 6 }, // 妖狐ガチャ
+			{4, 5 }, // 精霊ガチャ
+			{7, 4 }, // 畜生ガチャ
+			{10, 4 }, // ブランドガチャ
+			{13, 4 }, // 白澤ガチャ
+			{16, 6 }, // 人エレメントガチャ
+			{19, 5 }, // 刀自ガチャ 
+			{22, 4 }, // 精密機械ガチャ
+		}},
+		{ 2, new Dictionary<int, int>(){
+			{2, 9 }, // 妖狐ガチャ
+			{4, 8 }, // 精霊ガチャ
+			{7, 7 }, // 畜生ガチャ
+			{10, 8 }, // ブランドガチャ
+			{13, 8 }, // 白澤ガチャ
+			{16, 9 }, // 人エレメントガチャ
+			{19, 9 }, // 刀自ガチャ 
+			{22, 8 }, // 精密機械ガチャ
+		}},
+		{ 3, new Dictionary<int, int>(){
+			{2, 12 }, // 妖狐ガチャ
+			{4, 11 }, // 精霊ガチャ
+			{7, 10 }, // 畜生ガチャ
+			{10, 12 }, // ブランドガチャ
+			{13, 12 }, // 白澤ガチャ
+			{16, 12 }, // 人エレメントガチャ
+			{19, 12 }, // 刀自ガチャ
+			{22, 11 }, // 精密機械ガチャ
+		}},
+	};
+
+	/// <summary>
+	/// Same tier and summon keys as summonPrice. Tiers 0 to 2 hold 0 for every summon, and only
+	/// tier 3 holds non-zero values, such as 30471 for summon 2.
+	/// </summary>
+	public static Dictionary<int, Dictionary<int, int>> summonEffective = new Dictionary<int, Dictionary<int, int>> {
+		{ 0, new Dictionary<int, int>(){
+			{2, 0 }, // 妖狐ガチャ
+			{4, 0 }, // 精霊ガチャ
+			{7, 0 }, // 畜生ガチャ
+			{10, 0 }, // ブランドガチャ
+			{13, 0 }, // 白澤ガチャ
+			{16, 0 }, // 人エレメントガチャ
+			{19, 0 }, // 刀自ガチャ
+			{22, 0 }, // 精密機械ガチャ 
+		}},
+		{ 1, new Dictionary<int, int>(){
+			{2, 0 }, // 妖狐ガチャ
+			{4, 0 }, // 精霊ガチャ
+			{7, 0 }, // 畜生ガチャ
+			{10, 0 }, // ブランドガチャ
+			{13, 0 }, // 白澤ガチャ
+			{16, 0 }, // 人エレメントガチャ
+			{19, 0 }, // 刀自ガチャ 
+			{22, 0 }, // 精密機械ガチャ
+		}},
+		{ 2, new Dictionary<int, int>(){
+			{2, 0 }, // 妖狐ガチャ
+			{4, 0 }, // 精霊ガチャ
+			{7, 0 }, // 畜生ガチャ
+			{10, 0 }, // ブランドガチャ
+			{13, 0 }, // 白澤ガチャ
+			{16, 0 }, // 人エレメントガチャ
+			{19, 0 }, // 刀自ガチャ 
+			{22, 0 }, // 精密機械ガチャ
+		}},
+		{ 3, new Dictionary<int, int>(){
+			{2, 30471 }, // 妖狐ガチャ
+			{4, 30472 }, // 精霊ガチャ
+			{7, 30473 }, // 畜生ガチャ
+			{10, 30474 }, // ブランドガチャ
+			{13, 30475 }, // 白澤ガチャ
+			{16, 30476 }, // 人エレメントガチャ
+			{19, 30477 }, // 刀自ガチャ
+			{22, 30553 }, // 精密機械ガチャ
+		}},
+	};
+
+	/// <summary>
+	/// Same shape as summonPrice, with tiers 0 to 3 and the same eight summon ids. Prices rise with
+	/// the tier, for example summon 2 costs 4, 8, 12 and then 16.
+	/// </summary>
+	public static Dictionary<int, Dictionary<int, int>> itemPrice = new Dictionary<int, Dictionary<int, int>> {
+		{ 0, new Dictionary<int, int>(){
+			{2, 4 }, // 妖狐ガチャ
+			{4, 4 }, // 精霊ガチャ
+			{7, 4 }, // 畜生ガチャ
+			{10, 4 }, // ブランドガチャ
+			{13, 4 }, // 白澤ガチャ
+			{16, 4 }, // 人エレメントガチャ
+			{19, 4 }, // 刀自ガチャ 
+			{22, 4 }, // 精密機械ガチャ 
+		}},
+		{ 1, new Dictionary<int, int>(){
+			{2, 8 }, // 妖狐ガチャ
+			{4, 7 }, // 精霊ガチャ
+			{7, 7 }, // 畜生ガチャ
+			{10, 7 }, // ブランドガチャ
+			{13, 7 }, // 白澤ガチャ
+			{16, 8 }, // 人エレメントガチャ
+			{19, 8 }, // 刀自ガチャ 
+			{22, 8 }, // 精密機械ガチャ 
+		}},
+		{ 2, new Dictionary<int, int>(){
+			{2, 12 }, // 妖狐ガチャ
+			{4, 11 }, // 精霊ガチャ
+			{7, 11 }, // 畜生ガチャ
+			{10, 11 }, // ブランドガチャ
+			{13, 11 }, // 白澤ガチャ
+			{16, 12 }, // 人エレメントガチャ
+			{19, 12 }, // 刀自ガチャ 
+			{22, 12 }, // 精密機械ガチャ 
+		}},
+		{ 3, new Dictionary<int, int>(){
+			{2, 16 }, // 妖狐ガチャ
+			{4, 15 }, // 精霊ガチャ
+			{7, 15 }, // 畜生ガチャ
+			{10, 15 }, // ブランドガチャ
+			{13, 16 }, // 白澤ガチャ
+			{16, 16 }, // 人エレメントガチャ
+			{19, 16 }, // 刀自ガチャ
+			{22, 16 }, // 精密機械ガチャ
+		}},
+	};
+
+	/// <summary>
+	/// All four tiers exist but every inner map is empty, so an indexer lookup such as
+	/// itemEffective[1][2] throws. TryGetValue returns false instead.
+	/// </summary>
+	public static Dictionary<int, Dictionary<int, int>> itemEffective = new Dictionary<int, Dictionary<int, int>> {
+		{ 0, new Dictionary<int, int>() },
+		{ 1, new Dictionary<int, int>(){
+		} },
+		{ 2, new Dictionary<int, int>(){
+		} },
+		{ 3, new Dictionary<int, int>(){
+		} },
+	};
+
+	// 女神ガチャ
+	public static Dictionary<int, int> oniMusouPrice = new Dictionary<int, int>() {
+		{ 1, 16},
+		{ 2, 45},
+		{ 3, 50}
+	};
+
+	/// <summary>
+	/// Keyed by the same levels 1 to 3 as oniMusouPrice, and each level allows 3 bosses.
+	/// </summary>
+	public static Dictionary<int, int> oniMusouBossCount = new Dictionary<int, int>() {
+		{ 1, 3},
+		{ 2, 3},
+		{ 3, 3}
+	}; // パーティの人数分なので上限数+1までが可能
+
+	/// <summary>
+	/// For each level, the maximum damage amount that can be taken. The existing comment relates
+	/// this to 3 times the limit, but the stored values are 3, 12 and 15, so they do not all follow
+	/// that product.
+	/// </summary>
+	public static Dictionary<int, int> oniMusouDamageCount = new Dictionary<int, int>() {
+		{ 1, 3},
+		{ 2, 12},
+		{ 3, 15 }
+	}; // 3*上限数で所得可能なダメージ量の最大
+
+	// 名前, ユーザーID
+	public static Dictionary<string, string> airFriends = new Dictionary<string, string>() {
+		{ "アマテラス", "2106" },
+		{ "スサノオ", "2107" },
+		{ "ツクヨミ", "2108" },
+		{ "オオクニヌシ", "2109" },
+		{ "サラスヴァティ", "2110" },
+		{ "花咲 まいか", "2181" },
+		{ "琴吹 麻里菜", "2183" },
+		{ "水瀬 実月", "2187" }
+	};
+
+	public static Dictionary<int, int> airRequestBossLevelRange = new Dictionary<int, int>() {
+		{ 2106, 20 },
+		{ 2107, 20 },
+		{ 2108, 20 },
+		{ 2109, 20 },
+		{ 2110, 8 },
+		{ 2181, 20 },
+		{ 2183, 20 },
+		{ 2187, 20 }
+	};
+
+	//ボスの最大HPデータ
+	private static Dictionary<int, string> bossMaxHpData = new Dictionary<int, string>() {
+		{ 1, ""},//※１
+		{ 2, "4000000"},
+		{ 3, "300000000"},
+		{ 4, "300000000"},
+		{ 5, "12000000"},
+		{ 6, "14000000"},
+		{ 7, "20000000"},
+		{ 8, "30000000"},
+		{ 9, "26000000"},
+		{ 10, "800000000"},
+		{ 11, "1000000000"},
+		{ 12, "100000000"},
+		{ 13, "26000000000"},
+		{ 14, "120000000"},
+		{ 15, "120000000"},
+		{ 16, "4800000000"},
+		{ 17, "200000000"},
+		{ 18, "200000000"},
+		{ 19, "155000000"},
+		{ 20, "500000000"},
+		{ 21, "520000000"},
+		{ 22, "56000000000"},
+		{ 23, "620000000"},
+		{ 24, "90000000"},
+		{ 25, "3000000000"},
+		{ 26, "130000000"},
+		{ 27, "8000000000"},
+		{ 28, "33000000000"},
+		{ 29, "100000000000"},
+		{ 30, "250000000"},
+		{ 31, "300000000"},
+		{ 32, ""},//※２
+		{ 33, "640000000000"},
+		{ 34, "720000000"},
+		{ 35, "100000000000"},
+		{ 36, "80000000000"},
+		{ 37, "120000000000"},
+		{ 38, "150000000"},
+		{ 39, "1900000000"},
+		{ 40, "56000000000"},
+		{ 41, "70000000000"},
+		{ 42, "8800000000"},
+		{ 43, "8800000000"},
+		{ 44, "9400000000"},
+		{ 45, "9600000000"},
+		{ 46, "110000000000"},
+		{ 47, "90000000000"},
+		{ 48, "86000000000"},
+		{ 49, "440000000"},
+		{ 50, "10000000000"},
+		{ 51, "520000000000"},
+		{ 52, "620000000" },
+		{ 53, "70000000000"}, // 53 神威呑之吼汰魏鼈
+		{ 54, "740000000"},
+		{ 55, "94000000000"},
+		{ 56, "210000000000"},
+		{ 57, "140000000000"},
+		{ 58, "1900000000" },
+		{ 59, "3500000000"},
+		{ 60, "98000000000"},
+		{ 61, "11400000000"},
+		{ 62, "108000000000"},
+		{ 63, "3100000000"},
+		{ 64, "140000000000"},
+		{ 65, "60000000000"},
+		{ 66, "1800000000"},
+		{ 67, "1300000000000"}, // 67 最終日 七神将
+		{ 68, "156000000000"},
+		{ 69, "120000000000"},
+		{ 70, "150000000000"},
+		{ 71, "170000000000"},
+		{ 72, "50000000000"},
+		{ 73, "2100000000000"}, // 73 最終日 嶽神
+		{ 74, "m----------+170000000000"},
+		{ 75, "m310000000000+-----------"},
+		{ 76, "230000000000"}, // 最終日 布留の神剣
+		{ 77, "670000000"}, // 白澤 2023-09-28 ※３
+		{ 78, "630000000"}, // 白澤2023-09-28 ※１
+		{ 79, "710000000"}, // 白澤2023-09-28 ※２
+		{ 80, "m--------+180000000000"}, // 3周年CS 突然の太陽神
+		{ 81, "110000000000"}, // 3周年CS 大国創世賛歌
+		{ 82, "530000000"}, // ゴト 鬼王
+		{ 83, "530000000"}, // ゴト 鬼女
+		{ 84, "530000000"}, // ゴト 童子
+		{ 85, "700000000"}, // ゴト 中級鬼
+		{ 86, "1400000000"}, // ゴト 上級鬼
+		{ 87, "9800000000"}, // ゴト 叢雲
+		{ 88, "22000000000"}, // ゴト 魍之神
+		{ 89, "80000000000"}, // ゴト 山の民
+		{ 90, "90000000000"}, // ゴト 白雪姫
+		{ 91, "110000000000"}, // ゴト 伊吹丸
+		{ 92, "110000000000"}, // ゴト 術
+		{ 93, "190000000000"}, // ゴト 鬼神
+	};
+
+	//NGワード
+	public static string[] NGWords = {
+		"死ね",
+		"殺す",
+		"バカ",
+		"馬鹿",
+		"すかぽん",
+	};
+
+	/// <summary>
+	/// These callback fields start null, so invoking one directly before it is set throws
+	/// NullReferenceException. The null-conditional form, callbackAction?.Invoke(), avoids that.
+	/// </summary>
+	private static Action callbackAction;
+	private static Action<string> stringCallback1;
+	private static Action<string> stringCallback2;
+	private static Action<string> stringCallback3;
+	private static Action<string> stringCallback4;
+	private static Action<string> stringCallback5;
+	private static Action<string> stringCallback6;
+	private static Action<string> stringCallback7;
+}
