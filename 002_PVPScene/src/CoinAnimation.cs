@@ -1,6 +1,6 @@
 using UnityEngine;
 using ScottGarland;
-using net.talvira.cs.game.IndependentModules.Easing;
+using static net.talvira.cs.game.IndependentModules.Easing;
 
 /// <summary>
 /// One harvested coin: waits, pops up to a random point, then flies to the gold counter and credits

@@ -239,15 +239,15 @@ public class EnemyController {
 		}
 		
 		AnimUtils.AddTweenTask(tag:"deathAnimation", 
-								func:Easing.QuadraticIn,
+								easingFunc:Easing.QuadraticIn,
 								startTime:Time.time,
 								duration:0.5f,
-								from:1f,
-								to:0f,
-								updateTask:(r)=>{
+								startValue:1f,
+								endValue:0f,
+								runningAction:(r)=>{
 									enemyImageObject.GetComponent<UITexture>().alpha = r;
 								},
-								finishTask:()=>{
+								finishAction:()=>{
 									waitingNextEnemy = true;
 								});			
 	}
@@ -268,51 +268,51 @@ public class EnemyController {
 			return;
 		}
 		AnimUtils.AddTweenTask(tag:"frameInAnimation", 
-								func:Easing.Linear,
+								easingFunc:Easing.Linear,
 								startTime:Time.time,
 								duration:0.5f,
-								from:1f,
-								to:0f,
-								updateTask:(r)=>{
+								startValue:1f,
+								endValue:0f,
+								runningAction:(r)=>{
 								},
-								finishTask:()=>{
+								finishAction:()=>{
 		
 									AnimUtils.AddTweenTask(tag:"frameInJump", 
-															func:Easing.QuinticJump,
+															easingFunc:Easing.QuinticJump,
 															startTime:Time.time,
 															duration:0.6f,
-															from:0f,
-															to:200,
-															updateTask:(r)=>{
+															startValue:0f,
+															endValue:200,
+															runningAction:(r)=>{
 																enemyImageObject.transform.localPosition = new Vector3(enemyImageObject.transform.localPosition.x,enemyBasePosition.y + r,0);
 															},
-															finishTask:()=>{
+															finishAction:()=>{
 															});
 								});
 	
 	
 		AnimUtils.AddTweenTask(tag:"frameInAnimation", 
-								func:Easing.Linear,
+								easingFunc:Easing.Linear,
 								startTime:Time.time,
 								duration:0.6f,
-								from:400f,
-								to:0f,
-								updateTask:(r)=>{
+								startValue:400f,
+								endValue:0f,
+								runningAction:(r)=>{
 									enemyImageObject.transform.localPosition = new Vector3(enemyBasePosition.x + r,enemyImageObject.transform.localPosition.y,0);
 								},
-								finishTask:()=>{
+								finishAction:()=>{
 								});
 		
 
 		AnimUtils.AddTweenTask(tag:"frameInAnimation", 
-								func:Easing.Linear,
+								easingFunc:Easing.Linear,
 								startTime:Time.time,
 								duration:0.2f,
-								from:1f,
-								to:0f,
-								updateTask:(r)=>{
+								startValue:1f,
+								endValue:0f,
+								runningAction:(r)=>{
 								},
-								finishTask:()=>{
+								finishAction:()=>{
 									status = EnemyStatus.Normal;
 									noMoreAttack = false;
 								});
@@ -323,96 +323,96 @@ public class EnemyController {
 	public static void SetFrameInAnimation_Boss(){
 		
 		AnimUtils.AddTweenTask(tag:"frameInAnimation", 
-								func:Easing.Linear,
+								easingFunc:Easing.Linear,
 								startTime:Time.time,
 								duration:1.0f,
-								from:1f,
-								to:0f,
-								updateTask:(r)=>{
+								startValue:1f,
+								endValue:0f,
+								runningAction:(r)=>{
 								},
-								finishTask:()=>{
+								finishAction:()=>{
 								});
 		
 		AnimUtils.AddTweenTask(tag:"frameInAnimation", 
-								func:Easing.Linear,
+								easingFunc:Easing.Linear,
 								startTime:Time.time,
 								duration:0.3f,
-								from:400f,
-								to:300f,
-								updateTask:(r)=>{
+								startValue:400f,
+								endValue:300f,
+								runningAction:(r)=>{
 									enemyImageObject.transform.localPosition = new Vector3(enemyBasePosition.x + r,enemyImageObject.transform.localPosition.y,0);
 								},
-								finishTask:()=>{
+								finishAction:()=>{
 								});
 		
 		AnimUtils.AddTweenTask(tag:"frameInAnimation", 
-								func:Easing.Linear,
+								easingFunc:Easing.Linear,
 								startTime:Time.time,
 								duration:0.5f,
-								from:1f,
-								to:0f,
-								updateTask:(r)=>{
+								startValue:1f,
+								endValue:0f,
+								runningAction:(r)=>{
 								},
-								finishTask:()=>{
+								finishAction:()=>{
 								});
 		
 		
 		AnimUtils.AddTweenTask(tag:"frameInAnimation", 
-								func:Easing.Linear,
+								easingFunc:Easing.Linear,
 								startTime:Time.time,
 								duration:0.3f,
-								from:300f,
-								to:200f,
-								updateTask:(r)=>{
+								startValue:300f,
+								endValue:200f,
+								runningAction:(r)=>{
 									enemyImageObject.transform.localPosition = new Vector3(enemyBasePosition.x + r,enemyImageObject.transform.localPosition.y,0);
 								},
-								finishTask:()=>{
+								finishAction:()=>{
 								});
 		
 		AnimUtils.AddTweenTask(tag:"frameInAnimation", 
-								func:Easing.Linear,
+								easingFunc:Easing.Linear,
 								startTime:Time.time,
 								duration:0.5f,
-								from:1f,
-								to:0f,
-								updateTask:(r)=>{
+								startValue:1f,
+								endValue:0f,
+								runningAction:(r)=>{
 								},
-								finishTask:()=>{
+								finishAction:()=>{
 								});
 		
 		AnimUtils.AddTweenTask(tag:"frameInAnimation", 
-								func:Easing.Linear,
+								easingFunc:Easing.Linear,
 								startTime:Time.time,
 								duration:0.3f,
-								from:200f,
-								to:100f,
-								updateTask:(r)=>{
+								startValue:200f,
+								endValue:100f,
+								runningAction:(r)=>{
 									enemyImageObject.transform.localPosition = new Vector3(enemyBasePosition.x + r,enemyImageObject.transform.localPosition.y,0);
 								},
-								finishTask:()=>{
+								finishAction:()=>{
 								});
 		
 		AnimUtils.AddTweenTask(tag:"frameInAnimation", 
-								func:Easing.Linear,
+								easingFunc:Easing.Linear,
 								startTime:Time.time,
 								duration:0.5f,
-								from:1f,
-								to:0f,
-								updateTask:(r)=>{
+								startValue:1f,
+								endValue:0f,
+								runningAction:(r)=>{
 								},
-								finishTask:()=>{
+								finishAction:()=>{
 								});
 		
 		AnimUtils.AddTweenTask(tag:"frameInAnimation", 
-								func:Easing.Linear,
+								easingFunc:Easing.Linear,
 								startTime:Time.time,
 								duration:0.3f,
-								from:100f,
-								to:0f,
-								updateTask:(r)=>{
+								startValue:100f,
+								endValue:0f,
+								runningAction:(r)=>{
 									enemyImageObject.transform.localPosition = new Vector3(enemyBasePosition.x + r,enemyImageObject.transform.localPosition.y,0);
 								},
-								finishTask:()=>{
+								finishAction:()=>{
 										if(UserData.GetGameClearCount() == 1 && UserData.GetPlayingStageId() != 31){
 											noMoreAttack = false;
 											status = EnemyStatus.Normal;
@@ -432,15 +432,15 @@ public class EnemyController {
 		TopScene.TopScript.tutorialEnable = false;
 		waitingStageClear = true;
 		AnimUtils.AddTweenTask(tag:"deathAnimation", 
-								func:Easing.QuadraticIn,
+								easingFunc:Easing.QuadraticIn,
 								startTime:Time.time,
 								duration:0.5f,
-								from:1f,
-								to:0f,
-								updateTask:(r)=>{
+								startValue:1f,
+								endValue:0f,
+								runningAction:(r)=>{
 									enemyImageObject.GetComponent<UITexture>().alpha = r;
 								},
-								finishTask:()=>{
+								finishAction:()=>{
 								});
 	}
 	

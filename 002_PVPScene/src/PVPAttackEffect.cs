@@ -2,7 +2,6 @@ using UnityEngine;
 
 using LS = com.dornetro.unityLibraries.LS;
 using Control = com.dornetro.unityLibraries.LS.Control;
-using Sound = com.dornetro.unityLibraries.LS.Control.Audio;
 
 public class PVPAttackEffect : MonoBehaviour {
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using MiniJSON;
 using ScottGarland;
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 
 public class PVPSetting
 {

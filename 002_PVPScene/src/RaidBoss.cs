@@ -2,8 +2,8 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using ScottGarland;
-using GirlSetting;
-using com.dornetro.unityLibraries.LS;
+using static GirlSetting;
+using static com.dornetro.unityLibraries.LS;
 
 public class RaidBoss {
     private static int ServerCheckTime = 0;

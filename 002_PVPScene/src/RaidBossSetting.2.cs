@@ -3,11 +3,11 @@ using System.Linq;
 using System.Collections.Generic;
 using System;
 using com.dornetro.unityLibraries.TwitterAPI;
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 using System.Threading;
 using com.dornetro.unityLibraries.ScriptRunner;
 using ScottGarland;
-using RaidBoss;
+using static RaidBoss;
 
 public partial class RaidBossSetting
 {

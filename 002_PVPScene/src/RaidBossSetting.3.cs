@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using MiniJSON;
 using System.Threading;
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 
 public partial class RaidBossSetting {
 	public enum BossType {Dragon, Slime}

@@ -19,30 +19,26 @@ public partial class RaidBossSetting
 	/// </summary>
 	public static Action ServerErrorAction;
 
-	/// <summary>
-	/// These query sets are declared without initializers, so each one stays null until it is
-	/// assigned.
-	/// </summary>
-	private static APIHelper.EncQuerySet MAIN_SERVER_LOGIN;
-	private static APIHelper.EncQuerySet GET_AND_UPDATE_RAIDBOSSES_STATUS;
-	private static APIHelper.EncQuerySet ATTACK_RAIDBOSS;
-	private static APIHelper.EncQuerySet CALL_FOR_REINFORCEMENTS;
-	private static APIHelper.EncQuerySet GET_CURRENT_RANK;
-	private static APIHelper.EncQuerySet GET_RANKING_LIST;
-	private static APIHelper.EncQuerySet STAMINA_RESTORE;
-	private static APIHelper.EncQuerySet GET_PRIZE_LIST;
-	private static APIHelper.EncQuerySet GET_PRIZE;
-	private static APIHelper.EncQuerySet USE_STAMINA;
-	private static APIHelper.EncQuerySet ADD_RANKING_POINT;
-	private static APIHelper.EncQuerySet GET_OLD_RANK;
-	private static APIHelper.EncQuerySet MATCHLESS_ATTACK_RAIDBOSS;
-	private static APIHelper.EncQuerySet CUSTOM_MATCHLESS_ATTACK_RAIDBOSS;
-	private static APIHelper.EncQuerySet ADD_PLAYER_PARTY_RECORD;
-	private static APIHelper.EncQuerySet GET_PRIZE2_LIST;
-	private static APIHelper.EncQuerySet GET_PRIZE2;
+	private static APIHelper.EncQuerySet MAIN_SERVER_LOGIN = new APIHelper.EncQuerySet (MAIN_SERVER_URL, "1B01", "4C01", "9D01");
+	private static APIHelper.EncQuerySet GET_AND_UPDATE_RAIDBOSSES_STATUS = new APIHelper.EncQuerySet (RAIDBOSS_SERVER_URL, "1B02", "4C02", "9D02");
+	private static APIHelper.EncQuerySet ATTACK_RAIDBOSS = new APIHelper.EncQuerySet (RAIDBOSS_SERVER_URL, "1B03", "4C03", "9D03");
+	private static APIHelper.EncQuerySet CALL_FOR_REINFORCEMENTS = new APIHelper.EncQuerySet (RAIDBOSS_SERVER_URL, "1B04", "4C04", "9D04");
+	private static APIHelper.EncQuerySet GET_CURRENT_RANK = new APIHelper.EncQuerySet (RAIDBOSS_RANKING_SERVER_URL, "1B05", "4C05", "9D05");
+	private static APIHelper.EncQuerySet GET_RANKING_LIST = new APIHelper.EncQuerySet (RAIDBOSS_RANKING_SERVER_URL, "1B06", "4C06", "9D06");
+	private static APIHelper.EncQuerySet STAMINA_RESTORE = new APIHelper.EncQuerySet (RAIDBOSS_SERVER_URL, "1B07", "4C07", "9D07");
+	private static APIHelper.EncQuerySet GET_PRIZE_LIST = new APIHelper.EncQuerySet (PRIZE_SERVER_URL, "1B08", "4C08", "9D08");
+	private static APIHelper.EncQuerySet GET_PRIZE = new APIHelper.EncQuerySet (PRIZE_SERVER_URL, "1B09", "4C09", "9D09");
+	private static APIHelper.EncQuerySet USE_STAMINA = new APIHelper.EncQuerySet (RAIDBOSS_SERVER_URL, "1B0A", "4C0A", "9D0A");
+	private static APIHelper.EncQuerySet ADD_RANKING_POINT = new APIHelper.EncQuerySet (RAIDBOSS_RANKING_SERVER_URL, "1B0B", "4C0B", "9D0B");
+	private static APIHelper.EncQuerySet GET_OLD_RANK = new APIHelper.EncQuerySet (RAIDBOSS_RANKING_SERVER_URL, "1B0C", "4C0C", "9D0C");
+	private static APIHelper.EncQuerySet MATCHLESS_ATTACK_RAIDBOSS = new APIHelper.EncQuerySet (RAIDBOSS_SERVER_URL, "1B0D", "4C0D", "9D0D");
+	private static APIHelper.EncQuerySet CUSTOM_MATCHLESS_ATTACK_RAIDBOSS = new APIHelper.EncQuerySet (RAIDBOSS_SERVER_URL, "1B0E", "4C0E", "9D0E");
+	private static APIHelper.EncQuerySet ADD_PLAYER_PARTY_RECORD = new APIHelper.EncQuerySet (ADD_PLAYER_PARTY_RECORD_URL, "1B0F", "4C0F", "9D0F");
+	private static APIHelper.EncQuerySet GET_PRIZE2_LIST = new APIHelper.EncQuerySet (PRIZE2_SERVER_URL, "1B10", "4C10", "9D10");
+	private static APIHelper.EncQuerySet GET_PRIZE2 = new APIHelper.EncQuerySet (PRIZE2_SERVER_URL, "1B11", "4C11", "9D11");
 
 
-	public static int playerId;
+	public static int playerId = -1;
 	public static int campaignStartTime;
 	public static int campaignEndTime;
 	public static int stamina;

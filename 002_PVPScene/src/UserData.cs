@@ -1,4 +1,4 @@
-using com.dornetro.unityLibraries.LS.Globals;
+using static com.dornetro.unityLibraries.LS.Globals;
 using ScottGarland;
 using System;
 using System.Collections.Generic;

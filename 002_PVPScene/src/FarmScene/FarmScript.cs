@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using net.talvira.cs.game.IndependentModules;
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 using ScottGarland;
 
 namespace FarmScene
@@ -462,7 +462,7 @@ namespace FarmScene
             // The lip animation runs only while voice playback on SE channel 1 is active. Every
             // 0.1 s the mouth opens with a 1-in-3 chance. Only charlotte has a lip sprite here,
             // and the sprite name is built from the face last set in EventNextLine.
-            if (talkMode && Sound.IsPlayingSE(1))
+            if (talkMode && com.dornetro.unityLibraries.LS.Sound.IsPlayingSE(1))
             {
                 lipAnimationTime += Time.deltaTime;
                 if (lipAnimationTime > 0.1f)
@@ -803,7 +803,7 @@ namespace FarmScene
             // This tap does not advance a line.
             if (eventData.talk.Length <= eventLine)
             {
-                Sound.StopSE(1);
+                com.dornetro.unityLibraries.LS.Sound.StopSE(1);
                 OpeningEnd();
                 return;
             }
@@ -886,7 +886,7 @@ namespace FarmScene
             // the animation follows channel 1.
             if (splitData[2].Replace(" ", "") != "")
             {
-                Sound.PlaySE("Common/Sound/StoryVoice/" + splitData[2].Replace(" ", ""), 1, 0.8f);
+                com.dornetro.unityLibraries.LS.Sound.PlaySE("Common/Sound/StoryVoice/" + splitData[2].Replace(" ", ""), 1, 0.8f);
             }
             // Both text labels get the same text. The speaker branch above decides which one is
             // visible.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using com.webclap.unityLibraries;
+using com.dornetro.unityLibraries;
 
 namespace FarmScene {
 public class PVPInfo : LS.SceneryBase, LS.ISceneryBase

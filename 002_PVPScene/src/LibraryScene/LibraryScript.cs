@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using com.dornetro.unityLibraries.L2;
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 using net.talvira.cs.game.IndependentModules;
 using ScottGarland;
 
@@ -161,7 +161,7 @@ namespace LibraryScene
 
 			// SE channel 1 is the channel EventNextLine plays voices on. The lip only moves while
 			// that clip is playing.
-			if (Sound.IsPlayingSE(1) == true) {
+			if (com.dornetro.unityLibraries.LS.Sound.IsPlayingSE(1) == true) {
 				lipAnimationTime += Time.deltaTime;
 				// The lip sprite changes every 0.1 seconds. Each change has a 1 in 3 chance of
 				// showing the closed-mouth variant.
@@ -797,7 +797,7 @@ namespace LibraryScene
 			// フォントサイズ終了
 
 			if (line[2].Replace(" ", string.Empty) != string.Empty) {
-				Sound.PlaySE((AudioClip)Asset.Load(line[2].Replace(" ", string.Empty)), 1, 0.8f);
+				com.dornetro.unityLibraries.LS.Sound.PlaySE((AudioClip)Asset.Load(line[2].Replace(" ", string.Empty)), 1, 0.8f);
 			}
 			// Both text labels get the same text. Only the label shown for the current speaker is
 			// visible.

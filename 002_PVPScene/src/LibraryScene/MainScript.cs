@@ -1,5 +1,6 @@
 using UnityEngine;
-using com.webclap.unityLibraries;
+using com.dornetro.unityLibraries;
+using L2 = com.dornetro.unityLibraries.L2;
 
 namespace LibraryScene {
 public class MainScript : MonoBehaviour {

@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 using com.dornetro.unityLibraries.Utilities;
 using System.Collections.Generic;
 using net.talvira.cs.game.IndependentModules;

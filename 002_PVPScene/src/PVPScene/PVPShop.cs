@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using PVPScene;
 using ScottGarland;
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 
 
 namespace PVPScene
@@ -540,8 +540,7 @@ namespace PVPScene
 			int bpHeight = 1440;
 			foreach (int helpKey in helpKeyList) {
 				PVPSetting.RealHelpCharacterData charaData = PVPSetting.GetRealHelpCharacterData (helpKey);
-				// Mena is the battle-point price type.
-				if(charaData.scoutType != PVPSetting.ScoutType.Mena){
+				if(charaData.scoutType != PVPSetting.ScoutType.BattlePoint){
 					continue;
 				}
 				bpShopCount ++;
@@ -672,7 +671,7 @@ namespace PVPScene
 			int bpShopCount = 0;
 			int skillHeight = 540;
 			foreach (PVPSetting.RealSkillMaterialData materialData in materialList) {
-				if(materialData.scoutType != PVPSetting.ScoutType.Dia && materialData.scoutType != PVPSetting.ScoutType.Mena){
+				if(materialData.scoutType != PVPSetting.ScoutType.Dia && materialData.scoutType != PVPSetting.ScoutType.BattlePoint){
 					continue;
 				}
 
@@ -704,7 +703,7 @@ namespace PVPScene
 				}
 				list.transform.Find ("Material").GetComponent<UISprite> ().spriteName = materialData.iconImageFileName;
 
-				if(materialData.scoutType == PVPSetting.ScoutType.Mena){
+				if(materialData.scoutType == PVPSetting.ScoutType.BattlePoint){
 					// A material can be bought only while none is owned, so the buy button is
 					// hidden once the count is non-zero.
 					if(UserData.GetSkillMaterialCount(materialData.id) == 0){

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 
 namespace PVPScene {
 	public class

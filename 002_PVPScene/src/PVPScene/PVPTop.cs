@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using com.dornetro.unityLibraries;
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 using net.talvira.cs.game;
 using net.talvira.cs.game.IndependentModules;
 using ScottGarland;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 using ScottGarland;
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 using com.dornetro.unityLibraries.L2;
 
 namespace RaidBossBattleScene{
@@ -117,7 +117,7 @@ namespace RaidBossBattleScene{
 			};
 			
 			net.talvira.cs.game.IndependentModules.Sequencer.ResetAll();
-			Sound.Initialize();
+			com.dornetro.unityLibraries.LS.Sound.Initialize();
 			// effectCut shortens the team attack to 0.1 seconds. BattleEnd clears effectCut, so it
 			// lasts for only one battle.
 			if(effectCut) {
@@ -386,7 +386,7 @@ namespace RaidBossBattleScene{
 				
 				AnimationController.Add("BGMStop" , 0.2f , net.talvira.cs.game.IndependentModules.Easing.QuadraticIn , 
 				                        0.0f , 0f , 1f , () => {
-					Sound.StopBGM();
+					com.dornetro.unityLibraries.LS.Sound.StopBGM();
 				} , (float r) => {
 				} , () => {
 				});
@@ -688,7 +688,7 @@ namespace RaidBossBattleScene{
 						Show("Bomb/Bomb"+i_copy+"Effect");
 						
 						// The three bomb sounds are used in turn, chosen by i_copy%3+1.
-						Sound.PlaySE("Common/Sound/RaidBoss/bomb" + (i_copy%3 + 1) + "_" , 1 , 0.7f);
+						com.dornetro.unityLibraries.LS.Sound.PlaySE("Common/Sound/RaidBoss/bomb" + (i_copy%3 + 1) + "_" , 1 , 0.7f);
 					}
 				} , (float r) => {
 					Find("Bomb/Bomb"+i_copy+"Effect").GetComponent<UISprite>().spriteName = "RaidBossBattle_Bomb" + i_copy + "Effect" + (int)r;

@@ -1,5 +1,6 @@
 using UnityEngine;
-using com.dornetro.unityLibraries.LS;
+using com.dornetro.unityLibraries;
+using static com.dornetro.unityLibraries.LS;
 using com.dornetro.unityLibraries.L2;
 
 namespace RaidBossScene {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 using net.talvira.cs.game.IndependentModules;
 using ScottGarland;
 

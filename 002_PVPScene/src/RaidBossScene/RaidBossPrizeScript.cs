@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 
 namespace RaidBossScene
 {
@@ -48,7 +48,7 @@ namespace RaidBossScene
 			this.Find("Scroll/BossIcon").GetComponent<UISprite> ().spriteName = "BossIcon" + RaidBossSetting.GetBossTypeByCampaignId (RaidBossSetting.currentCampaignId);
 
 			// Every boss type other than Slime uses the Dragon table.
-			if (RaidBossSetting.bossType != RaidBoss.BossType.Slime) {
+			if (RaidBossSetting.bossType != RaidBossSetting.BossType.Slime) {
 				this.Find ("Scroll/BossTitle").GetComponent<UILabel> ().text = "現在のレイドボス：黒ブタ";
 				Show (new string[] { "Scroll/Dragon" });
 				Hide (new string[] { "Scroll/Slime" });

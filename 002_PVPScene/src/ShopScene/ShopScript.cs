@@ -1,6 +1,6 @@
+using static com.dornetro.unityLibraries.LS;
 namespace ShopScene
 {
-	using com.dornetro.unityLibraries.LS;
 	using ScottGarland;
 
 	/// <summary>

@@ -1,0 +1,4 @@
+public class AdSetting
+{
+	public static void Initialize() { }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Debuger
+{
+	public static void DisplayMini(GameObject debugStage) { }
+}

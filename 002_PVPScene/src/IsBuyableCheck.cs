@@ -1,0 +1,7 @@
+using ScottGarland;
+using UnityEngine;
+
+public class IsBuyableCheck : MonoBehaviour
+{
+	public BigInteger price;
+}

@@ -1,0 +1,4 @@
+public class Ooiwa
+{
+	public static int comboNeed = 100;
+}

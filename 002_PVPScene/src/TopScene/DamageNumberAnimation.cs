@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DamageNumberAnimation : MonoBehaviour
+{
+	public void Init() { }
+}

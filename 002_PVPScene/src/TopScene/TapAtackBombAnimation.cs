@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TapAtackBombAnimation : MonoBehaviour
+{
+	public void Init() { }
+}

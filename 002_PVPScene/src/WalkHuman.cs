@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class WalkHuman : MonoBehaviour
+{
+	public void Init() { }
+	public void Click() { }
+}

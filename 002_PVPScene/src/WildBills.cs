@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WildBills : MonoBehaviour
+{
+	public void Click() { }
+}
