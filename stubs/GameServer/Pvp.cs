@@ -31,94 +31,94 @@ namespace GameServer
 			int campaign = PvpCampaign(now);
 			string[] p;
 			switch (code) {
-			case "9FCC,49B8,99A8": // GET_PVP_STATUSES_AND_UPDATE (-1, playerId, attack, party)
-				p = Args(paramList, 4);
-				a.attack = BigInteger.Parse(p[2]);
-				try {
-					JsonDocument.Parse(p[3]).Dispose();
-					a.party = p[3];
-				} catch (JsonException) {
-					a.party = null;	// 壊れたパーティは対戦相手に渡さない
-				}
-				Heal(ref a.stamina, ref a.staminaTime, PvpStaminaMax, PvpStaminaHealSec, now);
-				Dictionary<string, object> rooms = new Dictionary<string, object>();
-				for (int i = 0; i < roomB.Length; i++) {
-					rooms["" + (i + 1)] = Obj("b", roomB[i], "o", roomO[i], "g", roomG[i]);
-				}
-				long start = PvpEpoch + (campaign - 6) * PvpPeriod;
-				return Json(Obj(
-					"currentCampaignId", campaign,
-					"currentUnixtime", now,
-					"playerData", Obj("playerId", "" + a.id, "latestStamina", "" + a.stamina, "latestStaminaUpdateUnixtime", a.staminaTime,
-						"maxRank", "" + a.maxRank, "battlePoint", "" + a.battlePoint),
-					"settings", Obj("staminaHealIntervalSec", "" + PvpStaminaHealSec),
-					"campaignData", Obj("currentCampaignStartSec", start, "nextCampaignStartSec", start + PvpPeriod),
-					"roomDefs", rooms));
-			case "43C5,43E9,9653": // GET_AUTOMATCHING_RESULT (playerId): 攻撃力がいちばん近い相手
-				return MatchReply(Opponents(a).OrderBy(o => BigInteger.Abs(o.attack - a.attack)).ThenBy(o => o.id).FirstOrDefault());
-			case "7052,4FC5,94DA": // GET_WINNABLE_AUTOMATCHING_RESULT (playerId): 攻撃力が自分以下でいちばん強い相手
-				return MatchReply(Opponents(a).Where(o => o.attack <= a.attack).OrderByDescending(o => o.attack).ThenBy(o => o.id).FirstOrDefault());
-			case "57E3,4395,B34C": // GET_ROOM_MATCHING_RESULT (playerId, room): おすすめ部屋が同じ相手を順に
-				p = Args(paramList, 2);
-				int room = int.Parse(p[1]);
-				List<Account> inRoom = Opponents(a).Where(o => RoomOf(o.attack) == room).OrderBy(o => o.id).ToList();
-				if (inRoom.Count == 0) {
-					return Json(Obj("status", 10));
-				}
-				Account match = inRoom[a.roomMatchCount++ % inRoom.Count];
-				return Json(Obj("status", 1, "matchingPlayerData", Obj("playerId", "" + match.id, "name", match.name, "partyData", match.party)));
-			case "4179,4C9A,A592": // START_PVP (playerId, targetPlayerId, roomId)
-				p = Args(paramList, 3);
-				Heal(ref a.stamina, ref a.staminaTime, PvpStaminaMax, PvpStaminaHealSec, now);
-				a.stamina = Math.Max(0, a.stamina - 1);
-				a.battle = new int[] { int.Parse(p[1]), int.Parse(p[2]) };
-				return Json(Obj("latestStamina", "" + a.stamina, "latestStaminaUpdateUnixtime", a.staminaTime));
-			case "965A,4577,85A2": // FINISH_PVP (playerId, battleResult): 1 = 勝ち。勝てば始めた部屋の b を加算
-				p = Args(paramList, 2);
-				bool win = p[1] == "1";
-				if (win && a.battle != null) {
-					int roomId = a.battle[1];
-					int bp = roomId >= 1 && roomId <= roomB.Length ? roomB[roomId - 1] : AutoMatchBattlePoint;
-					a.battlePoint += bp;
-					a.pvpPoint[campaign] = Point(a.pvpPoint, campaign) + bp;
-					int rank = Ranking(x => x.pvpPoint, campaign).IndexOf(a) + 1;
-					if (a.maxRank == -1 || rank < a.maxRank) {
-						a.maxRank = rank;
+				case "9FCC,49B8,99A8": // GET_PVP_STATUSES_AND_UPDATE (-1, playerId, attack, party)
+					p = Args(paramList, 4);
+					a.attack = BigInteger.Parse(p[2]);
+					try {
+						JsonDocument.Parse(p[3]).Dispose();
+						a.party = p[3];
+					} catch (JsonException) {
+						a.party = null;	// 壊れたパーティは対戦相手に渡さない
 					}
-				}
-				a.battle = null;
-				return Json(Obj("status", win ? 1 : 2));
-			case "2DCE,4DFD,B91B": // STAMINA_RESTORE (playerId)
-				a.stamina = PvpStaminaMax;
-				a.staminaTime = now;
-				return Json(Obj("latestStamina", "" + a.stamina));
-			case "ECA0,4740,8087": // SET_PREMIRE_DEFLATED (playerId, targetCampaignId)
-				p = Args(paramList, 2);
-				a.premium.Add(int.Parse(p[1]));
-				return Json(Obj("status", 1));
-			case "A9B3,4340,AF4F": // PVP_GET_RANKING_LIST (rankingIndex, campaignId)
-				p = Args(paramList, 2);
-				int target = int.Parse(p[1]);
-				return Json(Obj(
-					"rows", RankingRows(Ranking(x => x.pvpPoint, target), x => x.pvpPoint, target),
-					"premireWinner", accounts.Where(x => x.premium.Contains(target)).Select(x => (object)Obj("playerId", "" + x.id)).ToList()));
-			case "6762,4ED7,A73B": // PVP_GET_CURRENT_RANK (playerId)
-				int current = Ranking(x => x.pvpPoint, campaign).IndexOf(a) + 1;
-				if (current == 0) {
-					return Json(Obj("status", "false"));
-				}
-				return Json(Obj("status", "true", "rank", "" + current, "point", "" + Point(a.pvpPoint, campaign)));
-			case "042C,4085,B00E": // PVP_GET_OLD_RANK (rankingIndex, playerId)
-				p = Args(paramList, 2);
-				int index = int.Parse(p[0]);
-				if (index < 1) {
-					return Json(Obj("status", 41));
-				}
-				int old = Ranking(x => x.pvpPoint, campaign - index).IndexOf(a) + 1;
-				if (old == 0) {
-					return Json(Obj("status", 0));
-				}
-				return Json(Obj("status", 1, "rank", old, "point", "" + Point(a.pvpPoint, campaign - index)));
+					Heal(ref a.stamina, ref a.staminaTime, PvpStaminaMax, PvpStaminaHealSec, now);
+					Dictionary<string, object> rooms = new Dictionary<string, object>();
+					for (int i = 0; i < roomB.Length; i++) {
+						rooms["" + (i + 1)] = Obj("b", roomB[i], "o", roomO[i], "g", roomG[i]);
+					}
+					long start = PvpEpoch + (campaign - 6) * PvpPeriod;
+					return Json(Obj(
+						"currentCampaignId", campaign,
+						"currentUnixtime", now,
+						"playerData", Obj("playerId", "" + a.id, "latestStamina", "" + a.stamina, "latestStaminaUpdateUnixtime", a.staminaTime,
+							"maxRank", "" + a.maxRank, "battlePoint", "" + a.battlePoint),
+						"settings", Obj("staminaHealIntervalSec", "" + PvpStaminaHealSec),
+						"campaignData", Obj("currentCampaignStartSec", start, "nextCampaignStartSec", start + PvpPeriod),
+						"roomDefs", rooms));
+				case "43C5,43E9,9653": // GET_AUTOMATCHING_RESULT (playerId): 攻撃力がいちばん近い相手
+					return MatchReply(Opponents(a).OrderBy(o => BigInteger.Abs(o.attack - a.attack)).ThenBy(o => o.id).FirstOrDefault());
+				case "7052,4FC5,94DA": // GET_WINNABLE_AUTOMATCHING_RESULT (playerId): 攻撃力が自分以下でいちばん強い相手
+					return MatchReply(Opponents(a).Where(o => o.attack <= a.attack).OrderByDescending(o => o.attack).ThenBy(o => o.id).FirstOrDefault());
+				case "57E3,4395,B34C": // GET_ROOM_MATCHING_RESULT (playerId, room): おすすめ部屋が同じ相手を順に
+					p = Args(paramList, 2);
+					int room = int.Parse(p[1]);
+					List<Account> inRoom = Opponents(a).Where(o => RoomOf(o.attack) == room).OrderBy(o => o.id).ToList();
+					if (inRoom.Count == 0) {
+						return Json(Obj("status", 10));
+					}
+					Account match = inRoom[a.roomMatchCount++ % inRoom.Count];
+					return Json(Obj("status", 1, "matchingPlayerData", Obj("playerId", "" + match.id, "name", match.name, "partyData", match.party)));
+				case "4179,4C9A,A592": // START_PVP (playerId, targetPlayerId, roomId)
+					p = Args(paramList, 3);
+					Heal(ref a.stamina, ref a.staminaTime, PvpStaminaMax, PvpStaminaHealSec, now);
+					a.stamina = Math.Max(0, a.stamina - 1);
+					a.battle = new int[] { int.Parse(p[1]), int.Parse(p[2]) };
+					return Json(Obj("latestStamina", "" + a.stamina, "latestStaminaUpdateUnixtime", a.staminaTime));
+				case "965A,4577,85A2": // FINISH_PVP (playerId, battleResult): 1 = 勝ち。勝てば始めた部屋の b を加算
+					p = Args(paramList, 2);
+					bool win = p[1] == "1";
+					if (win && a.battle != null) {
+						int roomId = a.battle[1];
+						int bp = roomId >= 1 && roomId <= roomB.Length ? roomB[roomId - 1] : AutoMatchBattlePoint;
+						a.battlePoint += bp;
+						a.pvpPoint[campaign] = Point(a.pvpPoint, campaign) + bp;
+						int rank = Ranking(x => x.pvpPoint, campaign).IndexOf(a) + 1;
+						if (a.maxRank == -1 || rank < a.maxRank) {
+							a.maxRank = rank;
+						}
+					}
+					a.battle = null;
+					return Json(Obj("status", win ? 1 : 2));
+				case "2DCE,4DFD,B91B": // STAMINA_RESTORE (playerId)
+					a.stamina = PvpStaminaMax;
+					a.staminaTime = now;
+					return Json(Obj("latestStamina", "" + a.stamina));
+				case "ECA0,4740,8087": // SET_PREMIRE_DEFLATED (playerId, targetCampaignId)
+					p = Args(paramList, 2);
+					a.premium.Add(int.Parse(p[1]));
+					return Json(Obj("status", 1));
+				case "A9B3,4340,AF4F": // PVP_GET_RANKING_LIST (rankingIndex, campaignId)
+					p = Args(paramList, 2);
+					int target = int.Parse(p[1]);
+					return Json(Obj(
+						"rows", RankingRows(Ranking(x => x.pvpPoint, target), x => x.pvpPoint, target),
+						"premireWinner", accounts.Where(x => x.premium.Contains(target)).Select(x => (object)Obj("playerId", "" + x.id)).ToList()));
+				case "6762,4ED7,A73B": // PVP_GET_CURRENT_RANK (playerId)
+					int current = Ranking(x => x.pvpPoint, campaign).IndexOf(a) + 1;
+					if (current == 0) {
+						return Json(Obj("status", "false"));
+					}
+					return Json(Obj("status", "true", "rank", "" + current, "point", "" + Point(a.pvpPoint, campaign)));
+				case "042C,4085,B00E": // PVP_GET_OLD_RANK (rankingIndex, playerId)
+					p = Args(paramList, 2);
+					int index = int.Parse(p[0]);
+					if (index < 1) {
+						return Json(Obj("status", 41));
+					}
+					int old = Ranking(x => x.pvpPoint, campaign - index).IndexOf(a) + 1;
+					if (old == 0) {
+						return Json(Obj("status", 0));
+					}
+					return Json(Obj("status", 1, "rank", old, "point", "" + Point(a.pvpPoint, campaign - index)));
 			}
 			return null;
 		}

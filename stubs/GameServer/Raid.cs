@@ -69,135 +69,135 @@ namespace GameServer
 			Tick(now);
 			Heal(ref a.raidStamina, ref a.raidStaminaTime, RaidStaminaMax, RaidStaminaHealSec, now);
 			switch (code) {
-			case "1B02,4C02,9D02": // GET_AND_UPDATE_RAIDBOSSES_STATUS (playerId): 自分のボスがいなければ出現させる
-				if (OwnBoss(a) == null) {
-					NewBoss(a, now);
-				}
-				return Json(Obj(
-					"currentCampaignId", campaign,
-					"player", Obj("latestStamina", "" + a.raidStamina,
-						"nextStaminaHealSec", a.raidStamina >= RaidStaminaMax ? 0 : a.raidStaminaTime + RaidStaminaHealSec - now,
-						"reinforceDeflateCount", "" + a.reinforceDeflateCount),
-					"campaignData", Obj("currentCampaignStartSec", RaidStart(campaign), "currentCampaignLastDateSec", RaidStart(campaign) + RaidPeriod),
-					"bossDatas", bosses.Where(x => Alive(x) && (x.detector == a || x.reinforcements.Contains(a))).Select(x => (object)Obj(
-						"id", "" + x.id,
-						"detectorPlayerId", "" + x.detector.id,
-						"detectorPlayerName", x.detector.name,
-						"level", "" + x.level,
-						"maxHitpointBignum", x.maxHp.ToString(),
-						"currentHitpointBignum", x.hp.ToString(),
-						"insertUnixtime", "" + x.insertTime,
-						"campaignId", "" + x.campaignId,
-						"attackHistoriesJSON", Json(Histories(x)),
-						"reinforcementIDs", Reinforcements(x))).ToList()));
-			case "1B03,4C03,9D03": // ATTACK_RAIDBOSS (playerId, raidbossId, damage): 倒したら撃破者の報酬 ID を返す
-				p = Args(paramList, 3);
-				b = bosses.FirstOrDefault(x => x.id == int.Parse(p[1]));
-				if (b == null || !Alive(b)) {
-					return Json(Obj("currentHitpointBignum", "0"));
-				}
-				// 他人のボスへの初回攻撃は行動力を使わない
-				if (b.detector == a || b.histories.Any(h => h.Key == "" + a.id)) {
-					UseRaidStamina(a, 1);
-				}
-				if (b.detector != a && !b.reinforcements.Contains(a)) {
-					b.reinforcements.Add(a);
-				}
-				Prize prize = Damage(b, "" + a.id, BigInteger.Parse(p[2]), a);
-				if (prize == null) {
-					return Json(Obj("currentHitpointBignum", b.hp.ToString()));
-				}
-				return Json(Obj("currentHitpointBignum", "0", "prizeId", prize.id));
-			case "1B0D,4C0D,9D0D": // MATCHLESS_ATTACK_RAIDBOSS (playerId, raidbossId, damage)
-				p = Args(paramList, 3);
-				return Musou(a, int.Parse(p[1]), BigInteger.Parse(p[2]), 100, now);
-			case "1B0E,4C0E,9D0E": // CUSTOM_MATCHLESS_ATTACK_RAIDBOSS (playerId, raidbossId, damage, bossCount)
-				p = Args(paramList, 4);
-				return Musou(a, int.Parse(p[1]), BigInteger.Parse(p[2]), int.Parse(p[3]), now);
-			case "1B04,4C04,9D04": // CALL_FOR_REINFORCEMENTS (playerId, raidbossId, json)
-				p = Args(paramList, 3);
-				b = OwnBoss(a);
-				if (b == null || b.id != int.Parse(p[1])) {
-					return Json(Obj("reinforcementCount", "0"));
-				}
-				// エアフレンドの攻撃は予定時刻に入れる（初回の要請だけ）。名簿に載せるのは本物のプレイヤー
-				if (!b.requested) {
-					b.requested = true;
-					using (JsonDocument doc = JsonDocument.Parse(p[2])) {
-						foreach (JsonElement e in doc.RootElement.EnumerateArray()) {
-							JsonElement time, damage;
-							if (e.TryGetProperty("unixtime", out time) && e.TryGetProperty("damage", out damage)) {
-								b.airAttacks.Add((e.GetProperty("id").GetString(), time.GetInt64(), BigInteger.Parse(damage.GetString())));
+				case "1B02,4C02,9D02": // GET_AND_UPDATE_RAIDBOSSES_STATUS (playerId): 自分のボスがいなければ出現させる
+					if (OwnBoss(a) == null) {
+						NewBoss(a, now);
+					}
+					return Json(Obj(
+						"currentCampaignId", campaign,
+						"player", Obj("latestStamina", "" + a.raidStamina,
+							"nextStaminaHealSec", a.raidStamina >= RaidStaminaMax ? 0 : a.raidStaminaTime + RaidStaminaHealSec - now,
+							"reinforceDeflateCount", "" + a.reinforceDeflateCount),
+						"campaignData", Obj("currentCampaignStartSec", RaidStart(campaign), "currentCampaignLastDateSec", RaidStart(campaign) + RaidPeriod),
+						"bossDatas", bosses.Where(x => Alive(x) && (x.detector == a || x.reinforcements.Contains(a))).Select(x => (object)Obj(
+							"id", "" + x.id,
+							"detectorPlayerId", "" + x.detector.id,
+							"detectorPlayerName", x.detector.name,
+							"level", "" + x.level,
+							"maxHitpointBignum", x.maxHp.ToString(),
+							"currentHitpointBignum", x.hp.ToString(),
+							"insertUnixtime", "" + x.insertTime,
+							"campaignId", "" + x.campaignId,
+							"attackHistoriesJSON", Json(Histories(x)),
+							"reinforcementIDs", Reinforcements(x))).ToList()));
+				case "1B03,4C03,9D03": // ATTACK_RAIDBOSS (playerId, raidbossId, damage): 倒したら撃破者の報酬 ID を返す
+					p = Args(paramList, 3);
+					b = bosses.FirstOrDefault(x => x.id == int.Parse(p[1]));
+					if (b == null || !Alive(b)) {
+						return Json(Obj("currentHitpointBignum", "0"));
+					}
+					// 他人のボスへの初回攻撃は行動力を使わない
+					if (b.detector == a || b.histories.Any(h => h.Key == "" + a.id)) {
+						UseRaidStamina(a, 1);
+					}
+					if (b.detector != a && !b.reinforcements.Contains(a)) {
+						b.reinforcements.Add(a);
+					}
+					Prize prize = Damage(b, "" + a.id, BigInteger.Parse(p[2]), a);
+					if (prize == null) {
+						return Json(Obj("currentHitpointBignum", b.hp.ToString()));
+					}
+					return Json(Obj("currentHitpointBignum", "0", "prizeId", prize.id));
+				case "1B0D,4C0D,9D0D": // MATCHLESS_ATTACK_RAIDBOSS (playerId, raidbossId, damage)
+					p = Args(paramList, 3);
+					return Musou(a, int.Parse(p[1]), BigInteger.Parse(p[2]), 100, now);
+				case "1B0E,4C0E,9D0E": // CUSTOM_MATCHLESS_ATTACK_RAIDBOSS (playerId, raidbossId, damage, bossCount)
+					p = Args(paramList, 4);
+					return Musou(a, int.Parse(p[1]), BigInteger.Parse(p[2]), int.Parse(p[3]), now);
+				case "1B04,4C04,9D04": // CALL_FOR_REINFORCEMENTS (playerId, raidbossId, json)
+					p = Args(paramList, 3);
+					b = OwnBoss(a);
+					if (b == null || b.id != int.Parse(p[1])) {
+						return Json(Obj("reinforcementCount", "0"));
+					}
+					// エアフレンドの攻撃は予定時刻に入れる（初回の要請だけ）。名簿に載せるのは本物のプレイヤー
+					if (!b.requested) {
+						b.requested = true;
+						using (JsonDocument doc = JsonDocument.Parse(p[2])) {
+							foreach (JsonElement e in doc.RootElement.EnumerateArray()) {
+								JsonElement time, damage;
+								if (e.TryGetProperty("unixtime", out time) && e.TryGetProperty("damage", out damage)) {
+									b.airAttacks.Add((e.GetProperty("id").GetString(), time.GetInt64(), BigInteger.Parse(damage.GetString())));
+								}
 							}
 						}
 					}
-				}
-				foreach (Account x in accounts.Where(x => x != a && !b.reinforcements.Contains(x))
-					.OrderBy(x => BigInteger.Abs(x.record - a.record)).ThenBy(x => x.id).Take(10 - b.reinforcements.Count).ToList()) {
-					b.reinforcements.Add(x);
-				}
-				return Json(Obj("reinforcementCount", "" + b.reinforcements.Count));
-			case "1B08,4C08,9D08": // GET_PRIZE_LIST (playerId)
-				List<object> rows = prizes.Where(x => x.owner == a && !x.taken).Select(x => (object)Obj(
-					"id", "" + x.id,
-					"quantity", "" + x.quantity,
-					"additionalJSON", Json(Obj(
-						"detectorPlayerId", "" + x.boss.detector.id,
-						"detectorPlayerName", x.boss.detector.name,
-						"level", "" + x.boss.level,
-						"campaignId", "" + x.boss.campaignId,
-						"attackHistories", Histories(x.boss),
-						"reinforcements", Reinforcements(x.boss))))).ToList();
-				return Json(Obj("total", rows.Count, "rows", rows));
-			case "1B09,4C09,9D09": // GET_PRIZE (playerId, prizeId): 受け取った分をボスのキャンペーンの得点に
-				p = Args(paramList, 2);
-				Prize got = prizes.FirstOrDefault(x => x.id == int.Parse(p[1]) && x.owner == a && !x.taken);
-				if (got == null) {
+					foreach (Account x in accounts.Where(x => x != a && !b.reinforcements.Contains(x))
+						.OrderBy(x => BigInteger.Abs(x.record - a.record)).ThenBy(x => x.id).Take(10 - b.reinforcements.Count).ToList()) {
+						b.reinforcements.Add(x);
+					}
+					return Json(Obj("reinforcementCount", "" + b.reinforcements.Count));
+				case "1B08,4C08,9D08": // GET_PRIZE_LIST (playerId)
+					List<object> rows = prizes.Where(x => x.owner == a && !x.taken).Select(x => (object)Obj(
+						"id", "" + x.id,
+						"quantity", "" + x.quantity,
+						"additionalJSON", Json(Obj(
+							"detectorPlayerId", "" + x.boss.detector.id,
+							"detectorPlayerName", x.boss.detector.name,
+							"level", "" + x.boss.level,
+							"campaignId", "" + x.boss.campaignId,
+							"attackHistories", Histories(x.boss),
+							"reinforcements", Reinforcements(x.boss))))).ToList();
+					return Json(Obj("total", rows.Count, "rows", rows));
+				case "1B09,4C09,9D09": // GET_PRIZE (playerId, prizeId): 受け取った分をボスのキャンペーンの得点に
+					p = Args(paramList, 2);
+					Prize got = prizes.FirstOrDefault(x => x.id == int.Parse(p[1]) && x.owner == a && !x.taken);
+					if (got == null) {
+						return "false";
+					}
+					got.taken = true;
+					a.raidPoint[got.boss.campaignId] = Point(a.raidPoint, got.boss.campaignId) + got.quantity;
+					return "true";
+				case "1B07,4C07,9D07": // STAMINA_RESTORE (playerId)
+					a.raidStamina = RaidStaminaMax;
+					a.raidStaminaTime = now;
+					return "true";
+				case "1B0A,4C0A,9D0A": // USE_STAMINA (playerId)
+					UseRaidStamina(a, 1);
+					return Json(Obj("latestStamina", "" + a.raidStamina));
+				case "1B06,4C06,9D06": // GET_RANKING_LIST (rankingIndex)
+					int listed = campaign - int.Parse(paramList);
+					return Json(Obj("rows", RankingRows(Ranking(x => x.raidPoint, listed), x => x.raidPoint, listed)));
+				case "1B05,4C05,9D05": // GET_CURRENT_RANK (playerId)
+					int current = Ranking(x => x.raidPoint, campaign).IndexOf(a) + 1;
+					if (current == 0) {
+						return Json(Obj("status", "false"));
+					}
+					return Json(Obj("status", "true", "rank", "" + current, "point", "" + Point(a.raidPoint, campaign)));
+				case "1B0C,4C0C,9D0C": // GET_OLD_RANK (rankingIndex, playerId)
+					p = Args(paramList, 2);
+					int index = int.Parse(p[0]);
+					if (index < 1) {
+						return Json(Obj("status", 41));
+					}
+					int old = Ranking(x => x.raidPoint, campaign - index).IndexOf(a) + 1;
+					if (old == 0) {
+						return Json(Obj("status", 0, "weeklyData", WeeklyData(campaign - index)));
+					}
+					return Json(Obj("status", 1, "rank", old, "point", "" + Point(a.raidPoint, campaign - index), "weeklyData", WeeklyData(campaign - index)));
+				case "1B0B,4C0B,9D0B": // ADD_RANKING_POINT (playerId, point, campaignId)
+					p = Args(paramList, 3);
+					int pointCampaign = int.Parse(p[2]);
+					a.raidPoint[pointCampaign] = Point(a.raidPoint, pointCampaign) + long.Parse(p[1]);
+					return Json(Obj("point", "" + a.raidPoint[pointCampaign]));
+				case "1B0F,4C0F,9D0F": // ADD_PLAYER_PARTY_RECORD (playerId, attack, {"charas":[...]}): 救援者選びに使う
+					p = Args(paramList, 3);
+					a.record = BigInteger.Parse(p[1]);
+					return "true";
+				case "1B10,4C10,9D10": // GET_PRIZE2_LIST (playerId): 課金キャラの報酬を与えるものはここにない
+					return Json(Obj("rows", new List<object>()));
+				case "1B11,4C11,9D11": // GET_PRIZE2 (playerId, prizeId)
 					return "false";
-				}
-				got.taken = true;
-				a.raidPoint[got.boss.campaignId] = Point(a.raidPoint, got.boss.campaignId) + got.quantity;
-				return "true";
-			case "1B07,4C07,9D07": // STAMINA_RESTORE (playerId)
-				a.raidStamina = RaidStaminaMax;
-				a.raidStaminaTime = now;
-				return "true";
-			case "1B0A,4C0A,9D0A": // USE_STAMINA (playerId)
-				UseRaidStamina(a, 1);
-				return Json(Obj("latestStamina", "" + a.raidStamina));
-			case "1B06,4C06,9D06": // GET_RANKING_LIST (rankingIndex)
-				int listed = campaign - int.Parse(paramList);
-				return Json(Obj("rows", RankingRows(Ranking(x => x.raidPoint, listed), x => x.raidPoint, listed)));
-			case "1B05,4C05,9D05": // GET_CURRENT_RANK (playerId)
-				int current = Ranking(x => x.raidPoint, campaign).IndexOf(a) + 1;
-				if (current == 0) {
-					return Json(Obj("status", "false"));
-				}
-				return Json(Obj("status", "true", "rank", "" + current, "point", "" + Point(a.raidPoint, campaign)));
-			case "1B0C,4C0C,9D0C": // GET_OLD_RANK (rankingIndex, playerId)
-				p = Args(paramList, 2);
-				int index = int.Parse(p[0]);
-				if (index < 1) {
-					return Json(Obj("status", 41));
-				}
-				int old = Ranking(x => x.raidPoint, campaign - index).IndexOf(a) + 1;
-				if (old == 0) {
-					return Json(Obj("status", 0, "weeklyData", WeeklyData(campaign - index)));
-				}
-				return Json(Obj("status", 1, "rank", old, "point", "" + Point(a.raidPoint, campaign - index), "weeklyData", WeeklyData(campaign - index)));
-			case "1B0B,4C0B,9D0B": // ADD_RANKING_POINT (playerId, point, campaignId)
-				p = Args(paramList, 3);
-				int pointCampaign = int.Parse(p[2]);
-				a.raidPoint[pointCampaign] = Point(a.raidPoint, pointCampaign) + long.Parse(p[1]);
-				return Json(Obj("point", "" + a.raidPoint[pointCampaign]));
-			case "1B0F,4C0F,9D0F": // ADD_PLAYER_PARTY_RECORD (playerId, attack, {"charas":[...]}): 救援者選びに使う
-				p = Args(paramList, 3);
-				a.record = BigInteger.Parse(p[1]);
-				return "true";
-			case "1B10,4C10,9D10": // GET_PRIZE2_LIST (playerId): 課金キャラの報酬を与えるものはここにない
-				return Json(Obj("rows", new List<object>()));
-			case "1B11,4C11,9D11": // GET_PRIZE2 (playerId, prizeId)
-				return "false";
 			}
 			return null;
 		}

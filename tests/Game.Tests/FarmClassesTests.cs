@@ -1,0 +1,219 @@
+using System;
+using System.Collections.Generic;
+using com.dornetro.unityLibraries;
+using ScottGarland;
+using UnityEngine;
+using Xunit;
+
+// 牧場の独自クラス（GetGoldAnimation, CoinAnimation2, WildBills, WalkHuman, Ooiwa, IsBuyableCheck, FarmHintScript）の決まり
+public class FarmClassesTests
+{
+	const string Total = "Layout_Farm/Front/Total";
+	const string Tomato = "Layout_Farm/Field/Sizer/BackOfRoad/Tomatos/Tomato_1/ClickTarget";
+	const string Bills = "Layout_Farm/Field/Sizer/wildBills/wildBills_";
+	const string Human = "Layout_Farm/Field/Sizer/Human/human_";
+
+	// 新しいセーブで牧場に入る（オープニングは見た後）
+	static void LoadFarm(string screen = "", Action prepare = null)
+	{
+		PlayerPrefs.DeleteAll();
+		UserData.Initialize();
+		UserData.SetOpeningViewed();
+		if (prepare != null) prepare();
+		LS.SceneControl.targetSceneryName = screen;
+		Player.Load("FarmScene");
+		Player.Wait(Player.FrameSeconds);
+	}
+
+	static BigInteger Pps { get { return BattleMemberController.GetTotalPPS(); } }
+
+	static string Label(string path)
+	{
+		return Player.Resolve(path).GetComponent<UILabel>().text;
+	}
+
+	static int FlyingCoins()
+	{
+		int count = 0;
+		foreach (Transform coin in Player.Resolve("Layout_Farm/Coin").transform)
+		{
+			if (coin.gameObject.activeSelf) count++;
+		}
+		return count;
+	}
+
+	// 旗が下りるまで1フレームずつ進める（最長5秒）
+	static void WaitWhileCounting(Action eachFrame = null)
+	{
+		for (int i = 0; i < 150 && GetGoldAnimation.stopCounterFlag; i++)
+		{
+			Player.Wait(Player.FrameSeconds);
+			if (eachFrame != null) eachFrame();
+		}
+	}
+
+	// --- 収穫コインと所持ゴールド表示 ---
+
+	[Fact]
+	public void Harvest_freezes_the_shown_total_until_the_coins_land_then_shows_the_new_total_and_clears_the_flag()
+	{
+		LoadFarm();
+		string shown = Label(Total);
+		BigInteger before = Counter.GetTotalPoint();
+		Assert.True(Player.Click(Tomato));
+		Assert.True(Counter.GetTotalPoint() > before);
+		Assert.True(GetGoldAnimation.stopCounterFlag);
+		// トマト4つが同じグループで、1つにコイン7枚
+		Assert.Equal(28, FlyingCoins());
+		Player.Wait(0.5f);
+		Assert.Equal(shown, Label(Total));
+
+		WaitWhileCounting();
+		Assert.False(GetGoldAnimation.stopCounterFlag);
+		Assert.Equal(0, FlyingCoins());
+		Assert.Equal(Counter.BigIntNumberFormat(Counter.GetTotalPoint(), 0), Label(Total));
+	}
+
+	[Fact]
+	public void Each_landing_coin_adds_its_even_share_to_the_shown_total()
+	{
+		LoadFarm();
+		BigInteger start = Counter.GetTotalPoint();
+		GetGoldAnimation.stopCounterFlag = true;
+		GetGoldAnimation.counterValue = start;
+		Counter.AddTotalPoint(700);
+		CoinAnimation2.CoinUp(new Vector3(0f, 0f, 0f), new BigInteger(700), 7);
+		Assert.Equal(7, FlyingCoins());
+
+		List<string> steps = new List<string>();
+		for (int k = 0; k <= 7; k++) steps.Add(Counter.BigIntNumberFormat(start + 100 * k, 0));
+		WaitWhileCounting(() =>
+		{
+			if (GetGoldAnimation.stopCounterFlag && FlyingCoins() < 7) Assert.Contains(Label(Total), steps);
+		});
+		Assert.False(GetGoldAnimation.stopCounterFlag);
+		Assert.Equal(Counter.BigIntNumberFormat(Counter.GetTotalPoint(), 0), Label(Total));
+	}
+
+	[Fact]
+	public void Coming_back_to_the_farm_releases_a_counter_left_frozen_by_coins_that_never_landed()
+	{
+		LoadFarm();
+		Assert.True(Player.Click(Tomato));
+		Assert.True(GetGoldAnimation.stopCounterFlag);
+		Player.Load("FarmScene");
+		Assert.False(GetGoldAnimation.stopCounterFlag);
+	}
+
+	// --- 野良の札束 ---
+
+	[Fact]
+	public void Wild_bill_pays_300_seconds_of_PPS_per_size_and_grows_back_after_the_time_for_its_new_size()
+	{
+		int[] regrow = { 0, 3600, 7200, 14400 };
+		LoadFarm();
+		int now = Utils.GetUnixTime_JP();
+		// 初回の札束5は大きさ3で、もう生えている
+		BigInteger before = Counter.GetTotalPoint();
+		Assert.True(Player.Click(Bills + 5));
+		Assert.Equal(before + Pps * 900, Counter.GetTotalPoint());
+		int size = UserData.GetWildBillsSize(5);
+		Assert.InRange(UserData.GetWildBillsTime(5) - now - regrow[size], 0, 1);
+
+		// 生えるまではタップしても何も入らない（札束9は4時間後に生える）
+		before = Counter.GetTotalPoint();
+		Assert.True(Player.Click(Bills + 5));
+		Assert.True(Player.Click(Bills + 9));
+		Assert.Equal(before, Counter.GetTotalPoint());
+		Assert.Equal(size, UserData.GetWildBillsSize(5));
+
+		// 時間がたったら新しい大きさの分だけ入る
+		UserData.SetWildBillsData(5, size, now);
+		Assert.True(Player.Click(Bills + 5));
+		Assert.Equal(before + Pps * (300 * size), Counter.GetTotalPoint());
+	}
+
+	// --- 通行人とコンボ、大岩 ---
+
+	[Fact]
+	public void Each_tap_on_a_walker_pays_a_second_of_PPS_and_quick_taps_make_a_combo_with_a_bonus_every_10()
+	{
+		LoadFarm();
+		BigInteger before = Counter.GetTotalPoint();
+		Assert.True(Player.Click(Human + 1));
+		Assert.Equal(before + Pps, Counter.GetTotalPoint());
+		Assert.Equal("", Label("Layout_Farm/Front/Combo"));
+
+		for (int i = 2; i <= 9; i++) Assert.True(Player.Click(Human + (i % 3 + 1)));
+		Assert.Equal("9", Label("Layout_Farm/Front/Combo"));
+		Assert.Equal(before + Pps * 9, Counter.GetTotalPoint());
+		Assert.Equal("", Label("Layout_Farm/Front/ComboBonus"));
+		// 10コンボ目はそのタップの10倍のボーナス
+		Assert.True(Player.Click(Human + 2));
+		Assert.Equal(before + Pps * 20, Counter.GetTotalPoint());
+		Assert.NotEqual("", Label("Layout_Farm/Front/ComboBonus"));
+		Assert.Equal(9, UserData.GetOoiwaComboCount());
+
+		// 1秒あくとコンボは切れ、表示も消える
+		Player.Wait(1.5f);
+		Assert.Equal("", Label("Layout_Farm/Front/Combo"));
+		Assert.Equal("", Label("Layout_Farm/Front/ComboBonus"));
+		Assert.True(Player.Click(Human + 1));
+		Assert.Equal("", Label("Layout_Farm/Front/Combo"));
+		Assert.Equal(9, UserData.GetOoiwaComboCount());
+	}
+
+	[Fact]
+	public void A_bought_celebrity_walker_walks_the_farm_and_pays_more_per_tap()
+	{
+		LoadFarm("", () => UserData.SetExHumanLevel(1));
+		Assert.False(Player.Click(Human + "Ex2"));
+		BigInteger before = Counter.GetTotalPoint();
+		Assert.True(Player.Click(Human + "Ex1"));
+		Assert.Equal(before + Pps * 5, Counter.GetTotalPoint());
+	}
+
+	[Fact]
+	public void The_rock_opens_the_oil_field_once_combo_taps_reach_comboNeed()
+	{
+		LoadFarm();
+		// 1タップ目はコンボではないので、comboNeed 回目までで comboNeed-1
+		for (int i = 1; i <= Ooiwa.comboNeed; i++) Assert.True(Player.Click(Human + 1));
+		Assert.Equal(0, UserData.GetFactoryLevel("OilField_1"));
+		Assert.True(Player.Click(Human + 1));
+		Assert.Equal(1, UserData.GetFactoryLevel("OilField_1"));
+	}
+
+	// --- ショップの購入ボタン ---
+
+	[Fact]
+	public void Buy_button_cover_goes_off_exactly_when_the_gold_reaches_the_price()
+	{
+		LoadFarm("FarmShop");
+		GameObject cover = Player.Resolve("Layout_FarmShop/Scroll/Factories/List/list_1/Gold/alpha_gray");
+		IsBuyableCheck check = cover.GetComponent<IsBuyableCheck>();
+		check.price = Counter.GetTotalPoint() + Pps * 1000 + 1;
+		Player.Wait(Player.FrameSeconds);
+		Assert.True(cover.GetComponent<UISprite>().enabled);
+		check.price = Counter.GetTotalPoint();
+		Player.Wait(Player.FrameSeconds);
+		Assert.False(cover.GetComponent<UISprite>().enabled);
+	}
+
+	// --- ヒント画面 ---
+
+	[Fact]
+	public void Farm_hint_shows_the_other_help_tabs_only_with_a_name_and_goes_back_to_the_farm()
+	{
+		LoadFarm("FarmHint");
+		Assert.False(Player.Resolve("Layout_FarmHint/Scroll/Tab/HowTo_TabPVP").activeSelf);
+		Assert.False(Player.Resolve("Layout_FarmHint/Scroll/Tab/HowTo_TabRaidBoss").activeSelf);
+		Assert.True(Player.Click("Layout_FarmHint/Scroll/Header/HowTo_HeaderButtonFarm"));
+		Assert.True(Player.Resolve("Layout_Farm").activeSelf);
+		Assert.False(Player.Resolve("Layout_FarmHint").activeSelf);
+
+		LoadFarm("FarmHint", () => UserData.saveUserName("tester"));
+		Assert.True(Player.Resolve("Layout_FarmHint/Scroll/Tab/HowTo_TabPVP").activeSelf);
+		Assert.True(Player.Resolve("Layout_FarmHint/Scroll/Tab/HowTo_TabRaidBoss").activeSelf);
+	}
+}
