@@ -65,7 +65,15 @@ public static class Player
 			Console.WriteLine(problem);
 			return false;
 		}
-		handler();
+		try
+		{
+			handler();
+		}
+		catch (Exception e)
+		{
+			// エンジンと同じく、例外はログに出して続ける
+			UnityEngine.Debug.LogError(e);
+		}
 		EndOfFrame();
 		return true;
 	}

@@ -112,25 +112,28 @@ public class FarmClassesTests
 	{
 		int[] regrow = { 0, 3600, 7200, 14400 };
 		LoadFarm();
-		int now = Utils.GetUnixTime_JP();
-		// 初回の札束5は大きさ3で、もう生えている
+		// 生えるまではタップしても何も入らない（初回の札束9は4時間後に生える）
 		BigInteger before = Counter.GetTotalPoint();
-		Assert.True(Player.Click(Bills + 5));
-		Assert.Equal(before + Pps * 900, Counter.GetTotalPoint());
-		int size = UserData.GetWildBillsSize(5);
-		Assert.InRange(UserData.GetWildBillsTime(5) - now - regrow[size], 0, 1);
-
-		// 生えるまではタップしても何も入らない（札束9は4時間後に生える）
-		before = Counter.GetTotalPoint();
-		Assert.True(Player.Click(Bills + 5));
 		Assert.True(Player.Click(Bills + 9));
 		Assert.Equal(before, Counter.GetTotalPoint());
-		Assert.Equal(size, UserData.GetWildBillsSize(5));
+		Assert.Equal(3, UserData.GetWildBillsSize(9));
 
-		// 時間がたったら新しい大きさの分だけ入る
-		UserData.SetWildBillsData(5, size, now);
-		Assert.True(Player.Click(Bills + 5));
-		Assert.Equal(before + Pps * (300 * size), Counter.GetTotalPoint());
+		// 初回の札束5は大きさ3で、もう生えている。次の大きさは毎回くじなので何度か摘む
+		int size = 3;
+		for (int i = 0; i < 20; i++)
+		{
+			int now = Utils.GetUnixTime_JP();
+			UserData.SetWildBillsData(5, size, now);
+			before = Counter.GetTotalPoint();
+			Assert.True(Player.Click(Bills + 5));
+			BigInteger paid = before + Pps * (300 * size);
+			Assert.Equal(paid, Counter.GetTotalPoint());
+			size = UserData.GetWildBillsSize(5);
+			Assert.InRange(UserData.GetWildBillsTime(5) - now - regrow[size], 0, 1);
+			// 摘んだ後は、また生えるまで何も入らない
+			Assert.True(Player.Click(Bills + 5));
+			Assert.Equal(paid, Counter.GetTotalPoint());
+		}
 	}
 
 	// --- 通行人とコンボ、大岩 ---

@@ -7,14 +7,14 @@ public class NavigationAndPvpTests
 {
 	const string Bar = "Sub_BottomButtons/BottomButton/";
 
-	/// <summary>A new save on a new device; the login is done again for it.</summary>
-	static void NewPlayer(bool withNickname)
+	/// <summary>A new save on a new device (logged in again); barOpened: tutorials 2 and 3 seen and a nickname.</summary>
+	static void NewPlayer(bool barOpened)
 	{
 		Game.FreshSave();
 		RaidBossSetting.playerId = -1;
 		UserData.Initialize();
 		UserData.SetOpeningViewed();
-		if (withNickname)
+		if (barOpened)
 		{
 			UserData.SetLookedTutorial(2);
 			UserData.SetLookedTutorial(3);
