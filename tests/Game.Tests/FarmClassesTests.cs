@@ -22,6 +22,7 @@ public class FarmClassesTests
 		if (prepare != null) prepare();
 		LS.SceneControl.targetSceneryName = screen;
 		Player.Load("FarmScene");
+		LS.SceneControl.targetSceneryName = string.Empty;
 		Player.Wait(Player.FrameSeconds);
 	}
 
@@ -167,7 +168,7 @@ public class FarmClassesTests
 	}
 
 	[Fact]
-	public void A_bought_celebrity_walker_walks_the_farm_and_pays_more_per_tap()
+	public void A_bought_celebrity_walker_pays_more_per_tap_and_an_unbought_one_is_not_there()
 	{
 		LoadFarm("", () => UserData.SetExHumanLevel(1));
 		Assert.False(Player.Click(Human + "Ex2"));

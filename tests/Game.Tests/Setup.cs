@@ -8,10 +8,19 @@ using Xunit;
 /// <summary>What the tests share: a fresh save, and what the game printed.</summary>
 public static class Game
 {
-	/// <summary>Forgets every saved value, so the next scene starts as on a new device.</summary>
+	/// <summary>
+	/// Forgets every saved value, so the next scene starts as on a new device (a new UUID, so the
+	/// server stand-ins see a new player), with the first-run values UserData writes.
+	/// </summary>
 	public static void FreshSave()
 	{
+		// The counter re-reads the gold once the save differs from what it last wrote.
+		Counter.ForceSave();
 		UnityEngine.PlayerPrefs.DeleteAll();
+		RaidBossSetting.playerId = -1;
+		AppSetting.Initialize();
+		UserData.Initialize();
+		BattleMemberController.ReloadAllGirlData();
 		UnityEngine.Random.InitState(1);
 		Player.errors.Clear();
 	}
