@@ -130,6 +130,7 @@ public static class Player
 		{
 			if (c is UILabel label) sb.Append(" label=\"").Append(label.text.Replace("\n", "\\n")).Append('"');
 			if (c is UISprite sprite && sprite.spriteName != "") sb.Append(" sprite=").Append(sprite.spriteName);
+			if (c is UIWidget widget && !widget.enabled) sb.Append(" disabled");
 		}
 		sb.Append('\n');
 		foreach (Transform child in go.transform.children.ToArray()) Describe(child.gameObject, path + "/" + child.name, sb);

@@ -165,7 +165,7 @@ public class FarmShopScript : com.dornetro.unityLibraries.LS.SceneryBase, com.do
 
 
 		//紳士ダイヤ関連のボタンのセット
-		GentlemanStone.SetGentlemanStoneImages();
+		GentlemanStone.Initialize();
 	}
 
 	//----------------------------------------------------

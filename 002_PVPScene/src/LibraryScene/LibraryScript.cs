@@ -320,6 +320,9 @@ namespace LibraryScene
 				}
 
 				Transform listTrans = listObj.transform;
+				// 行のイベントボタンでそのボスのイベントを再生する
+				int eventBossNumber = bossNumber;
+				ClickEvent.SetOnClickEvent(listTrans.Find("Boss_ListEvent"), delegate() { OnClickBossEvent(eventBossNumber); }, UIButtonMessage.Trigger.OnClick);
 
 				// Boss 31 has its own rule: it stays hidden until the game has been cleared at
 				// least twice.
