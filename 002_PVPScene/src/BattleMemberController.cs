@@ -47,7 +47,10 @@ public class BattleMemberController
 		}
 	}
 
-	/// <summary>シーンの始めに。前のシーンのキャラとの結びつきを捨て、メンバーを読み直し、最初の攻撃をずらす。</summary>
+	/// <summary>
+	/// シーンの始めに。前のシーンのキャラとの結びつきを捨て、メンバーを読み直し、最初の攻撃をずらす。
+	/// 起動して最初の画面では、アプリを閉じていた間に戦った分も稼ぐ（UserData.GetApplicationDownPoint は起動ごとに一度だけ）。
+	/// </summary>
 	public static void Initialize()
 	{
 		characterObject = new GameObject[27];
@@ -59,6 +62,7 @@ public class BattleMemberController
 			attackWait[slot] = members[slot - 1].attackCycle * slot / Count;
 			effectTime[slot] = -1f;
 		}
+		UserData.GetApplicationDownPoint();
 	}
 
 	public static void ReloadAllGirlData()

@@ -4,16 +4,14 @@ using UnityEngine;
 using static com.dornetro.unityLibraries.LS.Globals;
 
 /// <summary>
-/// 所持ゴールド。合計はメモリに持ち、UserData.SaveTotalGold へは数秒おきと ForceSave、
-/// 保存指定の UseTotalPoint でだけ書く（毎フレームは書かない）。
+/// 所持ゴールド。合計はメモリに持ち、UserData.SaveTotalGold へは増えるたびと ForceSave、
+/// 保存指定の UseTotalPoint で書く（継続強化の途中の支払いは書かない）。
 /// 保存値が外から書き換えられたら（Debug_ResetAll など）次に読むとき読み直す。
 /// </summary>
 public class Counter
 {
 	static BigInteger totalPoint = new BigInteger(0);
 	static string savedText = null;
-	static float savedTime = 0f;
-	static float saveCycle = 5f;
 	// 前回の保存から稼いだ分。保存時に累計ログと日別ログ（LibraryのLog）へ足す
 	static BigInteger earnedSinceSave = new BigInteger(0);
 	static SavableString userStatusString = SavableString.GetInstance("userStatusString");
@@ -53,10 +51,7 @@ public class Counter
 	{
 		totalPoint = Total + point;
 		earnedSinceSave += point;
-		if (Time.time - savedTime >= saveCycle)
-		{
-			Save();
-		}
+		Save();
 	}
 
 	public static bool IsBuyable(BigInteger price)
@@ -87,7 +82,6 @@ public class Counter
 	static void Save()
 	{
 		savedText = totalPoint.ToString();
-		savedTime = Time.time;
 		UserData.SaveTotalGold(savedText);
 		if (earnedSinceSave > 0)
 		{

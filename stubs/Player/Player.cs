@@ -3,8 +3,10 @@
 // standard input. Tests call the same public functions.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.Text;
+using System.Threading;
 using com.dornetro.unityLibraries;
 using UnityEngine;
 
@@ -41,11 +43,23 @@ public static class Player
 
 	public static void Wait(float seconds)
 	{
+		Wait(seconds, false);
+	}
+
+	/// <summary>
+	/// Paced, the frames keep to the wall clock, as on a phone: the game also reads the real time
+	/// (Utils.GetUnixTime), so farm growth, stamina and time away advance with it. Tests run unpaced.
+	/// </summary>
+	static void Wait(float seconds, bool paced)
+	{
 		int frames = Math.Max(1, (int)Math.Round(seconds / FrameSeconds));
+		Stopwatch clock = Stopwatch.StartNew();
 		for (int i = 0; i < frames; i++)
 		{
 			SceneGraph.Frame(FrameSeconds);
 			EndOfFrame();
+			int ahead = (int)((i + 1) * FrameSeconds * 1000 - clock.ElapsedMilliseconds);
+			if (paced && ahead > 0) Thread.Sleep(ahead);
 		}
 	}
 
@@ -159,7 +173,7 @@ public static class Player
 				case "press": Press(argument); break;
 				case "release": Release(argument); break;
 				case "button": Button(argument); break;
-				case "wait": Wait(float.Parse(argument, CultureInfo.InvariantCulture)); break;
+				case "wait": Wait(float.Parse(argument, CultureInfo.InvariantCulture), true); break;
 				case "show": Console.Write(Show(argument)); break;
 				case "pause": Pause(); break;
 				case "quit": return 0;

@@ -1,6 +1,7 @@
 // Stand-ins for the native plug-ins (dornetroUnityPlugin2, webclapUnityPlugin2, Binding, ChkPendingMode): there is
 // no device, so each prints what it was asked; screen sizes are the engine stand-in's.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class dornetroUnityPlugin2
@@ -58,11 +59,16 @@ public static class ChkPendingMode
 	}
 }
 
-/// <summary>Stand-in for the local push service: nothing is scheduled on a device; each request prints one line.</summary>
+/// <summary>
+/// Stand-in for the local push service: nothing reaches a device. A notification is kept by its
+/// identifier; a new one prints one line, one that replaces a pending one of the same identifier is quiet.
+/// </summary>
 public class FelloPush : MonoBehaviour
 {
+	static readonly HashSet<string> pending = new HashSet<string>();
+
 	public void ScheduleLocalNotification(string message, DateTime fireDate, string identifier)
 	{
-		Console.WriteLine("FelloPush.ScheduleLocalNotification: " + identifier + " at " + fireDate.ToString("u"));
+		if (pending.Add(identifier)) Console.WriteLine("FelloPush.ScheduleLocalNotification: " + identifier + " at " + fireDate.ToString("u"));
 	}
 }

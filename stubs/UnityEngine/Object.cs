@@ -190,8 +190,10 @@ namespace UnityEngine
 
 		public int childCount { get { return children.Count; } }
 
+		/// <summary>The child at index; missing ones up to it are created (named by their index), as Find does.</summary>
 		public Transform GetChild(int index)
 		{
+			while (children.Count <= index) new GameObject("" + children.Count, this);
 			return children[index];
 		}
 

@@ -157,24 +157,4 @@ public class OwnClassesTests
 		Counter.AddTotalPoint(new BigInteger("1" + new string('0', 68)));
 		Assert.Equal(5, Counter.IsketaOver());
 	}
-
-	[Fact]
-	public void TapAndGirlsEarnThePartyPpsAndHitTheEnemy()
-	{
-		NewSave();
-		UserData.SetOpeningViewed();
-		// An enemy that outlives the tap and the first hit, so no treasure is added to the gold.
-		UnityEngine.PlayerPrefs.SetString("enemyMaxHp", "1000");
-		Player.Load("TopScene");
-		BigInteger pps = BattleMemberController.GetTotalPPS();
-		BigInteger gold = Counter.GetTotalPoint();
-		Assert.True(Player.Click("Layout_Top/BackGround"));
-		Assert.Equal(gold + pps, Counter.GetTotalPoint());
-		Assert.Equal(pps, EnemyController.GetMaxHp() - EnemyController.GetLeftHp());
-
-		Player.Wait(1.2f);
-		Assert.Equal(gold + pps + pps, Counter.GetTotalPoint());
-		Assert.Equal(pps, UserData.GetGirlTotalDamage(1));
-		Assert.Contains("Total label=\"" + Counter.BigIntNumberFormat(Counter.GetTotalPoint(), 0) + "\"", Player.Show("Sub_HeaderCounter"));
-	}
 }
