@@ -384,11 +384,10 @@ public partial class RaidBossSetting {
 	}
 
 	/// <summary>
-	/// Levels of 8201 and above are clamped to 8000, while 8001 to 8200 are looked up directly, so
-	/// bossMaxHpData must have at least 8201 entries.
+	/// Levels past the table's last one (93) take its HP.
 	/// </summary>
 	public static string GetBossMaxHpData(int bossLevel){
-		if(bossLevel >= 8201)bossLevel = 8000;
+		if(bossLevel >= 94)bossLevel = 93;
 		return bossMaxHpData[bossLevel];
 	}
 

@@ -72,7 +72,7 @@ public partial class RaidBossSetting
 	public static bool noCheckNoticeRequest = false;
 
 	/// <summary>
-	/// Keys are user ids as strings, and 2107 to 2109 also appear as values in airFriends. Each
+	/// Keys are user ids as strings, and 2107 to 2109 also appear as values in airFriendIds. Each
 	/// entry maps an id to a URL.
 	/// </summary>
 	public static Dictionary<string, string> PayCharaList = new Dictionary<string, string>() {
@@ -81,160 +81,40 @@ public partial class RaidBossSetting
 		{ "2109", "https://shop.example/" },
 	};
 	/// <summary>
-	/// Outer key is a tier from 0 to 3, inner key is a summon id, and the value is the price for
-	/// that summon at that tier. For example summonPrice[3][2] is 12 and summonPrice[0][13] is 1.
-	/// An id missing from a tier makes an indexer lookup throw KeyNotFoundException, so a new
-	/// summon needs an entry in all four tiers.
+	/// Raid shop and damage tables, keyed as their readers index them (RaidBossShopScript,
+	/// RaidBossSetting.GetDamage): summonPrice[summon 1-2][level 1-5] in diamonds,
+	/// summonEffective[summon 1-2][level 0-5] in % of the boss HP, itemPrice[item 1-6][level 1-3]
+	/// in diamonds, itemEffective[item 1-6][level 0-4]: items 1 and 4 multiply the party's
+	/// damage, 2 and 5 take % of the HP left, 3 and 6 add PPS times the value (level 4 only
+	/// labels a maxed item). The values are set here; the first commit held a gacha table
+	/// keyed by tier and gacha id, which no reader uses.
 	/// </summary>
 	public static Dictionary<int, Dictionary<int, int>> summonPrice = new Dictionary<int, Dictionary<int, int>> {
-		{ 0, new Dictionary<int, int>(){
-			{2, 3 }, // 妖狐ガチャ
-			{4, 2 }, // 精霊ガチャ
-			{7, 2 }, // 畜生ガチャ
-			{10, 2 }, // ブランドガチャ
-			{13, 1 }, // 白澤ガチャ
-			{16, 3 }, // 人エレメントガチャ
-			{19, 2 }, // 刀自ガチャ
-			{22, 2 }, // 精密機械ガチャ 
-		}},
-		{ 1, new Dictionary<int, int>(){
-			{2, 6 }, // 妖狐ガチャ
-			{4, 5 }, // 精霊ガチャ
-			{7, 4 }, // 畜生ガチャ
-			{10, 4 }, // ブランドガチャ
-			{13, 4 }, // 白澤ガチャ
-			{16, 6 }, // 人エレメントガチャ
-			{19, 5 }, // 刀自ガチャ 
-			{22, 4 }, // 精密機械ガチャ
-		}},
-		{ 2, new Dictionary<int, int>(){
-			{2, 9 }, // 妖狐ガチャ
-			{4, 8 }, // 精霊ガチャ
-			{7, 7 }, // 畜生ガチャ
-			{10, 8 }, // ブランドガチャ
-			{13, 8 }, // 白澤ガチャ
-			{16, 9 }, // 人エレメントガチャ
-			{19, 9 }, // 刀自ガチャ 
-			{22, 8 }, // 精密機械ガチャ
-		}},
-		{ 3, new Dictionary<int, int>(){
-			{2, 12 }, // 妖狐ガチャ
-			{4, 11 }, // 精霊ガチャ
-			{7, 10 }, // 畜生ガチャ
-			{10, 12 }, // ブランドガチャ
-			{13, 12 }, // 白澤ガチャ
-			{16, 12 }, // 人エレメントガチャ
-			{19, 12 }, // 刀自ガチャ
-			{22, 11 }, // 精密機械ガチャ
-		}},
+		{ 1, new Dictionary<int, int>(){ {1, 100}, {2, 150}, {3, 200}, {4, 300}, {5, 500} }},
+		{ 2, new Dictionary<int, int>(){ {1, 100}, {2, 150}, {3, 200}, {4, 300}, {5, 500} }},
 	};
 
-	/// <summary>
-	/// Same tier and summon keys as summonPrice. Tiers 0 to 2 hold 0 for every summon, and only
-	/// tier 3 holds non-zero values, such as 30471 for summon 2.
-	/// </summary>
 	public static Dictionary<int, Dictionary<int, int>> summonEffective = new Dictionary<int, Dictionary<int, int>> {
-		{ 0, new Dictionary<int, int>(){
-			{2, 0 }, // 妖狐ガチャ
-			{4, 0 }, // 精霊ガチャ
-			{7, 0 }, // 畜生ガチャ
-			{10, 0 }, // ブランドガチャ
-			{13, 0 }, // 白澤ガチャ
-			{16, 0 }, // 人エレメントガチャ
-			{19, 0 }, // 刀自ガチャ
-			{22, 0 }, // 精密機械ガチャ 
-		}},
-		{ 1, new Dictionary<int, int>(){
-			{2, 0 }, // 妖狐ガチャ
-			{4, 0 }, // 精霊ガチャ
-			{7, 0 }, // 畜生ガチャ
-			{10, 0 }, // ブランドガチャ
-			{13, 0 }, // 白澤ガチャ
-			{16, 0 }, // 人エレメントガチャ
-			{19, 0 }, // 刀自ガチャ 
-			{22, 0 }, // 精密機械ガチャ
-		}},
-		{ 2, new Dictionary<int, int>(){
-			{2, 0 }, // 妖狐ガチャ
-			{4, 0 }, // 精霊ガチャ
-			{7, 0 }, // 畜生ガチャ
-			{10, 0 }, // ブランドガチャ
-			{13, 0 }, // 白澤ガチャ
-			{16, 0 }, // 人エレメントガチャ
-			{19, 0 }, // 刀自ガチャ 
-			{22, 0 }, // 精密機械ガチャ
-		}},
-		{ 3, new Dictionary<int, int>(){
-			{2, 30471 }, // 妖狐ガチャ
-			{4, 30472 }, // 精霊ガチャ
-			{7, 30473 }, // 畜生ガチャ
-			{10, 30474 }, // ブランドガチャ
-			{13, 30475 }, // 白澤ガチャ
-			{16, 30476 }, // 人エレメントガチャ
-			{19, 30477 }, // 刀自ガチャ
-			{22, 30553 }, // 精密機械ガチャ
-		}},
+		{ 1, new Dictionary<int, int>(){ {0, 0}, {1, 10}, {2, 20}, {3, 30}, {4, 50}, {5, 70} }},
+		{ 2, new Dictionary<int, int>(){ {0, 0}, {1, 10}, {2, 20}, {3, 30}, {4, 50}, {5, 70} }},
 	};
 
-	/// <summary>
-	/// Same shape as summonPrice, with tiers 0 to 3 and the same eight summon ids. Prices rise with
-	/// the tier, for example summon 2 costs 4, 8, 12 and then 16.
-	/// </summary>
 	public static Dictionary<int, Dictionary<int, int>> itemPrice = new Dictionary<int, Dictionary<int, int>> {
-		{ 0, new Dictionary<int, int>(){
-			{2, 4 }, // 妖狐ガチャ
-			{4, 4 }, // 精霊ガチャ
-			{7, 4 }, // 畜生ガチャ
-			{10, 4 }, // ブランドガチャ
-			{13, 4 }, // 白澤ガチャ
-			{16, 4 }, // 人エレメントガチャ
-			{19, 4 }, // 刀自ガチャ 
-			{22, 4 }, // 精密機械ガチャ 
-		}},
-		{ 1, new Dictionary<int, int>(){
-			{2, 8 }, // 妖狐ガチャ
-			{4, 7 }, // 精霊ガチャ
-			{7, 7 }, // 畜生ガチャ
-			{10, 7 }, // ブランドガチャ
-			{13, 7 }, // 白澤ガチャ
-			{16, 8 }, // 人エレメントガチャ
-			{19, 8 }, // 刀自ガチャ 
-			{22, 8 }, // 精密機械ガチャ 
-		}},
-		{ 2, new Dictionary<int, int>(){
-			{2, 12 }, // 妖狐ガチャ
-			{4, 11 }, // 精霊ガチャ
-			{7, 11 }, // 畜生ガチャ
-			{10, 11 }, // ブランドガチャ
-			{13, 11 }, // 白澤ガチャ
-			{16, 12 }, // 人エレメントガチャ
-			{19, 12 }, // 刀自ガチャ 
-			{22, 12 }, // 精密機械ガチャ 
-		}},
-		{ 3, new Dictionary<int, int>(){
-			{2, 16 }, // 妖狐ガチャ
-			{4, 15 }, // 精霊ガチャ
-			{7, 15 }, // 畜生ガチャ
-			{10, 15 }, // ブランドガチャ
-			{13, 16 }, // 白澤ガチャ
-			{16, 16 }, // 人エレメントガチャ
-			{19, 16 }, // 刀自ガチャ
-			{22, 16 }, // 精密機械ガチャ
-		}},
+		{ 1, new Dictionary<int, int>(){ {1, 50}, {2, 100}, {3, 200} }},
+		{ 2, new Dictionary<int, int>(){ {1, 50}, {2, 100}, {3, 200} }},
+		{ 3, new Dictionary<int, int>(){ {1, 50}, {2, 100}, {3, 200} }},
+		{ 4, new Dictionary<int, int>(){ {1, 50}, {2, 100}, {3, 200} }},
+		{ 5, new Dictionary<int, int>(){ {1, 50}, {2, 100}, {3, 200} }},
+		{ 6, new Dictionary<int, int>(){ {1, 50}, {2, 100}, {3, 200} }},
 	};
 
-	/// <summary>
-	/// All four tiers exist but every inner map is empty, so an indexer lookup such as
-	/// itemEffective[1][2] throws. TryGetValue returns false instead.
-	/// </summary>
 	public static Dictionary<int, Dictionary<int, int>> itemEffective = new Dictionary<int, Dictionary<int, int>> {
-		{ 0, new Dictionary<int, int>() },
-		{ 1, new Dictionary<int, int>(){
-		} },
-		{ 2, new Dictionary<int, int>(){
-		} },
-		{ 3, new Dictionary<int, int>(){
-		} },
+		{ 1, new Dictionary<int, int>(){ {0, 1}, {1, 2}, {2, 3}, {3, 5}, {4, 5} }},
+		{ 2, new Dictionary<int, int>(){ {0, 0}, {1, 5}, {2, 10}, {3, 20}, {4, 20} }},
+		{ 3, new Dictionary<int, int>(){ {0, 0}, {1, 100}, {2, 300}, {3, 500}, {4, 500} }},
+		{ 4, new Dictionary<int, int>(){ {0, 1}, {1, 2}, {2, 3}, {3, 5}, {4, 5} }},
+		{ 5, new Dictionary<int, int>(){ {0, 0}, {1, 5}, {2, 10}, {3, 20}, {4, 20} }},
+		{ 6, new Dictionary<int, int>(){ {0, 0}, {1, 100}, {2, 300}, {3, 500}, {4, 500} }},
 	};
 
 	// 女神ガチャ
@@ -245,9 +125,11 @@ public partial class RaidBossSetting
 	};
 
 	/// <summary>
-	/// Keyed by the same levels 1 to 3 as oniMusouPrice, and each level allows 3 bosses.
+	/// Keyed by the levels 0 (not bought; the shop shows it before the first purchase) to 3, and
+	/// each bought level allows 3 bosses.
 	/// </summary>
 	public static Dictionary<int, int> oniMusouBossCount = new Dictionary<int, int>() {
+		{ 0, 0},
 		{ 1, 3},
 		{ 2, 3},
 		{ 3, 3}
@@ -259,13 +141,14 @@ public partial class RaidBossSetting
 	/// that product.
 	/// </summary>
 	public static Dictionary<int, int> oniMusouDamageCount = new Dictionary<int, int>() {
+		{ 0, 0},
 		{ 1, 3},
 		{ 2, 12},
 		{ 3, 15 }
 	}; // 3*上限数で所得可能なダメージ量の最大
 
 	// 名前, ユーザーID
-	public static Dictionary<string, string> airFriends = new Dictionary<string, string>() {
+	static Dictionary<string, string> airFriendIds = new Dictionary<string, string>() {
 		{ "アマテラス", "2106" },
 		{ "スサノオ", "2107" },
 		{ "ツクヨミ", "2108" },
@@ -275,6 +158,18 @@ public partial class RaidBossSetting
 		{ "琴吹 麻里菜", "2183" },
 		{ "水瀬 実月", "2187" }
 	};
+	// ID（"A_1"～"A_900"、PVPSetting.AdjustEnemyStatus が引く範囲）, 名前。呼び出し側は ID で名前を引く。名前は上の表を順に繰り返す
+	public static Dictionary<string, string> airFriends = AirFriends(900);
+
+	static Dictionary<string, string> AirFriends(int count)
+	{
+		Dictionary<string, string> friends = new Dictionary<string, string>();
+		List<string> names = new List<string>(airFriendIds.Keys);
+		for (int i = 1; i <= count; i++) {
+			friends["A_" + i] = names[(i - 1) % names.Count];
+		}
+		return friends;
+	}
 
 	public static Dictionary<int, int> airRequestBossLevelRange = new Dictionary<int, int>() {
 		{ 2106, 20 },
@@ -289,7 +184,7 @@ public partial class RaidBossSetting
 
 	//ボスの最大HPデータ
 	private static Dictionary<int, string> bossMaxHpData = new Dictionary<int, string>() {
-		{ 1, ""},//※１
+		{ 1, "630000000"},//※１ 空だったので同じ※１の 78 の値
 		{ 2, "4000000"},
 		{ 3, "300000000"},
 		{ 4, "300000000"},
@@ -320,7 +215,7 @@ public partial class RaidBossSetting
 		{ 29, "100000000000"},
 		{ 30, "250000000"},
 		{ 31, "300000000"},
-		{ 32, ""},//※２
+		{ 32, "710000000"},//※２ 空だったので同じ※２の 79 の値
 		{ 33, "640000000000"},
 		{ 34, "720000000"},
 		{ 35, "100000000000"},
@@ -362,13 +257,13 @@ public partial class RaidBossSetting
 		{ 71, "170000000000"},
 		{ 72, "50000000000"},
 		{ 73, "2100000000000"}, // 73 最終日 嶽神
-		{ 74, "m----------+170000000000"},
-		{ 75, "m310000000000+-----------"},
+		{ 74, "170000000000"},
+		{ 75, "310000000000"},
 		{ 76, "230000000000"}, // 最終日 布留の神剣
 		{ 77, "670000000"}, // 白澤 2023-09-28 ※３
 		{ 78, "630000000"}, // 白澤2023-09-28 ※１
 		{ 79, "710000000"}, // 白澤2023-09-28 ※２
-		{ 80, "m--------+180000000000"}, // 3周年CS 突然の太陽神
+		{ 80, "180000000000"}, // 3周年CS 突然の太陽神
 		{ 81, "110000000000"}, // 3周年CS 大国創世賛歌
 		{ 82, "530000000"}, // ゴト 鬼王
 		{ 83, "530000000"}, // ゴト 鬼女

@@ -1,5 +1,6 @@
 // Stand-in for the maker's encrypted API helper (not in the repo). Nothing is encrypted and no
-// network is used: each call is handed to the in-process game-server stand-in (stubs/GameServer).
+// network is used: each call is handed to the in-process game-server stand-in (stubs/GameServer),
+// whose reply comes back at the end of the frame.
 using System;
 
 public static class APIHelper
@@ -23,18 +24,23 @@ public static class APIHelper
 	}
 
 	/// <summary>
-	/// Calls the server stand-in synchronously: its reply goes to onSuccess; an unknown query set
-	/// (null included) or a refused request goes to onError.
+	/// Hands the call to the server stand-in at once; its reply goes to onSuccess, and an unknown query
+	/// set (null included) or a refused request to onError, when the calling frame's code has returned
+	/// (as a network reply arrives later), or at once where the player is not running the game.
 	/// </summary>
 	public static void CallEncryptionAPI(string key, EncQuerySet querySet, string paramList, Action<string> onSuccess, Action<string> onError)
 	{
-		string reply;
+		Action answer;
 		try {
-			reply = GameServer.Server.Call(key, querySet, paramList);
+			string reply = GameServer.Server.Call(key, querySet, paramList);
+			answer = () => onSuccess(reply);
 		} catch (Exception e) {
-			onError(e.Message);
-			return;
+			answer = () => onError(e.Message);
 		}
-		onSuccess(reply);
+		if (UnityEngine.SceneGraph.playing > 0) {
+			UnityEngine.SceneGraph.arrivals.Enqueue(answer);
+		} else {
+			answer();
+		}
 	}
 }

@@ -30,6 +30,7 @@ namespace GameServer
 			public bool requested;
 			public List<KeyValuePair<string, BigInteger>> histories = new List<KeyValuePair<string, BigInteger>>();
 			public List<Account> reinforcements = new List<Account>();
+			public List<(string id, long? time)> airFriends = new List<(string id, long? time)>();
 			public List<(string id, long time, BigInteger damage)> airAttacks = new List<(string id, long time, BigInteger damage)>();
 		}
 
@@ -69,8 +70,8 @@ namespace GameServer
 			Tick(now);
 			Heal(ref a.raidStamina, ref a.raidStaminaTime, RaidStaminaMax, RaidStaminaHealSec, now);
 			switch (code) {
-				case "1B02,4C02,9D02": // GET_AND_UPDATE_RAIDBOSSES_STATUS (playerId): 自分のボスがいなければ出現させる
-					if (OwnBoss(a) == null) {
+				case "1B02,4C02,9D02": // GET_AND_UPDATE_RAIDBOSSES_STATUS (playerId): 自分のボスがいなくて、倒したボスの報酬も受け取り済みなら出現させる
+					if (OwnBoss(a) == null && !prizes.Any(x => x.owner == a && x.boss.detector == a && !x.taken)) {
 						NewBoss(a, now);
 					}
 					return Json(Obj(
@@ -120,14 +121,17 @@ namespace GameServer
 					if (b == null || b.id != int.Parse(p[1])) {
 						return Json(Obj("reinforcementCount", "0"));
 					}
-					// エアフレンドの攻撃は予定時刻に入れる（初回の要請だけ）。名簿に載せるのは本物のプレイヤー
+					// 送られたエアフレンドを名簿に載せ、攻撃は予定時刻に入れる（初回の要請だけ）
 					if (!b.requested) {
 						b.requested = true;
 						using (JsonDocument doc = JsonDocument.Parse(p[2])) {
 							foreach (JsonElement e in doc.RootElement.EnumerateArray()) {
 								JsonElement time, damage;
 								if (e.TryGetProperty("unixtime", out time) && e.TryGetProperty("damage", out damage)) {
+									b.airFriends.Add((e.GetProperty("id").GetString(), time.GetInt64()));
 									b.airAttacks.Add((e.GetProperty("id").GetString(), time.GetInt64(), BigInteger.Parse(damage.GetString())));
+								} else {
+									b.airFriends.Add((e.GetProperty("id").GetString(), null));
 								}
 							}
 						}
@@ -136,7 +140,7 @@ namespace GameServer
 						.OrderBy(x => BigInteger.Abs(x.record - a.record)).ThenBy(x => x.id).Take(10 - b.reinforcements.Count).ToList()) {
 						b.reinforcements.Add(x);
 					}
-					return Json(Obj("reinforcementCount", "" + b.reinforcements.Count));
+					return Json(Obj("reinforcementCount", "" + (b.reinforcements.Count + b.airFriends.Count)));
 				case "1B08,4C08,9D08": // GET_PRIZE_LIST (playerId)
 					List<object> rows = prizes.Where(x => x.owner == a && !x.taken).Select(x => (object)Obj(
 						"id", "" + x.id,
@@ -220,26 +224,18 @@ namespace GameServer
 			if (!a.bossLevel.TryGetValue(campaign, out level)) {
 				level = 1;
 			}
-			Boss b = new Boss { id = bosses.Count + 1, campaignId = campaign, level = level, detector = a, maxHp = MaxHp(level), insertTime = now };
+			// ID は出現時刻から（端末は ID ごとに「見た」印を保存するので、サーバーを起動し直しても重ならない）
+			int id = bosses.Count == 0 ? (int)(now % 1000000000) : bosses[bosses.Count - 1].id + 1;
+			Boss b = new Boss { id = id, campaignId = campaign, level = level, detector = a, maxHp = MaxHp(level), insertTime = now };
 			b.hp = b.maxHp;
 			bosses.Add(b);
 			return b;
 		}
 
-		/// <summary>
-		/// クライアントの表（RaidBossSetting.GetBossMaxHpData）と同じ最大 HP。表が空・数でない・範囲外の
-		/// レベルは 1 つ下のレベルの 1.1 倍（レベル 1 は 1000000）。
-		/// </summary>
+		/// <summary>クライアントの表（RaidBossSetting.GetBossMaxHpData）と同じ最大 HP。救援要請と無双はクライアントがこの表で計算する</summary>
 		static BigInteger MaxHp(int level)
 		{
-			BigInteger hp;
-			try {
-				if (BigInteger.TryParse(RaidBossSetting.GetBossMaxHpData(level), NumberStyles.None, CultureInfo.InvariantCulture, out hp) && hp > 0) {
-					return hp;
-				}
-			} catch (KeyNotFoundException) {
-			}
-			return level <= 1 ? new BigInteger(1000000) : MaxHp(level - 1) * 11 / 10;
+			return BigInteger.Parse(RaidBossSetting.GetBossMaxHpData(level), CultureInfo.InvariantCulture);
 		}
 
 		/// <summary>予定時刻の来たエアフレンドの攻撃を入れ、2 時間を過ぎたボスを逃がす</summary>
@@ -343,9 +339,14 @@ namespace GameServer
 			return b.histories.Select(h => (object)Obj("id", h.Key, "damage", h.Value.ToString())).ToList();
 		}
 
+		/// <summary>本物の救援者と、要請で呼んだエアフレンド（クライアントが ID で名前を引く。攻撃する者は予定時刻つき）</summary>
 		static List<object> Reinforcements(Boss b)
 		{
-			return b.reinforcements.Select(x => (object)Obj("id", "" + x.id, "name", x.name)).ToList();
+			List<object> list = b.reinforcements.Select(x => (object)Obj("id", "" + x.id, "name", x.name)).ToList();
+			foreach (var air in b.airFriends) {
+				list.Add(air.time == null ? Obj("id", air.id, "name", "") : Obj("id", air.id, "name", "", "unixtime", air.time.Value));
+			}
+			return list;
 		}
 	}
 }

@@ -24,9 +24,25 @@ public static class Player
 
 	public static void Load(string scene)
 	{
-		SceneGraph.LoadLevel(scene);
-		SceneGraph.RunStarts();
-		EndOfFrame();
+		Play(() => {
+			SceneGraph.LoadLevel(scene);
+			SceneGraph.RunStarts();
+			EndOfFrame();
+		});
+	}
+
+	/// <summary>Runs the game's code as the player: server replies asked for meanwhile arrive at the end of the frame.</summary>
+	static void Play(Action action)
+	{
+		SceneGraph.playing++;
+		try
+		{
+			action();
+		}
+		finally
+		{
+			SceneGraph.playing--;
+		}
 	}
 
 	/// <summary>End-of-frame work: destruction, then a scene change that the frame asked for.</summary>
@@ -56,8 +72,10 @@ public static class Player
 		Stopwatch clock = Stopwatch.StartNew();
 		for (int i = 0; i < frames; i++)
 		{
-			SceneGraph.Frame(FrameSeconds);
-			EndOfFrame();
+			Play(() => {
+				SceneGraph.Frame(FrameSeconds);
+				EndOfFrame();
+			});
 			int ahead = (int)((i + 1) * FrameSeconds * 1000 - clock.ElapsedMilliseconds);
 			if (paced && ahead > 0) Thread.Sleep(ahead);
 		}
@@ -79,17 +97,28 @@ public static class Player
 			Console.WriteLine(problem);
 			return false;
 		}
-		try
-		{
-			handler();
-		}
-		catch (Exception e)
-		{
-			// エンジンと同じく、例外はログに出して続ける
-			UnityEngine.Debug.LogError(e);
-		}
-		EndOfFrame();
+		Play(() => {
+			try
+			{
+				handler();
+			}
+			catch (Exception e)
+			{
+				// エンジンと同じく、例外はログに出して続ける
+				UnityEngine.Debug.LogError(e);
+			}
+			EndOfFrame();
+		});
 		return true;
+	}
+
+	/// <summary>Typing into a text field: the label at path, which the field's UIInput writes, takes the text (like any object the code asks for, it comes into being).</summary>
+	public static void Type(string path, string text)
+	{
+		int slash = path.IndexOf('/');
+		GameObject root = GameObject.Find(slash < 0 ? path : path.Substring(0, slash));
+		GameObject go = slash < 0 ? root : root.transform.Find(path.Substring(slash + 1)).gameObject;
+		go.GetComponent<UILabel>().text = text;
 	}
 
 	/// <summary>The next OnGUI's GUI.Button with this text answers true.</summary>
@@ -154,7 +183,7 @@ public static class Player
 	{
 		if (args.Length < 1)
 		{
-			Console.WriteLine("usage: dotnet run --project Game.csproj -- SCENE   (then commands on stdin: click|press|release PATH, button TEXT, wait SECONDS, show [PATH], pause, quit)");
+			Console.WriteLine("usage: dotnet run --project Game.csproj -- SCENE   (then commands on stdin: click|press|release PATH, type PATH TEXT, button TEXT, wait SECONDS, show [PATH], pause, quit)");
 			return 2;
 		}
 		Load(args[0]);
@@ -173,6 +202,7 @@ public static class Player
 				case "press": Press(argument); break;
 				case "release": Release(argument); break;
 				case "button": Button(argument); break;
+				case "type": Type(argument.Split(' ')[0], argument.Substring(argument.Split(' ')[0].Length).Trim()); break;
 				case "wait": Wait(float.Parse(argument, CultureInfo.InvariantCulture), true); break;
 				case "show": Console.Write(Show(argument)); break;
 				case "pause": Pause(); break;

@@ -13,6 +13,11 @@ namespace UnityEngine
 		internal static string loadedLevelName = "";
 		internal static string pendingLevel;
 
+		/// <summary>Replies from outside (the server stand-ins), run once the frame's own code has returned, as a network reply arrives after the call that asked for it.</summary>
+		internal static readonly Queue<Action> arrivals = new Queue<Action>();
+		/// <summary>Above 0 while the player runs the game's code (a load, a frame, a handler); outside it (a test calling the game itself) replies come at once.</summary>
+		internal static int playing;
+
 		/// <summary>Called before a scene's objects are thrown away, so that holders of scene state can let go.</summary>
 		internal static event Action unloading;
 
@@ -145,6 +150,17 @@ namespace UnityEngine
 
 		internal static void EndOfFrame()
 		{
+			while (arrivals.Count > 0)
+			{
+				try
+				{
+					arrivals.Dequeue()();
+				}
+				catch (Exception e)
+				{
+					Debug.LogError(e);
+				}
+			}
 			while (pendingDestroy.Count > 0)
 			{
 				Object[] list = pendingDestroy.ToArray();

@@ -119,7 +119,7 @@ namespace RaidBossScene
 			            SetListImage();
                     });
                 }, 0.5f);
-            });
+            }, true);
 
             this.Find("Scroll/Data/Ranking_AfterRanking").SetActive(rankingIndex != 0);
             // No older page when the campaign id minus the index is 16 or less, or when already at
