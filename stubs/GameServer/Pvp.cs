@@ -1,6 +1,7 @@
 // Stand-in for the game server's PVP API (pvp_api): statuses, matching, battles, stamina, rankings.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Numerics;
 using System.Text.Json;
@@ -12,17 +13,96 @@ namespace GameServer
 		const int PvpStaminaMax = 3;
 		const long PvpStaminaHealSec = 1800;
 		const int AutoMatchBattlePoint = 100;
-		// 2 週ごと、日本時間月曜 5:00 に切り替わる。2015-01-05 05:00 JST 開始が第 6 回
-		const long PvpEpoch = 1420401600;
+		// 2 週ごと、日本時間月曜 5:00 に切り替わる（2015-01-05 05:00 JST は切り替わりの一つ）
+		const long PvpBoundary = 1420401600;
 		const long PvpPeriod = 14 * 86400;
 		// 部屋 1..10: 勝利バトルPt (b)、おすすめ攻撃力の桁数 (o)、獲得ゴールド倍率 (g)
 		static readonly int[] roomB = { 100, 200, 300, 400, 500, 600, 700, 800, 1000, 2000 };
 		static readonly int[] roomO = { 10, 20, 30, 40, 50, 60, 70, 80, 90, 9999 };
 		static readonly int[] roomG = { 360, 720, 864, 1080, 1440, 1800, 2160, 2880, 3600, 5400 };
 
+		/// <summary>サーバー開始時の開催期の開始（Unix 秒）。その期が第 6 回。-1 = まだ始まっていない</summary>
+		static long pvpStart = -1;
+		static bool pvpLoaded;
+		// GAMESERVER_FILE があれば、PVP の状態（開始とプレイヤー）をそこに保って次の実行へ引き継ぐ
+		static readonly string pvpFile = Environment.GetEnvironmentVariable("GAMESERVER_FILE");
+		static readonly JsonSerializerOptions fileOptions = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+
+		class PvpFile
+		{
+			public long start;
+			public List<PvpPlayer> players = new List<PvpPlayer>();
+		}
+
+		class PvpPlayer
+		{
+			public string key;
+			public int id;
+			public string name;
+			public string attack;
+			public string party;
+			public int stamina;
+			public long staminaTime;
+			public long battlePoint;
+			public int maxRank;
+			public Dictionary<int, long> pvpPoint;
+			public List<int> premium;
+		}
+
+		/// <summary>開始前なら now の期から始める。ファイルは最初の 1 回だけ読む</summary>
+		static void PvpBegin(long now)
+		{
+			if (pvpStart != -1) {
+				return;
+			}
+			pvpStart = PvpBoundary + FloorDiv(now - PvpBoundary, PvpPeriod) * PvpPeriod;
+			bool load = !pvpLoaded && !string.IsNullOrEmpty(pvpFile) && File.Exists(pvpFile);
+			pvpLoaded = true;
+			if (!load) {
+				return;
+			}
+			PvpFile state = JsonSerializer.Deserialize<PvpFile>(File.ReadAllText(pvpFile), fileOptions);
+			pvpStart = state.start;
+			foreach (PvpPlayer p in state.players.OrderBy(x => x.id)) {
+				Account a = new Account { id = p.id, name = p.name, attack = BigInteger.Parse(p.attack), party = p.party,
+					stamina = p.stamina, staminaTime = p.staminaTime, battlePoint = p.battlePoint, maxRank = p.maxRank,
+					pvpPoint = p.pvpPoint, premium = new HashSet<int>(p.premium), raidStaminaTime = now };
+				byKey[p.key] = a;
+				accounts.Add(a);
+			}
+		}
+
+		/// <summary>PVP の状態（開始とプレイヤー）の JSON。GAMESERVER_FILE に保つものと同じ</summary>
+		public static string PvpState()
+		{
+			lock (gate) {
+				PvpFile state = new PvpFile { start = pvpStart };
+				foreach (KeyValuePair<string, Account> e in byKey.OrderBy(x => x.Value.id)) {
+					Account a = e.Value;
+					state.players.Add(new PvpPlayer { key = e.Key, id = a.id, name = a.name, attack = a.attack.ToString(), party = a.party,
+						stamina = a.stamina, staminaTime = a.staminaTime, battlePoint = a.battlePoint, maxRank = a.maxRank,
+						pvpPoint = a.pvpPoint, premium = a.premium.OrderBy(x => x).ToList() });
+				}
+				return JsonSerializer.Serialize(state, fileOptions);
+			}
+		}
+
+		static void PvpKeep()
+		{
+			if (!string.IsNullOrEmpty(pvpFile)) {
+				File.WriteAllText(pvpFile, PvpState());
+			}
+		}
+
+		static long FloorDiv(long a, long b)
+		{
+			return a >= 0 ? a / b : -((-a + b - 1) / b);
+		}
+
+		/// <summary>開始の期が 6、以後 2 週ごとに 1 ずつ。開始前の時刻ならそれより小さい</summary>
 		static int PvpCampaign(long now)
 		{
-			return 6 + (int)Math.Max(0, (now - PvpEpoch) / PvpPeriod);
+			return 6 + (int)FloorDiv(now - pvpStart, PvpPeriod);
 		}
 
 		/// <summary>null = PVP の API ではない</summary>
@@ -45,7 +125,7 @@ namespace GameServer
 					for (int i = 0; i < roomB.Length; i++) {
 						rooms["" + (i + 1)] = Obj("b", roomB[i], "o", roomO[i], "g", roomG[i]);
 					}
-					long start = PvpEpoch + (campaign - 6) * PvpPeriod;
+					long start = pvpStart + (campaign - 6) * PvpPeriod;
 					return Json(Obj(
 						"currentCampaignId", campaign,
 						"currentUnixtime", now,
@@ -67,7 +147,7 @@ namespace GameServer
 					}
 					Account match = inRoom[a.roomMatchCount++ % inRoom.Count];
 					return Json(Obj("status", 1, "matchingPlayerData", Obj("playerId", "" + match.id, "name", match.name, "partyData", match.party)));
-				case "4179,4C9A,A592": // START_PVP (playerId, targetPlayerId, roomId)
+				case "4179,4C9A,A592": // START_PVP (playerId, targetPlayerId, roomId): スタミナを 1 使う
 					p = Args(paramList, 3);
 					Heal(ref a.stamina, ref a.staminaTime, PvpStaminaMax, PvpStaminaHealSec, now);
 					a.stamina = Math.Max(0, a.stamina - 1);

@@ -49,6 +49,7 @@ namespace GameServer
 				accounts.Clear();
 				bosses.Clear();
 				prizes.Clear();
+				pvpStart = -1;
 			}
 		}
 
@@ -64,8 +65,11 @@ namespace GameServer
 			string code = string.Join(",", querySet.codes);
 			lock (gate) {
 				long now = clock();
+				PvpBegin(now);
 				if (code == "1B01,4C01,9D01") {
-					return Login(key, paramList, now);
+					string login = Login(key, paramList, now);
+					PvpKeep();
+					return login;
 				}
 				Account a;
 				if (!byKey.TryGetValue(key, out a)) {
@@ -75,6 +79,7 @@ namespace GameServer
 				if (reply == null) {
 					throw new NotSupportedException("unknown query set: " + querySet.url + " " + code);
 				}
+				PvpKeep();
 				return reply;
 			}
 		}

@@ -106,14 +106,19 @@ namespace UnityEngine
 			return c;
 		}
 
-		/// <summary>Returns the top-level object of that name, active or not, creating it if there is none.</summary>
+		/// <summary>
+		/// Returns the top-level object of that name, active or not, creating it if there is none; a pop-up
+		/// (PopUp_…, the scenes' sub-layouts) is created closed, as the scene files keep it until code opens it.
+		/// </summary>
 		public static GameObject Find(string name)
 		{
 			foreach (GameObject root in SceneGraph.roots)
 			{
 				if (root.name == name && root.IsAlive) return root;
 			}
-			return new GameObject(name);
+			GameObject created = new GameObject(name);
+			created.SetActive(!name.StartsWith("PopUp_"));
+			return created;
 		}
 	}
 

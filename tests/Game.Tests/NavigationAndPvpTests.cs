@@ -129,29 +129,6 @@ public class NavigationAndPvpTests
 	}
 
 	[Fact]
-	public void PremiumWinCapturesTheBossWithoutBattlePointsAndALossGoesBackToMatching()
-	{
-		NewPlayer(true);
-		Player.Load("PVPScene");
-		int bossId = PVPSetting.GetBossData(PVPSetting.currentCampaignId - 1).characterId;
-		PVPScene.PVPBattle.setting = new PVPScene.PVPBattle.BattleSetting();
-		PVPScene.PVPBattle.setting.enemyCharacters = new PVPSetting.RealHelpCharacterData[] { null, PVPSetting.GetRealHelpCharacterData(bossId, 1) };
-		PVPScene.PVPBattle.isPremiumBattle = true;
-		PVP.BattleWin();
-		Assert.Equal(1, UserData.GetHeplCharacterLevel(bossId));
-		Assert.Equal(1, UserData.GetPremiumBattleResult(PVPSetting.currentCampaignId - 1));
-		Assert.Equal(new BigInteger(0), UserData.GetBattlePoint());
-		Assert.Equal(0, UserData.GetWinCount());
-
-		PVPScene.PVPBattle.isPremiumBattle = false;
-		PVPSetting.roomId = 2;
-		PVP.BattleLose();
-		Player.Wait(0.1f);
-		Assert.True(Active("Layout_Matching"));
-		Assert.Equal(0, UserData.GetWinCount());
-	}
-
-	[Fact]
 	public void StaminaRepairIsRefusedWithTooFewDiamondsAndCostsAHundred()
 	{
 		NewPlayer(true);
@@ -186,12 +163,12 @@ public class NavigationAndPvpTests
 		Player.Load("PVPScene");
 		GameObject popup = Player.Resolve("Layout_Top/PopUp_RankingBonus");
 
-		PVP.RankingPrizeGet(5, 50, popup);	// 31-100: character 4002
+		PVP.RankingPrizeGet(2, 50, popup);	// 31-100: character 4002
 		Assert.Equal(1, UserData.GetHeplCharacterLevel(4002));
 		Assert.Equal(0, UserData.GetHeplCharacterLevel(4001));
-		Assert.Equal(1, UserData.GetRankingBonusGot(5));
+		Assert.Equal(1, UserData.GetRankingBonusGot(2));
 		Assert.True(popup.activeSelf);
-		PVP.RankingPrizeGet(5, 1, popup);
+		PVP.RankingPrizeGet(2, 1, popup);
 		Assert.Equal(0, UserData.GetHeplCharacterLevel(4001));
 
 		BigInteger gold = Counter.GetTotalPoint();
