@@ -4,6 +4,7 @@ using com.dornetro.unityLibraries;
 using ScottGarland;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 // 牧場の独自クラス（GetGoldAnimation, CoinAnimation2, WildBills, WalkHuman, Ooiwa, IsBuyableCheck, FarmHintScript）の決まり
 public class FarmClassesTests
@@ -27,11 +28,6 @@ public class FarmClassesTests
 	}
 
 	static BigInteger Pps { get { return BattleMemberController.GetTotalPPS(); } }
-
-	static string Label(string path)
-	{
-		return Player.Resolve(path).GetComponent<UILabel>().text;
-	}
 
 	static int FlyingCoins()
 	{

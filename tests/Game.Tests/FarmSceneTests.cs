@@ -4,6 +4,7 @@ using com.dornetro.unityLibraries;
 using ScottGarland;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 // 牧場シーン（FarmScene）の仕事: 収穫、プレゼント箱、札束と通行人、移動と表示、ショップ（ゴールド・ダイヤ）、購入のやり直し
 public class FarmSceneTests
@@ -32,46 +33,16 @@ public class FarmSceneTests
 	static BigInteger Pps { get { return BattleMemberController.GetTotalPPS(); } }
 	static BigInteger Gold { get { return Counter.GetTotalPoint(); } }
 
-	// 自分と親がみな出ているか
-	static bool Active(string path)
-	{
-		GameObject go = Player.Resolve(path);
-		for (Transform t = go == null ? null : go.transform; t != null; t = t.parent)
-		{
-			if (!t.gameObject.activeSelf) return false;
-		}
-		return go != null;
-	}
-
-	static string Label(string path)
-	{
-		return Player.Resolve(path).GetComponent<UILabel>().text;
-	}
-
-	static UISprite Sprite(string path)
-	{
-		return Player.Resolve(path).GetComponent<UISprite>();
-	}
-
 	// 所持ゴールドをちょうど gold にする（テスト自身の設定）
 	static void SetGold(BigInteger gold)
 	{
 		Counter.AddTotalPoint(gold - Gold);
 	}
 
-	// 点数サーバーの残高を n にする（テスト自身の設定。シーンが GentlemanStone を初期化した後）
-	static void SetDiamonds(int n)
-	{
-		GentlemanStone.LoadFromServer(() => { }, () => { });
-		GentlemanStone.UseStone(GentlemanStone.stoneCount, "test", () => { }, () => { });
-		GentlemanStone.LoadFromServer(() => { }, () => { });
-		if (n > 0) GentlemanStone.UpStone(n, () => { }, () => { }, "test");
-	}
-
 	// ダイヤの品: price-1 では「足りない」が出て何も起きず、price ちょうどなら買えて残高が 0 になる
 	static void BuyWithDiamonds(string button, int price, Func<int> owned)
 	{
-		SetDiamonds(price - 1);
+		Diamonds(price - 1);
 		Assert.True(Player.Click(button));
 		Assert.True(Player.Click(DiaGet));
 		Assert.True(Active(Shop + "PopUp_Tarinai"));
@@ -80,7 +51,7 @@ public class FarmSceneTests
 		Assert.Equal(price - 1, GentlemanStone.stoneCount);
 		Assert.True(Player.Click(Shop + "PopUp_Tarinai/PopUp_Peke"));
 
-		SetDiamonds(price);
+		Diamonds(price);
 		Assert.True(Player.Click(button));
 		Assert.True(Player.Click(DiaGet));
 		Assert.Equal(1, owned());
@@ -122,7 +93,7 @@ public class FarmSceneTests
 	public void Ripe_tomatoes_pay_on_a_tap_the_counter_steps_up_and_they_ripen_again_over_time()
 	{
 		Enter();
-		Assert.Equal("tomato_3", Sprite(Tomato + "1/plant").spriteName);
+		Assert.Equal("tomato_3", Sprite(Tomato + "1/plant"));
 		BigInteger before = Gold;
 		Assert.True(Player.Click(Tomato + "1/ClickTarget"));
 		// 4つのトマトは同じグループ: 1つ 5秒分 × 1回
@@ -138,13 +109,13 @@ public class FarmSceneTests
 		Assert.True(GetGoldAnimation.counterValue >= before + Pps * 20);
 		Assert.Equal(Counter.BigIntNumberFormat(GetGoldAnimation.counterValue, 0), Label(Farm + "Front/Total"));
 		Assert.NotEqual(shown, Label(Farm + "Front/Total"));
-		Assert.Equal("tomato_1", Sprite(Tomato + "1/plant").spriteName);
+		Assert.Equal("tomato_1", Sprite(Tomato + "1/plant"));
 		Assert.False(Active(Tomato + "1/ClickTarget2"));
 
 		// 育ちは壁時計で数える: 保存した開始時刻を1周期（15秒）戻すとまた実る
 		for (int i = 1; i <= 4; i++) UserData.SetGrowStartTime("Tomato_" + i, harvested - 15);
 		Player.Wait(0.5f);
-		Assert.Equal("tomato_3", Sprite(Tomato + "1/plant").spriteName);
+		Assert.Equal("tomato_3", Sprite(Tomato + "1/plant"));
 		Assert.True(Active(Tomato + "1/ClickTarget2"));
 		Assert.Empty(Player.errors);
 	}
@@ -154,14 +125,14 @@ public class FarmSceneTests
 	{
 		Enter("", () => UserData.SetFactoryLevelUp("Sunflower_1"));
 		Assert.True(Active(Sunflower + "presentBox"));
-		Assert.Equal("sunflower_0", Sprite(Sunflower + "plant").spriteName);
+		Assert.Equal("sunflower_0", Sprite(Sunflower + "plant"));
 
 		Assert.True(Player.Click(Sunflower + "presentBox"));
 		Assert.True(UserData.IsOpenedPresentBox("Sunflower_1"));
 		Player.Wait(1.5f);
 		Assert.True(Active(Sunflower + "flash_mini"));
-		Assert.True(Sprite(Sunflower + "presentBox").alpha <= 0f);
-		Assert.Equal("sunflower_3", Sprite(Sunflower + "plant").spriteName);
+		Assert.True(Player.Resolve(Sunflower + "presentBox").GetComponent<UISprite>().alpha <= 0f);
+		Assert.Equal("sunflower_3", Sprite(Sunflower + "plant"));
 
 		BigInteger before = Gold;
 		Assert.True(Player.Click(Sunflower + "ClickTarget"));
@@ -195,7 +166,7 @@ public class FarmSceneTests
 	{
 		Enter();
 		// 最初のチュートリアルはタップで閉じる
-		Assert.Equal("Tutorial_1", Sprite(Farm + "Front/Tutorial").spriteName);
+		Assert.Equal("Tutorial_1", Sprite(Farm + "Front/Tutorial"));
 		Assert.True(Player.Click(Farm + "Front/Tutorial"));
 		Assert.False(Active(Farm + "Front/Tutorial"));
 		Assert.True(Player.Click(Farm + "Front/ButtonShop"));
@@ -211,11 +182,11 @@ public class FarmSceneTests
 
 		Assert.True(Player.Click(Farm + "Front/ButtonEffect"));
 		Assert.True(UserData.GetFarmLightMode());
-		Assert.Equal("ButtonEffectOff", Sprite(Farm + "Front/ButtonEffect").spriteName);
+		Assert.Equal("ButtonEffectOff", Sprite(Farm + "Front/ButtonEffect"));
 		Assert.Equal(0.64f, Player.Resolve(Farm + "Field/Sizer").transform.localScale.x);
 		Assert.True(Player.Click(Farm + "Front/ButtonEffect"));
 		Assert.False(UserData.GetFarmLightMode());
-		Assert.Equal("ButtonEffect", Sprite(Farm + "Front/ButtonEffect").spriteName);
+		Assert.Equal("ButtonEffect", Sprite(Farm + "Front/ButtonEffect"));
 
 		// 実っていない畑をタップすると残り時間が出て、背景のタップで消える
 		Assert.True(Player.Click(Tomato + "1/ClickTarget"));
@@ -274,13 +245,13 @@ public class FarmSceneTests
 		Assert.Equal("50万", Label(row + "Price"));
 		// 足りない間は灰色のカバーが掛かり、押しても確認は出ない
 		Player.Wait(Player.FrameSeconds);
-		Assert.True(Sprite(row + "alpha_gray").enabled);
+		Assert.True(Player.Resolve(row + "alpha_gray").GetComponent<UISprite>().enabled);
 		Assert.True(Player.Click(row + "Button_Buy"));
 		Assert.False(Active(Shop + "PopUp_FactoryBuyKakunin"));
 
 		SetGold(500000);
 		Player.Wait(Player.FrameSeconds);
-		Assert.False(Sprite(row + "alpha_gray").enabled);
+		Assert.False(Player.Resolve(row + "alpha_gray").GetComponent<UISprite>().enabled);
 		Assert.Contains("alpha_gray disabled", Player.Show(row + "alpha_gray"));
 		Assert.True(Player.Click(row + "Button_Buy"));
 		Assert.Equal("50万", Label(Shop + "PopUp_FactoryBuyKakunin/price"));
@@ -327,7 +298,7 @@ public class FarmSceneTests
 		Assert.Equal(before - 2000000, Gold);
 		Assert.Equal(2, UserData.GetFarmLevel());
 		Assert.True(Active(Shop + "PopUp_FarmLvUpDone"));
-		Assert.Equal("ShopListIcon_watermelon", Sprite(Shop + "PopUp_FarmLvUpDone/Factory1/ItemIcon").spriteName);
+		Assert.Equal("ShopListIcon_watermelon", Sprite(Shop + "PopUp_FarmLvUpDone/Factory1/ItemIcon"));
 		Assert.Equal("牧場\nLV.2", Label(Shop + "Scroll/FarmLevel/NowLevel"));
 		// 次のレベルはステージ5のクリアで開く
 		Assert.Equal("[000000]開放条件:バトルステージ5クリア", Label(Shop + "Scroll/FarmLevel/Price"));
@@ -352,9 +323,9 @@ public class FarmSceneTests
 	{
 		Enter("FarmShop");
 		string row = Shop + "Scroll/Factories/List/list_18/";
-		Assert.Equal("ShopListIcon_ExHuman4", Sprite(row + "ShopListIcon").spriteName);
+		Assert.Equal("ShopListIcon_ExHuman4", Sprite(row + "ShopListIcon"));
 		BuyWithDiamonds(row + "Dia/ShopListDiaButton", 150, () => UserData.GetExHumanLevel(4));
-		Assert.Equal("ShopListIcon_ExHuman1", Sprite(row + "ShopListIcon").spriteName);
+		Assert.Equal("ShopListIcon_ExHuman1", Sprite(row + "ShopListIcon"));
 
 		Assert.True(Player.Click(Shop + "Front/ShopButtonToFarm"));
 		Assert.True(Active(Farm + "Field/Sizer/Human/human_Ex4"));
@@ -372,7 +343,7 @@ public class FarmSceneTests
 			PlayerPrefs.SetString("GentlemanStone_PointUpError", "300,100");
 			PlayerPrefs.SetInt("L2_Asset_Downloaded_moneyPigFarmAsset01", 1);
 		});
-		SetDiamonds(0);
+		Diamonds(0);
 		Assert.True(Player.Click(Farm + "Front/ButtonShop"));
 		Assert.Equal(400, GentlemanStone.stoneCount);
 		Assert.Equal("[000000]現在：400ダイヤ", Label(Shop + "Scroll/Header/NowStone"));
@@ -497,7 +468,7 @@ public class FarmSceneTests
 	public void A_diamond_purchase_the_point_server_refuses_shows_the_error_and_grants_nothing()
 	{
 		Enter("FarmShop");
-		SetDiamonds(200);
+		Diamonds(200);
 		// 手元の残高は200のまま、サーバーでは別に使われた
 		GentlemanStone.UseStone(200, "test", () => { }, () => { });
 		Assert.True(Player.Click(Shop + "Scroll/Factories/List/list_15/Dia/ShopListDiaButton"));

@@ -3,6 +3,7 @@ using com.dornetro.unityLibraries;
 using ScottGarland;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 /// <summary>LibraryScene (collection pages, boss story replay) and ShopScene (diamond shop, diamond packs, info, shop tabs).</summary>
 public class LibraryAndShopTests
@@ -28,39 +29,6 @@ public class LibraryAndShopTests
 		Player.errors.Clear();
 		Player.Load(scene);
 		Assert.Equal(scene, Application.loadedLevelName);
-	}
-
-	/// <summary>
-	/// The test's own setting of the point-server stand-in: the balance becomes exactly n, and the labels show it.
-	/// GentlemanStone keeps the device id it first saw for the whole process, so what earlier tests left is spent first.
-	/// </summary>
-	static void Diamonds(int n)
-	{
-		GentlemanStone.SetGentlemanStoneImages();
-		GentlemanStone.UseStone(GentlemanStone.stoneCount, "test", () => {}, () => {});
-		if (n > 0) GentlemanStone.UpStone(n, () => {}, () => {}, "test");
-		GentlemanStone.SetGentlemanStoneImages();
-		Assert.Equal(n, GentlemanStone.stoneCount);
-	}
-
-	static bool Active(string path)
-	{
-		GameObject go = Player.Resolve(path);
-		for (Transform t = go == null ? null : go.transform; t != null; t = t.parent)
-		{
-			if (!t.gameObject.activeSelf) return false;
-		}
-		return go != null;
-	}
-
-	static string Label(string path)
-	{
-		return Player.Resolve(path).GetComponent<UILabel>().text;
-	}
-
-	static string Sprite(string path)
-	{
-		return Player.Resolve(path).GetComponent<UISprite>().spriteName;
 	}
 
 	/// <summary>Opens the item's confirmation and confirms it.</summary>

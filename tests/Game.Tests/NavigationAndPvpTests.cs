@@ -1,6 +1,7 @@
 using ScottGarland;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 /// <summary>The tab bar (BottomButtons) and the PVP rules in PVP: rewards, stamina, ranking prize.</summary>
 public class NavigationAndPvpTests
@@ -20,19 +21,6 @@ public class NavigationAndPvpTests
 			UserData.SetLookedTutorial(3);
 			UserData.saveUserName("Tester");
 		}
-	}
-
-	static bool Active(string path)
-	{
-		GameObject go = Player.Resolve(path);
-		for (Transform t = go == null ? null : go.transform; t != null; t = t.parent)
-		{
-			if (!t.gameObject.activeSelf)
-			{
-				return false;
-			}
-		}
-		return go != null;
 	}
 
 	static string Look(int button)

@@ -7,6 +7,7 @@ using ScottGarland;
 using UnityEngine;
 using Xunit;
 using static com.dornetro.unityLibraries.LS;
+using static Game;
 
 /// <summary>
 /// PVPScene from the start (issue 8): each job through the player's clicks against the game-server stand-in,
@@ -69,42 +70,11 @@ public class PvpSceneTests : IDisposable
 		}
 	}
 
-	static bool Active(string path)
-	{
-		GameObject go = Player.Resolve(path);
-		for (Transform t = go == null ? null : go.transform; t != null; t = t.parent)
-		{
-			if (!t.gameObject.activeSelf)
-			{
-				return false;
-			}
-		}
-		return go != null;
-	}
-
-	static string Label(string path)
-	{
-		return Player.Resolve(path).GetComponent<UILabel>().text;
-	}
-
-	static string Sprite(string path)
-	{
-		return Player.Resolve(path).GetComponent<UISprite>().spriteName;
-	}
-
 	/// <summary>The app starts in the arena: its top.</summary>
 	static void Launch()
 	{
 		SceneControl.targetSceneryName = string.Empty;
 		Player.Load("PVPScene");
-	}
-
-	/// <summary>Diamonds on the point server (after the scene initialised GentlemanStone): exactly n.</summary>
-	static void Diamonds(int n)
-	{
-		GentlemanStone.LoadFromServer(() => { }, () => { });
-		GentlemanStone.UseStone(GentlemanStone.stoneCount, "test", () => { }, () => { });
-		GentlemanStone.UpStone(n, () => { }, () => { }, "test");
 	}
 
 	/// <summary>The arena's top (closing the first visit's tutorial), then the matching screen.</summary>

@@ -5,6 +5,7 @@ using ScottGarland;
 using UnityEngine;
 using Xunit;
 using static com.dornetro.unityLibraries.LS;
+using static Game;
 
 /// <summary>The raid (issue 9): RaidBossScene and RaidBossBattleScene driven by the player against the game-server stand-in.</summary>
 public class RaidSceneTests
@@ -46,32 +47,7 @@ public class RaidSceneTests
 		Player.Wait(Player.FrameSeconds);
 	}
 
-	static string Label(string path)
-	{
-		return Player.Resolve(path).GetComponent<UILabel>().text;
-	}
-
-	static bool Active(string path)
-	{
-		GameObject go = Player.Resolve(path);
-		for (Transform t = go == null ? null : go.transform; t != null; t = t.parent)
-		{
-			if (!t.gameObject.activeSelf)
-			{
-				return false;
-			}
-		}
-		return go != null;
-	}
-
 	static BigInteger Pps { get { return BattleMemberController.GetTotalPPS(); } }
-
-	/// <summary>The point server's balance for this app set to n (the stand-in keeps it per app start, across saves).</summary>
-	static void Diamonds(int n)
-	{
-		GentlemanStone.UseStone(GentlemanStone.stoneCount, "test", () => {}, () => {});
-		GentlemanStone.UpStone(n, () => {}, () => {}, "test");
-	}
 
 	/// <summary>The party made stronger as the gacha does (all members' attack up by percent).</summary>
 	static void Boost(BigInteger percent)

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 // The game keeps its state in statics, as a Unity game does: tests run one at a time.
@@ -23,6 +24,43 @@ public static class Game
 		BattleMemberController.ReloadAllGirlData();
 		UnityEngine.Random.InitState(1);
 		Player.errors.Clear();
+	}
+
+	/// <summary>The object at path and all above it are active.</summary>
+	public static bool Active(string path)
+	{
+		GameObject go = Player.Resolve(path);
+		for (Transform t = go == null ? null : go.transform; t != null; t = t.parent)
+		{
+			if (!t.gameObject.activeSelf)
+			{
+				return false;
+			}
+		}
+		return go != null;
+	}
+
+	public static string Label(string path)
+	{
+		return Player.Resolve(path).GetComponent<UILabel>().text;
+	}
+
+	public static string Sprite(string path)
+	{
+		return Player.Resolve(path).GetComponent<UISprite>().spriteName;
+	}
+
+	/// <summary>
+	/// The test's own setting of the point-server stand-in, once a scene has initialised GentlemanStone: the
+	/// balance becomes exactly n, and the scene's labels show it. GentlemanStone keeps the device id it first saw for the whole process, so
+	/// what earlier tests left is spent first.
+	/// </summary>
+	public static void Diamonds(int n)
+	{
+		GentlemanStone.LoadFromServer(() => { }, () => { });
+		GentlemanStone.UseStone(GentlemanStone.stoneCount, "test", () => { }, () => { });
+		if (n > 0) GentlemanStone.UpStone(n, () => { }, () => { }, "test");
+		GentlemanStone.SetGentlemanStoneImages();
 	}
 
 	/// <summary>Runs the action and returns what it printed to standard output.</summary>

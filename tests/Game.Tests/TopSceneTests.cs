@@ -5,6 +5,7 @@ using L2 = com.dornetro.unityLibraries.L2;
 using ScottGarland;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 /// <summary>TopScene, the scene the game starts in: the battle screen (Top), the girls' list (PowerUp), Material.</summary>
 public class TopSceneTests
@@ -35,24 +36,6 @@ public class TopSceneTests
 	}
 
 	static BigInteger Pps { get { return BattleMemberController.GetTotalPPS(); } }
-
-	static string Label(string path)
-	{
-		return Player.Resolve(path).GetComponent<UILabel>().text;
-	}
-
-	static bool Active(string path)
-	{
-		GameObject go = Player.Resolve(path);
-		for (Transform t = go == null ? null : go.transform; t != null; t = t.parent)
-		{
-			if (!t.gameObject.activeSelf)
-			{
-				return false;
-			}
-		}
-		return go != null;
-	}
 
 	static string Gold(BigInteger gold)
 	{
