@@ -52,7 +52,7 @@ public class FarmClassesTests
 	// --- 収穫コインと所持ゴールド表示 ---
 
 	[Fact]
-	public void Harvest_freezes_the_shown_total_until_the_coins_land_then_shows_the_new_total_and_clears_the_flag()
+	public void HarvestFreezesTheShownTotalUntilTheCoinsLandThenShowsTheNewTotalAndClearsTheFlag()
 	{
 		LoadFarm();
 		string shown = Label(Total);
@@ -72,7 +72,7 @@ public class FarmClassesTests
 	}
 
 	[Fact]
-	public void Each_landing_coin_adds_its_even_share_to_the_shown_total()
+	public void EachLandingCoinAddsItsEvenShareToTheShownTotal()
 	{
 		LoadFarm();
 		BigInteger start = Counter.GetTotalPoint();
@@ -93,7 +93,7 @@ public class FarmClassesTests
 	}
 
 	[Fact]
-	public void Coming_back_to_the_farm_releases_a_counter_left_frozen_by_coins_that_never_landed()
+	public void ComingBackToTheFarmReleasesACounterLeftFrozenByCoinsThatNeverLanded()
 	{
 		LoadFarm();
 		Assert.True(Player.Click(Tomato));
@@ -105,7 +105,7 @@ public class FarmClassesTests
 	// --- 野良の札束 ---
 
 	[Fact]
-	public void Wild_bill_pays_300_seconds_of_PPS_per_size_and_grows_back_after_the_time_for_its_new_size()
+	public void WildBillPays300SecondsOfPPSPerSizeAndGrowsBackAfterTheTimeForItsNewSize()
 	{
 		int[] regrow = { 0, 3600, 7200, 14400 };
 		LoadFarm();
@@ -136,7 +136,7 @@ public class FarmClassesTests
 	// --- 通行人とコンボ、大岩 ---
 
 	[Fact]
-	public void Each_tap_on_a_walker_pays_a_second_of_PPS_and_quick_taps_make_a_combo_with_a_bonus_every_10()
+	public void EachTapOnAWalkerPaysASecondOfPPSAndQuickTapsMakeAComboWithABonusEvery10()
 	{
 		LoadFarm();
 		BigInteger before = Counter.GetTotalPoint();
@@ -164,7 +164,7 @@ public class FarmClassesTests
 	}
 
 	[Fact]
-	public void A_bought_celebrity_walker_pays_more_per_tap_and_an_unbought_one_is_not_there()
+	public void ABoughtCelebrityWalkerPaysMorePerTapAndAnUnboughtOneIsNotThere()
 	{
 		LoadFarm("", () => UserData.SetExHumanLevel(1));
 		Assert.False(Player.Click(Human + "Ex2"));
@@ -174,7 +174,7 @@ public class FarmClassesTests
 	}
 
 	[Fact]
-	public void The_rock_opens_the_oil_field_once_combo_taps_reach_comboNeed()
+	public void TheRockOpensTheOilFieldOnceComboTapsReachComboNeed()
 	{
 		LoadFarm();
 		// 1タップ目はコンボではないので、comboNeed 回目までで comboNeed-1
@@ -187,7 +187,7 @@ public class FarmClassesTests
 	// --- ショップの購入ボタン ---
 
 	[Fact]
-	public void Buy_button_cover_goes_off_exactly_when_the_gold_reaches_the_price()
+	public void BuyButtonCoverGoesOffExactlyWhenTheGoldReachesThePrice()
 	{
 		LoadFarm("FarmShop");
 		GameObject cover = Player.Resolve("Layout_FarmShop/Scroll/Factories/List/list_1/Gold/alpha_gray");
@@ -203,7 +203,7 @@ public class FarmClassesTests
 	// --- ヒント画面 ---
 
 	[Fact]
-	public void Farm_hint_shows_the_other_help_tabs_only_with_a_name_and_goes_back_to_the_farm()
+	public void FarmHintShowsTheOtherHelpTabsOnlyWithANameAndGoesBackToTheFarm()
 	{
 		LoadFarm("FarmHint");
 		Assert.False(Player.Resolve("Layout_FarmHint/Scroll/Tab/HowTo_TabPVP").activeSelf);

@@ -64,7 +64,7 @@ public class FarmSceneTests
 	// ---- 仕事ごと ----
 
 	[Fact]
-	public void Start_and_the_diamond_shop_tab_register_Farm_FarmShop_and_FarmHint()
+	public void StartAndTheDiamondShopTabRegisterFarmFarmShopAndFarmHint()
 	{
 		Game.FreshSave();
 		PlayerPrefs.SetInt("L2_Asset_Downloaded_moneyPigFarmAsset01", 1);
@@ -90,7 +90,7 @@ public class FarmSceneTests
 	}
 
 	[Fact]
-	public void Ripe_tomatoes_pay_on_a_tap_the_counter_steps_up_and_they_ripen_again_over_time()
+	public void RipeTomatoesPayOnATapTheCounterStepsUpAndTheyRipenAgainOverTime()
 	{
 		Enter();
 		Assert.Equal("tomato_3", Sprite(Tomato + "1/plant"));
@@ -121,7 +121,7 @@ public class FarmSceneTests
 	}
 
 	[Fact]
-	public void A_new_factorys_present_box_opens_on_a_tap_with_a_ripe_crop_inside()
+	public void ANewFactorysPresentBoxOpensOnATapWithARipeCropInside()
 	{
 		Enter("", () => UserData.SetFactoryLevelUp("Sunflower_1"));
 		Assert.True(Active(Sunflower + "presentBox"));
@@ -144,7 +144,7 @@ public class FarmSceneTests
 	}
 
 	[Fact]
-	public void Tapping_a_ripe_wild_bill_and_the_walkers_pays_gold_and_counts_the_combo_for_the_rock()
+	public void TappingARipeWildBillAndTheWalkersPaysGoldAndCountsTheComboForTheRock()
 	{
 		Enter();
 		BigInteger before = Gold;
@@ -162,7 +162,7 @@ public class FarmSceneTests
 	}
 
 	[Fact]
-	public void Farm_buttons_lead_to_the_shop_and_the_hint_and_back_and_switch_light_mode_and_the_timer()
+	public void FarmButtonsLeadToTheShopAndTheHintAndBackAndSwitchLightModeAndTheTimer()
 	{
 		Enter();
 		// 最初のチュートリアルはタップで閉じる
@@ -201,7 +201,7 @@ public class FarmSceneTests
 	}
 
 	[Fact]
-	public void Welcome_and_campaign_popups_close_or_lead_to_the_diamond_shop()
+	public void WelcomeAndCampaignPopupsCloseOrLeadToTheDiamondShop()
 	{
 		Action away = () =>
 		{
@@ -237,7 +237,7 @@ public class FarmSceneTests
 	}
 
 	[Fact]
-	public void A_factory_is_bought_with_gold_once_the_gold_reaches_its_price_and_then_stands_on_the_farm()
+	public void AFactoryIsBoughtWithGoldOnceTheGoldReachesItsPriceAndThenStandsOnTheFarm()
 	{
 		Enter("FarmShop");
 		string row = Shop + "Scroll/Factories/List/list_13/Gold/";
@@ -269,7 +269,7 @@ public class FarmSceneTests
 	}
 
 	[Fact]
-	public void A_diamond_factory_is_refused_with_too_few_diamonds_and_bought_with_enough()
+	public void ADiamondFactoryIsRefusedWithTooFewDiamondsAndBoughtWithEnough()
 	{
 		Enter("FarmShop");
 		string row = Shop + "Scroll/Factories/List/list_15/Dia/";
@@ -281,7 +281,7 @@ public class FarmSceneTests
 	}
 
 	[Fact]
-	public void The_farm_level_goes_up_for_its_gold_price_once_the_battle_stage_opens_it()
+	public void TheFarmLevelGoesUpForItsGoldPriceOnceTheBattleStageOpensIt()
 	{
 		Enter("FarmShop", () =>
 		{
@@ -308,7 +308,7 @@ public class FarmSceneTests
 	}
 
 	[Fact]
-	public void The_farm_level_is_refused_with_too_few_diamonds_and_raised_for_200_before_its_stage()
+	public void TheFarmLevelIsRefusedWithTooFewDiamondsAndRaisedFor200BeforeItsStage()
 	{
 		Enter("FarmShop");
 		Assert.Equal("[000000]開放条件:バトルステージ3クリア", Label(Shop + "Scroll/FarmLevel/Price"));
@@ -319,7 +319,7 @@ public class FarmSceneTests
 	}
 
 	[Fact]
-	public void A_helper_walker_is_refused_with_too_few_diamonds_and_walks_the_farm_once_bought()
+	public void AHelperWalkerIsRefusedWithTooFewDiamondsAndWalksTheFarmOnceBought()
 	{
 		Enter("FarmShop");
 		string row = Shop + "Scroll/Factories/List/list_18/";
@@ -336,7 +336,7 @@ public class FarmSceneTests
 	}
 
 	[Fact]
-	public void Entering_the_farm_shop_retries_failed_point_ups_once_and_the_store_has_nothing_unfinished()
+	public void EnteringTheFarmShopRetriesFailedPointUpsOnceAndTheStoreHasNothingUnfinished()
 	{
 		Enter("", () =>
 		{
@@ -363,7 +363,7 @@ public class FarmSceneTests
 	// ---- 決まり ----
 
 	[Fact]
-	public void Harvest_pays_whole_grow_cycles_keeps_the_part_cycle_and_stops_counting_at_the_stock_cap()
+	public void HarvestPaysWholeGrowCyclesKeepsThePartCycleAndStopsCountingAtTheStockCap()
 	{
 		int now = Utils.GetUnixTime_JP();
 		Enter("", () =>
@@ -409,7 +409,7 @@ public class FarmSceneTests
 	}
 
 	[Fact]
-	public void Shop_prices_follow_the_level_tables_and_items_appear_with_the_farm_level_and_leave_at_the_top()
+	public void ShopPricesFollowTheLevelTablesAndItemsAppearWithTheFarmLevelAndLeaveAtTheTop()
 	{
 		Enter("FarmShop", () =>
 		{
@@ -443,7 +443,7 @@ public class FarmSceneTests
 	}
 
 	[Fact]
-	public void Gold_purchases_check_the_gold_again_when_confirmed_and_refuse_if_it_fell_short()
+	public void GoldPurchasesCheckTheGoldAgainWhenConfirmedAndRefuseIfItFellShort()
 	{
 		Enter("FarmShop", () =>
 		{
@@ -465,7 +465,7 @@ public class FarmSceneTests
 	}
 
 	[Fact]
-	public void A_diamond_purchase_the_point_server_refuses_shows_the_error_and_grants_nothing()
+	public void ADiamondPurchaseThePointServerRefusesShowsTheErrorAndGrantsNothing()
 	{
 		Enter("FarmShop");
 		Diamonds(200);
