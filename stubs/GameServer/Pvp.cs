@@ -183,11 +183,7 @@ namespace GameServer
 						"rows", RankingRows(Ranking(x => x.pvpPoint, target), x => x.pvpPoint, target),
 						"premireWinner", accounts.Where(x => x.premium.Contains(target)).Select(x => (object)Obj("playerId", "" + x.id)).ToList()));
 				case "6762,4ED7,A73B": // PVP_GET_CURRENT_RANK (playerId)
-					int current = Ranking(x => x.pvpPoint, campaign).IndexOf(a) + 1;
-					if (current == 0) {
-						return Json(Obj("status", "false"));
-					}
-					return Json(Obj("status", "true", "rank", "" + current, "point", "" + Point(a.pvpPoint, campaign)));
+					return CurrentRank(a, x => x.pvpPoint, campaign);
 				case "042C,4085,B00E": // PVP_GET_OLD_RANK (rankingIndex, playerId)
 					p = Args(paramList, 2);
 					int index = int.Parse(p[0]);

@@ -173,11 +173,7 @@ namespace GameServer
 					int listed = campaign - int.Parse(paramList);
 					return Json(Obj("rows", RankingRows(Ranking(x => x.raidPoint, listed), x => x.raidPoint, listed)));
 				case "1B05,4C05,9D05": // GET_CURRENT_RANK (playerId)
-					int current = Ranking(x => x.raidPoint, campaign).IndexOf(a) + 1;
-					if (current == 0) {
-						return Json(Obj("status", "false"));
-					}
-					return Json(Obj("status", "true", "rank", "" + current, "point", "" + Point(a.raidPoint, campaign)));
+					return CurrentRank(a, x => x.raidPoint, campaign);
 				case "1B0C,4C0C,9D0C": // GET_OLD_RANK (rankingIndex, playerId)
 					p = Args(paramList, 2);
 					int index = int.Parse(p[0]);

@@ -147,6 +147,16 @@ namespace GameServer
 				.OrderByDescending(x => Point(points(x), campaign)).ThenBy(x => x.id).ToList();
 		}
 
+		/// <summary>今期の自分の順位と得点。載っていなければ status "false"</summary>
+		static string CurrentRank(Account a, Func<Account, Dictionary<int, long>> points, int campaign)
+		{
+			int rank = Ranking(points, campaign).IndexOf(a) + 1;
+			if (rank == 0) {
+				return Json(Obj("status", "false"));
+			}
+			return Json(Obj("status", "true", "rank", "" + rank, "point", "" + Point(points(a), campaign)));
+		}
+
 		static List<object> RankingRows(List<Account> ranking, Func<Account, Dictionary<int, long>> points, int campaign)
 		{
 			return ranking.Take(300).Select(x => (object)Obj("playerId", "" + x.id, "name", x.name, "point", "" + Point(points(x), campaign))).ToList();
