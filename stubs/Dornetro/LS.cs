@@ -9,17 +9,14 @@ namespace com.dornetro.unityLibraries
 	public static partial class LS
 	{
 		public static bool debugMode;
-		static GameObject lsLayout;
-		static UIAtlas lsAtlas;
 
+		/// <summary>The library's own layout and atlas (its fade and dialogs): nothing is drawn here.</summary>
 		public static void Set_LS_Layout(GameObject layout)
 		{
-			lsLayout = layout;
 		}
 
 		public static void Set_LS_AtlasFromHierarchy(UIAtlas atlas)
 		{
-			lsAtlas = atlas;
 		}
 
 		/// <summary>座標の再計算: nothing is laid out here.</summary>
@@ -94,7 +91,6 @@ namespace com.dornetro.unityLibraries
 			public static Dictionary<string, ISceneryBase> scripts = new Dictionary<string, ISceneryBase>();
 			public static string gameFirstSencery = "";
 			internal static string currentScenery;
-			internal static Action backKeyEvent;
 
 			static Control()
 			{
@@ -123,9 +119,9 @@ namespace com.dornetro.unityLibraries
 				foreach (Transform child in parent.transform) child.gameObject.SetActive(active);
 			}
 
+			/// <summary>The device's back key: there is none here.</summary>
 			public static void SetBackKeyEvent(Action action)
 			{
-				backKeyEvent = action;
 			}
 		}
 
