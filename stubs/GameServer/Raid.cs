@@ -194,12 +194,23 @@ namespace GameServer
 					p = Args(paramList, 3);
 					a.record = BigInteger.Parse(p[1]);
 					return "true";
-				case "1B10,4C10,9D10": // GET_PRIZE2_LIST (playerId): 課金キャラの報酬を与えるものはここにない
-					return Json(Obj("rows", new List<object>()));
-				case "1B11,4C11,9D11": // GET_PRIZE2 (playerId, prizeId)
-					return "false";
+				case "1B10,4C10,9D10": // GET_PRIZE2_LIST (playerId): まだ受け取っていない課金キャラの報酬
+					return Json(Obj("rows", a.payCharaPrizes.Select(x => (object)Obj("id", x.Key, "type", x.Value)).ToList()));
+				case "1B11,4C11,9D11": // GET_PRIZE2 (playerId, prizeId): 受け取り済みにする
+					p = Args(paramList, 2);
+					return a.payCharaPrizes.Remove(p[1]) ? "true" : "false";
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// 課金キャラの報酬はゲームの外の購入から来るので、コマンドラインからは置けない。テストだけが呼ぶ
+		/// </summary>
+		public static void AddPayCharaPrize(int playerId, string prizeId, string type)
+		{
+			lock (gate) {
+				accounts.First(x => x.id == playerId).payCharaPrizes[prizeId] = type;
+			}
 		}
 
 		static bool Alive(Boss b)

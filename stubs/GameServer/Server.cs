@@ -35,6 +35,8 @@ namespace GameServer
 			public int reinforceDeflateCount;
 			public Dictionary<int, long> raidPoint = new Dictionary<int, long>();
 			public BigInteger record;
+			// 課金キャラの報酬（ID → 種類）。受け取ったら消す
+			public Dictionary<string, string> payCharaPrizes = new Dictionary<string, string>();
 		}
 
 		static readonly object gate = new object();

@@ -543,6 +543,22 @@ public class RaidSceneTests
 	}
 
 	[Fact]
+	public void PaidCharacterPrizesAreGrantedOnEnteringTopSceneAndReportedReceived()
+	{
+		NewPlayer();
+		int me = (int)(long)Json(Ask(Key, "01", "Tester"))["playerId"];
+		GameServer.Server.AddPayCharaPrize(me, "7", "100");
+		GameServer.Server.AddPayCharaPrize(me, "8", "104");	// a type the client knows but grants nothing for
+
+		Enter("TopScene");
+		Assert.True(UserData.RaidBossBonus["BathKyoka"]);
+		List<object> rows = (List<object>)Json(Ask(Key, "10", me))["rows"];
+		Assert.Equal("8", ((Dictionary<string, object>)Assert.Single(rows))["id"]);
+		Assert.Equal("false", Ask(Key, "11", me, "7"));
+		Assert.Empty(Player.errors);
+	}
+
+	[Fact]
 	public void TheRaidIsReachedFromTheTopScenesBarAndTheShopsTabs()
 	{
 		NewPlayer();
