@@ -81,13 +81,7 @@ public partial class RaidBossSetting
 		{ "2109", "https://shop.example/" },
 	};
 	/// <summary>
-	/// Raid shop and damage tables, keyed as their readers index them (RaidBossShopScript,
-	/// RaidBossSetting.GetDamage): summonPrice[summon 1-2][level 1-5] in diamonds,
-	/// summonEffective[summon 1-2][level 0-5] in % of the boss HP, itemPrice[item 1-6][level 1-3]
-	/// in diamonds, itemEffective[item 1-6][level 0-4]: items 1 and 4 multiply the party's
-	/// damage, 2 and 5 take % of the HP left, 3 and 6 add PPS times the value (level 4 only
-	/// labels a maxed item). The values are set here; the first commit held a gacha table
-	/// keyed by tier and gacha id, which no reader uses.
+	/// Raid shop and damage tables, keyed as RaidBossShopScript and GetDamage index them; the values are chosen here.
 	/// </summary>
 	public static Dictionary<int, Dictionary<int, int>> summonPrice = new Dictionary<int, Dictionary<int, int>> {
 		{ 1, new Dictionary<int, int>(){ {1, 100}, {2, 150}, {3, 200}, {4, 300}, {5, 500} }},

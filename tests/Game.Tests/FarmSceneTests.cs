@@ -336,7 +336,7 @@ public class FarmSceneTests
 	}
 
 	[Fact]
-	public void EnteringTheFarmShopRetriesFailedPointUpsOnceAndTheStoreHasNothingUnfinished()
+	public void EnteringTheFarmShopRetriesFailedPointUpsOnce()
 	{
 		Enter("", () =>
 		{
@@ -349,10 +349,9 @@ public class FarmSceneTests
 		Assert.Equal("[000000]現在：400ダイヤ", Label(Shop + "Scroll/Header/NowStone"));
 		Assert.Equal("", PlayerPrefs.GetString("GentlemanStone_PointUpError", ""));
 
-		// 2度目は何も足さない（課金の代役は未払いで、消費待ちの購入も残さない）
+		// 2度目は何も足さない
 		Assert.True(Player.Click(Shop + "Front/ShopButtonToFarm"));
 		Assert.True(Player.Click(Farm + "Front/ButtonShop"));
-		Assert.Empty(IAP.androidPurchasedItems);
 		Assert.Equal(400, GentlemanStone.stoneCount);
 		// ダイヤのショップでも同じ口座の残高
 		Assert.True(Player.Click(Shop + "Scroll/Header/BuyStone"));

@@ -257,6 +257,10 @@ public class LibraryAndShopTests
 		Assert.Contains("stone_300 (unpaid)", printed);
 		Assert.Equal(0, GentlemanStone.stoneCount);
 		Assert.Equal("[4c2401]現在：0ダイヤ", Label(Stone + "Scroll/Text"));
+		Player.Click(Stone + "Scroll/StoneBuy_Buy5400");
+		Player.Click(Stone + "Scroll/StoneBuy_Buy10000");
+		Assert.False(UserData.RaidBossBonus["BathMinami"] || UserData.RaidBossBonus["BathCharlotte"]);
+		Assert.False(Active(Stone + "PopUp_chara5400") || Active(Stone + "PopUp_chara10000"));
 
 		IAP.testPurchasesSucceed = true;
 		try
@@ -383,25 +387,6 @@ public class LibraryAndShopTests
 		Assert.Equal(1800, UserData.GetAutoAttackTime());
 		Assert.True(Player.Click(Shop + "PopUp_Error/PopUp_Peke"));
 		Assert.False(Active(Shop + "PopUp_Error"));
-		Assert.Empty(Player.errors);
-	}
-
-	[Fact]
-	public void UnpaidPacksAddNoDiamondsAndNoBonus()
-	{
-		Open("ShopScene", "StoneBuy");
-		Diamonds(0);
-		Assert.False(Active(Stone + "Scroll/StoneBuy_Buy120"));
-		foreach (int pack in new int[] { 100, 300, 1100, 2000, 5400, 10000 })
-		{
-			Assert.Contains("stone_" + pack + " (unpaid)", Game.Printed(() => Player.Click(Stone + "Scroll/StoneBuy_Buy" + pack)));
-		}
-		Assert.Equal(0, GentlemanStone.stoneCount);
-		Assert.False(UserData.RaidBossBonus["BathMinami"]);
-		Assert.False(UserData.RaidBossBonus["BathCharlotte"]);
-		Assert.False(Active(Stone + "PopUp_chara5400"));
-		Assert.False(Active(Stone + "PopUp_chara10000"));
-		Assert.Equal("", PlayerPrefs.GetString("GentlemanStone_PointUpError", ""));
 		Assert.Empty(Player.errors);
 	}
 

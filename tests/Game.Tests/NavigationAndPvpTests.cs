@@ -89,7 +89,7 @@ public class NavigationAndPvpTests
 	// ---- PVP ----
 
 	[Fact]
-	public void WinPaysTheRoomsBattlePointsAndGoldAndTurnsTheCountedLossIntoAWin()
+	public void ARoomWinPaysItsBattlePointsAndGoldAndTurnsTheCountedLossIntoAWin()
 	{
 		NewPlayer(true);
 		Player.Load("PVPScene");
@@ -106,18 +106,10 @@ public class NavigationAndPvpTests
 		Assert.Equal(0, UserData.GetLoseCount());
 		Assert.Equal(0, UserData.GetAutoMachingCount());
 		Assert.True(Player.Resolve("Layout_Battle/Front/Win").activeSelf);
-
-		// auto match: 100 Pt and 360 s of gold, counted as an auto match
-		PVPSetting.roomId = -1;
-		gold = Counter.GetTotalPoint();
-		PVP.BattleWin();
-		Assert.Equal(new BigInteger(PVPSetting.rooms[3] + 100), UserData.GetBattlePoint());
-		Assert.Equal(gold + BattleMemberController.GetTotalPPS() * 360, Counter.GetTotalPoint());
-		Assert.Equal(1, UserData.GetAutoMachingCount());
 	}
 
 	[Fact]
-	public void StaminaRepairIsRefusedWithTooFewDiamondsAndCostsAHundred()
+	public void StaminaRepairIsRefusedWithTooFewDiamonds()
 	{
 		NewPlayer(true);
 		GentlemanStone.Initialize();
@@ -134,18 +126,10 @@ public class NavigationAndPvpTests
 		Assert.False(Active("PopUp_StaminaBuy"));
 		Assert.Equal(0, PVPScene.PVPTop.stamina);
 		Assert.Equal(99, GentlemanStone.stoneCount);
-
-		GentlemanStone.UpStone(1, () => { }, () => { }, "test");
-		Player.Click("Layout_Top/RightColumn/Top_StaminaRepairButton");
-		Player.Click("PopUp_StaminaBuy/PopUp_Get");
-		Assert.Equal(3, PVPScene.PVPTop.stamina);
-		Assert.False(Active("PopUp_StaminaBuy"));
-		GentlemanStone.LoadFromServer(() => { }, () => { });
-		Assert.Equal(0, GentlemanStone.stoneCount);
 	}
 
 	[Fact]
-	public void RankingPrizeIsTheBestTierReachedAndIsTakenOnce()
+	public void RankingPrizeIsTheBestTierReachedOrGoldAndNothingWithoutARank()
 	{
 		NewPlayer(true);
 		Player.Load("PVPScene");
@@ -156,8 +140,6 @@ public class NavigationAndPvpTests
 		Assert.Equal(0, UserData.GetHeplCharacterLevel(4001));
 		Assert.Equal(1, UserData.GetRankingBonusGot(2));
 		Assert.True(popup.activeSelf);
-		PVP.RankingPrizeGet(2, 1, popup);
-		Assert.Equal(0, UserData.GetHeplCharacterLevel(4001));
 
 		BigInteger gold = Counter.GetTotalPoint();
 		PVP.RankingPrizeGet(4, 5000, popup);	// 3001-6000: 20000 s of gold

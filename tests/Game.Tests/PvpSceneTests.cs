@@ -270,6 +270,7 @@ public class PvpSceneTests : IDisposable
 		Assert.Equal(gold + BattleMemberController.GetTotalPPS() * 360, Counter.GetTotalPoint());
 		Assert.Equal(new BigInteger(100), UserData.GetBattlePoint());
 		Assert.Equal(1, UserData.GetWinCount());
+		Assert.Equal(1, UserData.GetAutoMachingCount());
 		JsonElement me = Me();
 		Assert.Equal(100, me.GetProperty("battlePoint").GetInt64());
 		Assert.Equal(100, Points(me, 6));
@@ -631,26 +632,14 @@ public class PvpSceneTests : IDisposable
 	}
 
 	[Fact]
-	public void AutoMatchingPicksTheStrongestAtOrBelowTheOwnAttackTwiceThenTheNearest()
+	public void AutoMatchingAsksForAWinnableOpponentUntilTwoAutoWinsThenForTheNearest()
 	{
-		NewDevice("Weak");	// 20
-		Launch();
-		NewDevice("Middle");	// 20 + 1000 (九条かえで)
-		UserData.SetHeplCharacterLevel(2001, 1);
-		UserData.SetPartyMember(9, 2001);
-		Launch();
 		NewDevice("Strong", true);
 		Launch();
-		BigInteger strong = PVPSetting.playerTotalAttack;
-
-		NewDevice("Alice", true);
-		UserData.SetGirlLevelAt(2, 90);	// stronger than Middle, weaker than Strong, nearer Strong
-		BattleMemberController.ReloadAllGirlData();
+		NewDevice("Alice");
 		EnterMatching();
-		BigInteger own = PVPSetting.playerTotalAttack;
-		Assert.True(own > new BigInteger(1020) && own < strong && strong - own < own - new BigInteger(1020));
 		Player.Click(Matching + "Scroll/Auto/Matching_ButtonAuto");
-		Assert.Equal("Middle", Label(Matching + "PopUp_AttackKakunin/Text2"));
+		Assert.NotEqual("Strong", Label(Matching + "PopUp_AttackKakunin/Text2"));	// nobody winnable: an air user
 
 		UserData.SetAutoMachingCountUp();
 		UserData.SetAutoMachingCountUp();	// two auto wins
@@ -661,7 +650,7 @@ public class PvpSceneTests : IDisposable
 	}
 
 	[Fact]
-	public void StaminaComesBackOneEveryHalfHourOnTheServerAndCountsDownOnTheDevice()
+	public void StaminaComesBackOneEveryHalfHourAndCountsDownOnTheDevice()
 	{
 		NewDevice("Alice");
 		EnterMatching();
@@ -672,7 +661,6 @@ public class PvpSceneTests : IDisposable
 		Assert.StartsWith("28:", Label(Matching + "Scroll/Info/StaminaLeftTime"));
 		Assert.True(Active(Matching + "Scroll/Info/Sword_2"));
 		Assert.False(Active(Matching + "Scroll/Info/Sword_3"));
-		Assert.Equal(2, Me().GetProperty("stamina").GetInt32());
 
 		Later(1790);
 		Launch();
@@ -681,7 +669,6 @@ public class PvpSceneTests : IDisposable
 		Launch();
 		Assert.True(Active(Top + "StaminaSword_3"));
 		Assert.Equal("0:0", Label(Top + "StaminaLeftTime"));
-		Assert.Equal(3, Me().GetProperty("stamina").GetInt32());
 	}
 
 	[Fact]

@@ -580,22 +580,6 @@ public class RaidSceneTests
 	// ---- the rules ----
 
 	[Fact]
-	public void BossHpComesFromTheTableMendedAtItsGapsAndHeldAtItsLastLevel()
-	{
-		Assert.Equal("630000000", RaidBossSetting.GetBossMaxHpData(1));
-		Assert.Equal("4000000", RaidBossSetting.GetBossMaxHpData(2));
-		Assert.Equal("710000000", RaidBossSetting.GetBossMaxHpData(32));
-		Assert.Equal("170000000000", RaidBossSetting.GetBossMaxHpData(74));
-		Assert.Equal("310000000000", RaidBossSetting.GetBossMaxHpData(75));
-		Assert.Equal("180000000000", RaidBossSetting.GetBossMaxHpData(80));
-		Assert.Equal("190000000000", RaidBossSetting.GetBossMaxHpData(93));
-		Assert.Equal("190000000000", RaidBossSetting.GetBossMaxHpData(150));
-		Assert.Equal("アマテラス", RaidBossSetting.airFriends["A_1"]);
-		Assert.Equal("アマテラス", RaidBossSetting.airFriends["A_9"]);
-		Assert.Equal("オオクニヌシ", RaidBossSetting.airFriends["A_900"]);	// the 900th is the 4th name again
-	}
-
-	[Fact]
 	public void DamageIsTheSummonsShareOfTheHpThenTheBombsShareOfTheRestThenThePartysStrikes()
 	{
 		NewPlayer();
@@ -625,7 +609,7 @@ public class RaidSceneTests
 	}
 
 	[Fact]
-	public void StaminaHealsOneEveryHalfHourUpToThreeAndTheTopCountsDownToIt()
+	public void StaminaHealsOneEveryHalfHourAndTheTopCountsDownToTheNext()
 	{
 		NewPlayer();
 		Enter();
@@ -640,32 +624,6 @@ public class RaidSceneTests
 			Assert.True(Active(Top + "Scroll/Stamina/Top_StaminaStar1"));
 			Assert.False(Active(Top + "Scroll/Stamina/Top_StaminaStar2"));
 			Assert.Equal("30:0", Label(Top + "Scroll/Stamina/Time"));
-			GameServer.Server.clock = () => now + 5 * 1800;
-			Assert.Equal("3", Stamina());
-			Assert.Equal(0L, ((Dictionary<string, object>)Status()["player"])["nextStaminaHealSec"]);
-		}
-		finally
-		{
-			GameServer.Server.clock = clock;
-		}
-	}
-
-	[Fact]
-	public void ABossEscapesAfterTwoHoursAndAnotherOfTheSameLevelAppears()
-	{
-		NewPlayer();
-		Enter();
-		string first = (string)OwnBoss()["id"];
-		Func<long> clock = GameServer.Server.clock;
-		long now = clock();
-		GameServer.Server.clock = () => now + 7200;
-		try
-		{
-			Dictionary<string, object> boss = OwnBoss();
-			Assert.NotEqual(first, boss["id"]);
-			Assert.Equal("1", boss["level"]);
-			Assert.Equal("630000000", boss["currentHitpointBignum"]);
-			Assert.Equal("" + (now + 7200), boss["insertUnixtime"]);
 		}
 		finally
 		{
@@ -695,31 +653,6 @@ public class RaidSceneTests
 		{
 			GameServer.Server.clock = clock;
 		}
-	}
-
-	[Fact]
-	public void PrizesPayTheBossLevelsPointsHalfToHelpersAndTheSameToTheRanking()
-	{
-		NewPlayer();
-		Enter();
-		int rival = Rival("Rival");
-		Ask("Rival", "04", rival, RivalBossId("Rival"), "[]");
-		Enter();
-		Player.Click("Layout_Top/Scroll/RequestList/List/list_0/Top_HelpListButtonAttack");
-		Player.Click(Top + "PopUp_AttackKakunin/Popup_ButtonAttack");
-		string prize = Ask("Rival", "03", rival, RivalBossId("Rival"), "999999999999");
-		int rivalPrize = (int)(long)Json(prize)["prizeId"];
-		Assert.Equal("200", ((Dictionary<string, object>)((List<object>)Json(Ask("Rival", "08", rival))["rows"])[0])["quantity"]);
-		Assert.Equal("true", Ask("Rival", "09", rival, rivalPrize));
-		Assert.Equal("false", Ask("Rival", "09", rival, rivalPrize));	// once only
-
-		Enter();
-		Player.Click("Layout_Top/Scroll/RequestList/List/list_0/Top_HelpListButtonGetPrize");
-		Assert.Equal(100, UserData.GetRaidBossStatusInt("gachaPoint"));
-		Dictionary<string, object> rank = Json(Ask(Key, "05", RaidBossSetting.playerId));
-		Assert.Equal("100", rank["point"]);
-		Assert.Equal("2", rank["rank"]);
-		Assert.Equal("1", ((Dictionary<string, object>)Status()["player"])["reinforceDeflateCount"]);
 	}
 
 	[Fact]

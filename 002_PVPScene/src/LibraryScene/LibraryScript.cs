@@ -320,7 +320,6 @@ namespace LibraryScene
 				}
 
 				Transform listTrans = listObj.transform;
-				// 行のイベントボタンでそのボスのイベントを再生する
 				int eventBossNumber = bossNumber;
 				ClickEvent.SetOnClickEvent(listTrans.Find("Boss_ListEvent"), delegate() { OnClickBossEvent(eventBossNumber); }, UIButtonMessage.Trigger.OnClick);
 
