@@ -105,6 +105,7 @@ public class AdventureSetting
 		
 		//2周目以降は31を参照する
 		if(UserData.GetGameClearCount()>=2) stageId=31;
+		stageId=Mathf.Min(stageId,ooatariTable.Length-1,atariTable.Length-1,hazureTable.Length-1);
 		
 		for(int a=1;a<=base1.materialCount;a++){
 			// The int overload of Random.Range excludes the max, so dice is 1 to 10: 10% ooatari,

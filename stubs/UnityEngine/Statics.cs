@@ -38,6 +38,13 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float PI = (float)Math.PI;
+
+		public static int Min(params int[] values)
+		{
+			int min = values[0];
+			foreach (int value in values) min = Math.Min(min, value);
+			return min;
+		}
 	}
 
 	public static class Debug
