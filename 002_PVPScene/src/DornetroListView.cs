@@ -274,6 +274,7 @@ public class DornetroListView {
 	public void UpdateDataSource( List<DornetroListView.IDataSource> datas ) {
 		this.datas = datas;
 		UpdateScrollBottom();
+		if( scrollPos > scrollBottom + headerHeight ) { scrollPos = scrollBottom + headerHeight; }
 		ForceUpdate(true);
 	}
 
