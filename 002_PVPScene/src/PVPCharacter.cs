@@ -274,7 +274,7 @@ public class PVPCharacter : MonoBehaviour
 		totalEffectCount = (int)this.charaData.actionCycle;
 		// Attack phase length grows with cycle count and effect frames. Example: actionCycle 3 and
 		// 10 frames give 3*10*0.045 = 1.35 s.
-		attackTime = totalEffectCount * AttackEffectSetting.effectSetting[ charaData.attackEffectName ].frameCount * 0.045f;
+		attackTime = totalEffectCount * AttackEffectSetting.effectSetting[ charaData.attackEffectName != string.Empty ? charaData.attackEffectName : "sword01" ].frameCount * 0.045f;
 
 		//ゲージの位置や方向を変更する
 		if( setTargetSide == "Right" )
