@@ -195,6 +195,12 @@ namespace PVPScene
 				newObject.SetActive(true);
 			}
 
+			for (int i = count + 1; i <= 3; i++) {
+				Transform oldHelper = com.dornetro.unityLibraries.LS.Control.layouts["MemberList"].transform.Find("Scroll/List/List/helper_" + i);
+				if (oldHelper != null)
+					oldHelper.gameObject.SetActive(false);
+			}
+
 			// The Dummy sprite and its collider grow to the full content height, with the collider
 			// centred half that height down so it covers from the top edge.
 			Find("Scroll/Dummy").GetComponent<UISprite>().height = height;
