@@ -144,8 +144,9 @@ namespace PVPScene
 			//古いランキング全部消す
 
 			foreach (Transform t in Control.layouts ["Ranking"].transform.Find ("Scroll/Ranking/List")) {
-				// Destroy is deferred to the end of the frame, so rows found by name below can
-				// still be these old objects and be reused.
+				// Destroy is deferred to the end of the frame, so old rows are renamed to keep the
+				// lookup by name below from reusing them.
+				t.gameObject.name = "";
 				Destroy (t.gameObject);
 			}
 
