@@ -908,8 +908,8 @@ namespace PVPScene
 			return;
 		}
 		
-		// The id is copied for the callback. Some lines inside still read the buyId field, which a
-		// later click could change before the callback runs.
+		// The id is copied for the callback, because a later click could change the buyId field
+		// before the callback runs.
 		int buyId_copy = buyId;
 		if(buyType == "chara"){
 			GentlemanStone.UseStone(int.Parse(""+buyPrice),"PVP_HelpCharacter" + buyId_copy,
@@ -920,8 +920,8 @@ namespace PVPScene
 					GentlemanStone.SetGentlemanStoneImages();
 
 					for (int i = 9; i <= 11; i++) {
-						if(UserData.GetPartyMember(i) == 0 && UserData.GetPartyMember (9) != buyId && UserData.GetPartyMember (10) != buyId && UserData.GetPartyMember (11) != buyId){
-							UserData.SetPartyMember (i, buyId);
+						if(UserData.GetPartyMember(i) == 0 && UserData.GetPartyMember (9) != buyId_copy && UserData.GetPartyMember (10) != buyId_copy && UserData.GetPartyMember (11) != buyId_copy){
+							UserData.SetPartyMember (i, buyId_copy);
 							break;
 						}
 					}
@@ -935,7 +935,7 @@ namespace PVPScene
 		} else if (buyType == "skillMaterial"){
 			GentlemanStone.UseStone(int.Parse(""+buyPrice),"PVP_SkillMaterial" + buyId_copy,
 				() =>{
-					UserData.SetSkillMaterialCount (buyId, UserData.GetSkillMaterialCount (buyId) + 1);
+					UserData.SetSkillMaterialCount (buyId_copy, UserData.GetSkillMaterialCount (buyId_copy) + 1);
 					SetImages();
 					GentlemanStone.SetGentlemanStoneImages();
 					Sound.BuyItem ();
