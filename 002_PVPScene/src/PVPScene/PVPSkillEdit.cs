@@ -66,13 +66,14 @@ namespace PVPScene {
 			}
 			int num = 0;
 			int imgScrollHeight = 540;
+			Control.SetChildrenActive (Find ("Scroll/List"), false);
 			foreach (PVPSetting.RealSkillMaterialData d in list) {
 				int count = UserData.GetSkillMaterialCount (d.id);
 				for (int cnt = 0; cnt < count; cnt++) {
 					num++;
 					UnityEngine.GameObject targetObj;
-					// Rows are reused by name across visits and only created when missing. Rows
-					// beyond the current count are not hidden here.
+					// Rows are reused by name across visits and only created when missing. All rows
+					// are hidden before this loop.
 					if (Control.layouts ["SkillEdit"].transform.Find ("Scroll/List/list_" + num) == null) {
 						targetObj = UnityEngine.Object.Instantiate (listBase) as UnityEngine.GameObject;
 						targetObj.transform.parent = Find ("Scroll/List").transform;
