@@ -1269,6 +1269,7 @@ public class PVPSetting
 		// help characters and are sent unchanged, and slot 0 is never used.
 		for (int i = 1; i <= 8; i++)
 		{
+			if (playerPartytmp[i] == null) { continue; }
 			playerPartytmp[i] = SetVisualChange(i, playerPartytmp[i]);
 			playerPartytmp[i] = SetMaterialSkill(i, playerPartytmp[i]);
 		}
