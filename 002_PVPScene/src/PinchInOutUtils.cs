@@ -52,6 +52,7 @@ public class PinchInOutUtils {
 				if ( Input.touchCount > 1) {
 					pinchStatus = PinchStatus.NowPinching;
 					prePinchLength = -1;
+					scaleRatio = 1;
 					prePinchPos = Vector2.zero;
 					// Clears axis input so the pinch does not also drive other input that frame.
 					Input.ResetInputAxes();
@@ -94,6 +95,7 @@ public class PinchInOutUtils {
 					// 最小倍率より小さくならないように調整
 					if (currentScale < minScale) {
 						currentScale = minScale;
+						scaleRatio = 1;
 					}
 
 					// 最大倍率を超えている場合はそれ以上拡大しないので再描画しない(scaleRatioを1にする)
