@@ -248,7 +248,7 @@ public class RaidBoss {
             totalDamage = RaidBossSetting.GetDamage(hp);
             // Stops at the first boss the computed damage cannot fully kill; points are only added
             // for bosses that were killed.
-            if (totalDamage < new BigInteger(RaidBossSetting.GetBossMaxHpData(bossLevel + i))) { break; }
+            if (totalDamage < hp) { break; }
             totalPoint += GetGachaPointByBossLevel(bossLevel + i);
         }
 
@@ -336,7 +336,7 @@ public class RaidBoss {
             BigInteger DetectableDamage = RaidBossSetting.GetDamage(bossHp);
 
             //残りの体力を消しきったら2番になる
-            if (raidBossBase.helper[0].totalDamage <= DetectableDamage) {
+            if (bossHp <= DetectableDamage) {
                 RaidBossBattleScene.RaidBossBattleScript.directPrizePoint /= 2;
                 RaidBossBattleScene.RaidBossBattleScript.directPrizeId = raidbossId;
             }

@@ -293,6 +293,18 @@ public class RaidSceneTests
 			Assert.Equal("獲得ポイント：421P", Label("Layout_MusouResult/win/Normal/GetPoint"));
 			Assert.Equal(2045 + 421, UserData.GetRaidBossStatusInt("gachaPoint"));
 			Assert.Equal("13", OwnBoss()["level"]);
+
+			// Musou (for a player without Oni Musou) kills the boss that others wore down to 500M, then two more.
+			UserData.SetRaidBossStatusInt("oniMusouLevel", 0);
+			int rival = Rival("Rival");
+			Dictionary<string, object> worn = OwnBoss();
+			Ask("Rival", "03", rival, worn["id"], new BigInteger((string)worn["currentHitpointBignum"]) - new BigInteger("500000000"));
+			GameServer.Server.clock = () => now + 6 * 1800;
+			Enter();
+			Player.Click(Boss + "Top_BossDataButtonMusou");
+			Player.Click(Top + "PopUp_MusouKakunin/Popup_ButtonMusou");
+			Assert.Equal("3匹のレイドボスを倒しました！", Label("Layout_MusouResult/win/Normal/text1"));
+			Assert.Equal(2045 + 421 + 639, UserData.GetRaidBossStatusInt("gachaPoint"));
 		}
 		finally
 		{
@@ -700,6 +712,21 @@ public class RaidSceneTests
 		Assert.Equal(100, UserData.GetRaidBossStatusInt("gachaPoint"));	// half of level 2's 201
 		Assert.Empty(UserData.GetRequestAirFriend());
 		Assert.Equal("100", Json(Ask(Key, "05", RaidBossSetting.playerId))["point"]);
+
+		// A strike that takes the last 50M pays even though the player's earlier strikes did more.
+		fake.id = -6;
+		fake.bossLevel = 11;
+		fake.ownerTotalDamage = new BigInteger("0");
+		fake.helper[0].totalDamage = new BigInteger("950000000");
+		UserData.SaveNewAirRequest(fake);
+		Enter();
+		Assert.Equal("5000万", Label(Row + "BossHp"));
+		Player.Click(Row + "Top_HelpListButtonAttack");
+		Player.Click(Top + "PopUp_AttackKakunin/Popup_ButtonAttack");
+		Player.Wait(11);
+		Player.Click("Layout_RaidBossBattle/Win/dummy");
+		Assert.True(Active("Layout_PrizeGet"));
+		Assert.Empty(UserData.GetRequestAirFriend());
 	}
 
 	[Fact]
