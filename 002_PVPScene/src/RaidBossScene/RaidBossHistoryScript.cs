@@ -84,6 +84,7 @@ namespace RaidBossScene
 			listBase.SetActive(false);
 			float listY = 0;
 			int listCount = 0;
+			Control.SetChildrenActive(Find("Scroll/Helper/List"), false);
 
 			// Rows follow the order given by SortHelperByDamage.
 			RaidBoss.HelperBase[] helperArr = RaidBoss.SortHelperByDamage(bossData.helper);
