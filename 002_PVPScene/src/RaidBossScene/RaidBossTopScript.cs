@@ -173,7 +173,7 @@ namespace RaidBossScene
 			ClickEvent.SetOnClickEvent(Find("Scroll/RequestList/Top_HelpListButtonPrizeAllGet"),
 			                           () => {
 
-				RaidBoss.AllPrizeGet(allPrizeList,selfBoss.bossLevel,selfBossInAllPrizeListFlag);
+				RaidBoss.AllPrizeGet(allPrizeList,selfBoss != null ? selfBoss.bossLevel : 0,selfBossInAllPrizeListFlag);
 				// The dictionary is replaced after the call rather than cleared. The request keeps
 				// the instance it was given. A second tap before the list is rebuilt sends an
 				// empty dictionary.
