@@ -328,7 +328,7 @@ public partial class RaidBossSetting {
 	}
 
 	/// <summary>
-	/// The reply is not checked, and errors are neither retried nor reported; successChainAction
+	/// The reply is not checked, and transport errors are retried; successChainAction
 	/// runs for any reply.
 	/// </summary>
 	public static void API_AddRankingPoint(int point,int campaignId,System.Action successChainAction,float retryDelaySec = 0.5f,int maxRetry = 3,int currentRetryCount = 0)
@@ -352,6 +352,7 @@ public partial class RaidBossSetting {
 				successChainAction();
 			},
 			(string error) => {
+				retryAction();
 			}
 		);
 	}
