@@ -115,7 +115,7 @@ namespace TopScene{
 				
 				// buyingGirlId is set by OnClickListBuyButton before this popup is shown, and the
 				// buy button re-checks cost there, not here.
-				GirlSetting.RealGirlData girlData = girlDataCache[(int)buyingGirlId];
+				GirlSetting.RealGirlData girlData = GirlSetting.GetRealGirlData((int)buyingGirlId, false);
 				Counter.UseTotalPoint( girlData.firstCost, true );
 				UserData.BuyNewGirl( (int)girlData.id );
 				BattleMemberController.ReloadAllGirlData();
@@ -137,7 +137,7 @@ namespace TopScene{
 				
 				// Both checks are repeated at confirm time because points may have changed while
 				// the popup was open.
-				GirlSetting.RealGirlData girlData = girlDataCache[(int)LimitOveringGirlId];
+				GirlSetting.RealGirlData girlData = GirlSetting.GetRealGirlData((int)LimitOveringGirlId, false);
 				if( !girlData.enableLimitOver ) {
 					return;
 				}
@@ -523,7 +523,7 @@ namespace TopScene{
 					girlList[ girlId ].transform.Find ("NowLevel").GetComponent<UILabel>().text = "";
 				}else if( girlData.level < girlData.maxLevel ){
 					girlList[ girlId ].transform.Find ("MaxLevel").GetComponent<UILabel>().text = "/" + girlData.maxLevel;
-					girlList[ girlId ].transform.Find ("NowLevel").GetComponent<UILabel>().text = "" + UserData.GetGirlLevel(girlId);
+					girlList[ girlId ].transform.Find ("NowLevel").GetComponent<UILabel>().text = "" + UserData.GetGirlLevel((int)girlData.id);
 					float nowX = 490 - girlList[ girlId ].transform.Find ("MaxLevel").GetComponent<UILabel>().printedSize.x;
 					girlList[ girlId ].transform.Find ("NowLevel").localPosition = new Vector3(nowX,22,0);
 				}else{
@@ -598,8 +598,14 @@ namespace TopScene{
 		private void SetSingleListImage( int girlNumber ){
 
 			GirlSetting.RealGirlData girlData = GirlSetting.GetRealGirlData(girlNumber,false);
-			// The cache is overwritten at this key with data looked up by that same number, so it
-			// assumes the list position and the girl id are the same.
+			// girlNumber is a girl id; it is turned into the list position whose cache entry holds
+			// that girl, and the cache entry and row at that position are updated.
+			foreach( KeyValuePair<int, GirlSetting.RealGirlData> pair in girlDataCache ){
+				if( (int)pair.Value.id == girlNumber ){
+					girlNumber = pair.Key;
+					break;
+				}
+			}
 			girlDataCache[girlNumber] = girlData;
 			
 			// This flag is cleared at the start of every Loop, so it only holds back the throttled
@@ -624,7 +630,7 @@ namespace TopScene{
 				girlList[ girlNumber ].transform.Find ("NowLevel").GetComponent<UILabel>().text = "";
 			}else if( girlData.level < girlData.maxLevel ){
 				girlList[ girlNumber ].transform.Find ("MaxLevel").GetComponent<UILabel>().text = "/" + girlData.maxLevel;
-				girlList[ girlNumber ].transform.Find ("NowLevel").GetComponent<UILabel>().text = "" + UserData.GetGirlLevel(girlNumber);
+				girlList[ girlNumber ].transform.Find ("NowLevel").GetComponent<UILabel>().text = "" + UserData.GetGirlLevel((int)girlData.id);
 				float nowX = 490 - girlList[ girlNumber ].transform.Find ("MaxLevel").GetComponent<UILabel>().printedSize.x;
 				girlList[ girlNumber ].transform.Find ("NowLevel").localPosition = new Vector3(nowX,22,0);
 			}else{
