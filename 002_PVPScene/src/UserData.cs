@@ -241,6 +241,10 @@ public class UserData
 		//アプリケーションを起動しなかった時間
 		int applicationDownMinute = Utils.GetUnixTime() - userStatusInt["lastSaveTime"];
 		int applicationAutoMinute = applicationDownMinute;
+		if(applicationAutoMinute < 0)
+		{
+			applicationAutoMinute = 0;
+		}
 		//自動で稼ぐ限界値を超えない時間
 		if(applicationAutoMinute > userStatusInt["autoAttackTime"])
 		{

@@ -532,5 +532,14 @@ public class TopSceneTests
 		Start(AtTheBoss);
 		Assert.Equal(new BigInteger(0), Counter.GetTotalPoint());
 		Assert.False(Active(Top + "Welcome"));
+
+		// A clock set back before the last save pays nothing and takes nothing.
+		Start(() => {
+			AtTheBoss();
+			Counter.AddTotalPoint(new BigInteger(5000));
+			UserData.userStatusInt["lastSaveTime"] = Utils.GetUnixTime() + 1000;
+		});
+		Assert.Equal(new BigInteger(5000), Counter.GetTotalPoint());
+		Assert.Equal(new BigInteger(10000000), EnemyController.GetLeftHp());
 	}
 }
