@@ -51,7 +51,7 @@ namespace net.talvira.cs.game.IndependentModules {
 					onUpdate = (progress) => {
 						float currentTime = (duration * progress) + startTime;
 						float currentEasingValue = Easing.Update(easingTag, currentTime);
-						runningAction(currentEasingValue);
+						if(runningAction != null) runningAction(currentEasingValue);
 					},
 					onFinished = () => {
 						if(finishAction != null) finishAction();
