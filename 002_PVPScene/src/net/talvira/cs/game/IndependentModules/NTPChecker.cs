@@ -10,7 +10,8 @@ namespace net.talvira.cs.game.IndependentModules
 	public static class NTPChecker
 	{
 		/// <summary>
-		/// Queried over UDP port 123; Receive blocks with no timeout until a reply arrives.
+		/// Queried over UDP port 123; Receive throws a SocketException if no reply arrives within the
+		/// receive timeout.
 		/// </summary>
 		public static string host = "ntp.nict.jp";
 		
@@ -20,6 +21,7 @@ namespace net.talvira.cs.game.IndependentModules
 			UdpClient udpClient;
 			IPEndPoint any = new IPEndPoint( IPAddress.Any, 0 );
 			udpClient = new UdpClient(any);
+			udpClient.Client.ReceiveTimeout = 5000;
 			var ntpData = new byte[48];
 			// First byte sets the request header fields for a client query; remaining bytes stay
 			// zero.
