@@ -2556,7 +2556,7 @@ public class PVPSetting
 			sprite.MakePixelPerfect ();
 			sprite.transform.localScale = new Vector3(baseScale * 0.9f,baseScale * 0.9f,baseScale * 0.9f);
 		} else {
-			sprite.atlas = (UIAtlas)(((GameObject)Resources.Load ("Common/Image/CharacterImagesTexture")).GetComponent<UIAtlas> ());
+			sprite.atlas = ((GameObject)Resources.Load ("Common/Image/CharacterImagesTexture")).GetComponent<UIAtlas> ();
 			sprite.spriteName = data.imageFileName + "_a";
 			sprite.MakePixelPerfect ();
 			sprite.transform.localScale = new Vector3(baseScale,baseScale,baseScale);

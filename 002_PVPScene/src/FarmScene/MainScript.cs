@@ -18,7 +18,7 @@ namespace FarmScene
     void Start()
     {
       LS.Set_LS_Layout(GameObject.Find("Layout_LS"));
-      LS.Set_LS_AtlasFromHierarchy((UIAtlas)GameObject.Find("Layout_LS").GetComponent<UIAtlas>());
+      LS.Set_LS_AtlasFromHierarchy(GameObject.Find("Layout_LS").GetComponent<UIAtlas>());
       AppSetting.Initialize();
       AdSetting.Initialize();
       LS.RefreshAllLSStatics();

@@ -125,14 +125,14 @@ namespace PVPScene
 	                                                                     {
 		                                                                     if (nowRoomId == -1)
 		                                                                     {
-			                                                                     ((UILabel)Find("Front/Prize/BP").GetComponent<UILabel>()).text = "獲得バトルPt：100 Pt";
-			                                                                     ((UILabel)Find("Front/Prize/Gold").GetComponent<UILabel>()).text = "[000000]獲得ゴールド " +
+			                                                                     Find("Front/Prize/BP").GetComponent<UILabel>().text = "獲得バトルPt：100 Pt";
+			                                                                     Find("Front/Prize/Gold").GetComponent<UILabel>().text = "[000000]獲得ゴールド " +
 			                                                                                                             Counter.BigIntNumberFormat(BattleMemberController.GetTotalPPS() * 360) + " G";
 		                                                                     }
 		                                                                     else
 		                                                                     {
-			                                                                     ((UILabel)Find("Front/Prize/BP").GetComponent<UILabel>()).text = "獲得バトルPt：" + PVPSetting.rooms[nowRoomId] + " Pt";
-			                                                                     ((UILabel)Find("Front/Prize/Gold").GetComponent<UILabel>()).text = "[000000]獲得ゴールド " +
+			                                                                     Find("Front/Prize/BP").GetComponent<UILabel>().text = "獲得バトルPt：" + PVPSetting.rooms[nowRoomId] + " Pt";
+			                                                                     Find("Front/Prize/Gold").GetComponent<UILabel>().text = "[000000]獲得ゴールド " +
 			                                                                                                             Counter.BigIntNumberFormat(BattleMemberController.GetTotalPPS() *
 			                                                                                                             PVPSetting.roomGetGold[nowRoomId]) + " G";
 		                                                                     }
@@ -150,21 +150,21 @@ namespace PVPScene
 		                                                                     // 1, looked up again by its id so its display data
 		                                                                     // is current.
 		                                                                     PVPSetting.RealHelpCharacterData realEnemy = PVPSetting.GetRealHelpCharacterData(setting.enemyCharacters[1].id, 1);
-		                                                                     ((UILabel)Find("Front/CharaGet/Name").GetComponent<UILabel>()).text = "[ff85f2]" + realEnemy.name + " [fff000]GET!";
-		                                                                     ((UISprite)Find("Front/CharaGet/Character").GetComponent<UISprite>()).spriteName = realEnemy.imageFileName + "_Stand";
-		                                                                     ((UILabel)Find("Front/CharaGet/BeforHP").GetComponent<UILabel>()).text = "秒間攻撃力 × " + realEnemy.hpMagnification + "倍";
-		                                                                     ((UILabel)Find("Front/CharaGet/BeforAttack").GetComponent<UILabel>()).text = "秒間攻撃力 × " + realEnemy.attackMagnification + "倍";
-		                                                                     ((UILabel)Find("Front/CharaGet/Skill").GetComponent<UILabel>()).text = realEnemy.skillNameNextLevel[0];
+		                                                                     Find("Front/CharaGet/Name").GetComponent<UILabel>().text = "[ff85f2]" + realEnemy.name + " [fff000]GET!";
+		                                                                     Find("Front/CharaGet/Character").GetComponent<UISprite>().spriteName = realEnemy.imageFileName + "_Stand";
+		                                                                     Find("Front/CharaGet/BeforHP").GetComponent<UILabel>().text = "秒間攻撃力 × " + realEnemy.hpMagnification + "倍";
+		                                                                     Find("Front/CharaGet/BeforAttack").GetComponent<UILabel>().text = "秒間攻撃力 × " + realEnemy.attackMagnification + "倍";
+		                                                                     Find("Front/CharaGet/Skill").GetComponent<UILabel>().text = realEnemy.skillNameNextLevel[0];
 		                                                                     // Up to three skill names are listed, one per line.
 		                                                                     // The count follows realEnemy.skill, while the names
 		                                                                     // come from skillNameNextLevel.
 		                                                                     if (realEnemy.skill.Length >= 2)
 		                                                                     {
-			                                                                     ((UILabel)Find("Front/CharaGet/Skill").GetComponent<UILabel>()).text += "\n" + realEnemy.skillNameNextLevel[1];
+			                                                                     Find("Front/CharaGet/Skill").GetComponent<UILabel>().text += "\n" + realEnemy.skillNameNextLevel[1];
 		                                                                     }
 		                                                                     if (realEnemy.skill.Length >= 3)
 		                                                                     {
-			                                                                     ((UILabel)Find("Front/CharaGet/Skill").GetComponent<UILabel>()).text += "\n" + realEnemy.skillNameNextLevel[2];
+			                                                                     Find("Front/CharaGet/Skill").GetComponent<UILabel>().text += "\n" + realEnemy.skillNameNextLevel[2];
 		                                                                     }
 
 		                                                                     Show("Front/CharaGet");
@@ -644,11 +644,11 @@ namespace PVPScene
 			}
 			else
 			{
-				((UIImageButton)Find("Front/AgainButtons/AgainCenter").GetComponent<UIImageButton>()).normalSprite = "Matching_Button" + nowRoomId;
-				((UIImageButton)Find("Front/AgainButtons/AgainCenter").GetComponent<UIImageButton>()).hoverSprite = "Matching_Button" + nowRoomId;
-				((UIImageButton)Find("Front/AgainButtons/AgainCenter").GetComponent<UIImageButton>()).pressedSprite = "Matching_Button" + nowRoomId + "_h";
-				((UIImageButton)Find("Front/AgainButtons/AgainCenter").GetComponent<UIImageButton>()).disabledSprite = "Matching_Button" + nowRoomId;
-				((UILabel)Find("Front/AgainButtons/AgainCenter/Label").GetComponent<UILabel>()).text = "[ff0000]" + PVPSetting.rooms[nowRoomId];
+				Find("Front/AgainButtons/AgainCenter").GetComponent<UIImageButton>().normalSprite = "Matching_Button" + nowRoomId;
+				Find("Front/AgainButtons/AgainCenter").GetComponent<UIImageButton>().hoverSprite = "Matching_Button" + nowRoomId;
+				Find("Front/AgainButtons/AgainCenter").GetComponent<UIImageButton>().pressedSprite = "Matching_Button" + nowRoomId + "_h";
+				Find("Front/AgainButtons/AgainCenter").GetComponent<UIImageButton>().disabledSprite = "Matching_Button" + nowRoomId;
+				Find("Front/AgainButtons/AgainCenter/Label").GetComponent<UILabel>().text = "[ff0000]" + PVPSetting.rooms[nowRoomId];
 				Show("Front/AgainButtons/AgainCenter");
 
 				Hide("Front/AgainButtons/AgainAuto");
@@ -656,11 +656,11 @@ namespace PVPScene
 				// Room 1 has no lower neighbour, so the left button is hidden.
 				if (nowRoomId != 1)
 				{
-					((UIImageButton)Find("Front/AgainButtons/AgainLeft").GetComponent<UIImageButton>()).normalSprite = "Matching_Button" + (nowRoomId - 1);
-					((UIImageButton)Find("Front/AgainButtons/AgainLeft").GetComponent<UIImageButton>()).hoverSprite = "Matching_Button" + (nowRoomId - 1);
-					((UIImageButton)Find("Front/AgainButtons/AgainLeft").GetComponent<UIImageButton>()).pressedSprite = "Matching_Button" + (nowRoomId - 1) + "_h";
-					((UIImageButton)Find("Front/AgainButtons/AgainLeft").GetComponent<UIImageButton>()).disabledSprite = "Matching_Button" + (nowRoomId - 1);
-					((UILabel)Find("Front/AgainButtons/AgainLeft/Label").GetComponent<UILabel>()).text = "[ff0000]" + PVPSetting.rooms[nowRoomId - 1];
+					Find("Front/AgainButtons/AgainLeft").GetComponent<UIImageButton>().normalSprite = "Matching_Button" + (nowRoomId - 1);
+					Find("Front/AgainButtons/AgainLeft").GetComponent<UIImageButton>().hoverSprite = "Matching_Button" + (nowRoomId - 1);
+					Find("Front/AgainButtons/AgainLeft").GetComponent<UIImageButton>().pressedSprite = "Matching_Button" + (nowRoomId - 1) + "_h";
+					Find("Front/AgainButtons/AgainLeft").GetComponent<UIImageButton>().disabledSprite = "Matching_Button" + (nowRoomId - 1);
+					Find("Front/AgainButtons/AgainLeft/Label").GetComponent<UILabel>().text = "[ff0000]" + PVPSetting.rooms[nowRoomId - 1];
 					Show("Front/AgainButtons/AgainLeft");
 				}
 				else
@@ -671,11 +671,11 @@ namespace PVPScene
 				// Room 10 has no higher neighbour, so the right button is hidden.
 				if (nowRoomId != 10)
 				{
-					((UIImageButton)Find("Front/AgainButtons/AgainRight").GetComponent<UIImageButton>()).normalSprite = "Matching_Button" + (nowRoomId + 1);
-					((UIImageButton)Find("Front/AgainButtons/AgainRight").GetComponent<UIImageButton>()).hoverSprite = "Matching_Button" + (nowRoomId + 1);
-					((UIImageButton)Find("Front/AgainButtons/AgainRight").GetComponent<UIImageButton>()).pressedSprite = "Matching_Button" + (nowRoomId + 1) + "_h";
-					((UIImageButton)Find("Front/AgainButtons/AgainRight").GetComponent<UIImageButton>()).disabledSprite = "Matching_Button" + (nowRoomId + 1);
-					((UILabel)Find("Front/AgainButtons/AgainRight/Label").GetComponent<UILabel>()).text = "[ff0000]" + PVPSetting.rooms[nowRoomId + 1];
+					Find("Front/AgainButtons/AgainRight").GetComponent<UIImageButton>().normalSprite = "Matching_Button" + (nowRoomId + 1);
+					Find("Front/AgainButtons/AgainRight").GetComponent<UIImageButton>().hoverSprite = "Matching_Button" + (nowRoomId + 1);
+					Find("Front/AgainButtons/AgainRight").GetComponent<UIImageButton>().pressedSprite = "Matching_Button" + (nowRoomId + 1) + "_h";
+					Find("Front/AgainButtons/AgainRight").GetComponent<UIImageButton>().disabledSprite = "Matching_Button" + (nowRoomId + 1);
+					Find("Front/AgainButtons/AgainRight/Label").GetComponent<UILabel>().text = "[ff0000]" + PVPSetting.rooms[nowRoomId + 1];
 					Show("Front/AgainButtons/AgainRight");
 				}
 				else
@@ -823,8 +823,8 @@ namespace PVPScene
 			Hide("Front/Prize");
 
 			Show("Front/BattleStart");
-			((UISprite)Find("Front/BattleStart/alpha_gray").GetComponent<UISprite>()).alpha = 1;
-			((UISprite)Find("Front/BattleStart/BattleStart").GetComponent<UISprite>()).alpha = 1;
+			Find("Front/BattleStart/alpha_gray").GetComponent<UISprite>().alpha = 1;
+			Find("Front/BattleStart/BattleStart").GetComponent<UISprite>().alpha = 1;
 			// The banner starts with zero height. The first animation grows it to full height, and
 			// the second fades it out while scaling it up by as much as 101 times.
 			Find("Front/BattleStart/BattleStart").transform.localScale = new Vector3(1, 0, 1);
@@ -862,8 +862,8 @@ namespace PVPScene
 				}
 			}, (float r) =>
 			{
-				((UISprite)Find("Front/BattleStart/alpha_gray").GetComponent<UISprite>()).alpha = 1f - r;
-				((UISprite)Find("Front/BattleStart/BattleStart").GetComponent<UISprite>()).alpha = 1f - r;
+				Find("Front/BattleStart/alpha_gray").GetComponent<UISprite>().alpha = 1f - r;
+				Find("Front/BattleStart/BattleStart").GetComponent<UISprite>().alpha = 1f - r;
 				Find("Front/BattleStart/BattleStart").transform.localScale = new Vector3(1 + (r) * 100, 1 + (r) * 100, 1 + (r) * 100);
 			}, () =>
 			{
@@ -950,18 +950,18 @@ namespace PVPScene
 			{
 				antiDoubleClickA = false;
 
-				((UILabel)Find("Front/PopUp_AttackKakunin/Text1").GetComponent<UILabel>()).text = "勝利バトルPt ";
+				Find("Front/PopUp_AttackKakunin/Text1").GetComponent<UILabel>().text = "勝利バトルPt ";
 				// This uses PVPSetting.roomId, the room just matched, not nowRoomId. The value -1
 				// shows the fixed 100 Pt.
 				if (PVPSetting.roomId == -1)
 				{
-					((UILabel)Find("Front/PopUp_AttackKakunin/Text1").GetComponent<UILabel>()).text += 100;
+					Find("Front/PopUp_AttackKakunin/Text1").GetComponent<UILabel>().text += 100;
 				}
 				else
 				{
-					((UILabel)Find("Front/PopUp_AttackKakunin/Text1").GetComponent<UILabel>()).text += PVPSetting.rooms[PVPSetting.roomId];
+					Find("Front/PopUp_AttackKakunin/Text1").GetComponent<UILabel>().text += PVPSetting.rooms[PVPSetting.roomId];
 				}
-				((UILabel)Find("Front/PopUp_AttackKakunin/Text2").GetComponent<UILabel>()).text = PVPSetting.targetPlayerName;
+				Find("Front/PopUp_AttackKakunin/Text2").GetComponent<UILabel>().text = PVPSetting.targetPlayerName;
 				Show("Front/PopUp_AttackKakunin");
 			}
 		}

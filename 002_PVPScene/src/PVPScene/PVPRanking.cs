@@ -138,7 +138,7 @@ namespace PVPScene
 
 			//ランキング作る
 
-			GameObject objBase = (GameObject)Control.layouts ["Ranking"].transform.Find ("Scroll/Ranking/ListBase").gameObject;
+			GameObject objBase = Control.layouts ["Ranking"].transform.Find ("Scroll/Ranking/ListBase").gameObject;
 			objBase.SetActive (false);
 
 			//古いランキング全部消す
@@ -177,7 +177,7 @@ namespace PVPScene
 					obj.name = "list_" + i;
 					obj.transform.localScale = new Vector3 (1.2f, 1.2f, 1.2f);
 				} else {
-					obj = (GameObject)Control.layouts ["Ranking"].transform.Find ("Scroll/Ranking/List/list_"+i).gameObject;
+					obj = Control.layouts ["Ranking"].transform.Find ("Scroll/Ranking/List/list_"+i).gameObject;
 				}
 
 				// Row i sits at -6 - 54i; e.g. row 1 at -60, row 2 at -114.

@@ -347,7 +347,7 @@ namespace RaidBossBattleScene{
 			float result = 1f;
 			// A zero max returns an empty bar and avoids the divide.
 			if(max == 0) {
-				return (float)0;
+				return 0;
 			}
 			// The ratio is scaled by 10000 before the BigInteger divide so it keeps four decimal
 			// places. For example, now 800000 and max 1000000 gives 8000, which becomes 0.8.

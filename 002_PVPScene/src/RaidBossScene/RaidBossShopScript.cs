@@ -236,8 +236,8 @@ namespace RaidBossScene
 		public static void SetGentlemanStoneImage(int stoneCount)
 		{
 			if(Control.layouts.ContainsKey("RaidBossShop") == true){
-				((UILabel)Control.layouts["RaidBossShop"].transform.Find("Scroll/Info/NowStone").GetComponent<UILabel>()).text = "[000000]現在：" + stoneCount + "ダイヤ";
-				((UILabel)Control.layouts["RaidBossShop"].transform.Find("PopUp_kakunin/NowStone").GetComponent<UILabel>()).text = "[000000]現在：" + stoneCount + "ダイヤ";
+				Control.layouts["RaidBossShop"].transform.Find("Scroll/Info/NowStone").GetComponent<UILabel>().text = "[000000]現在：" + stoneCount + "ダイヤ";
+				Control.layouts["RaidBossShop"].transform.Find("PopUp_kakunin/NowStone").GetComponent<UILabel>().text = "[000000]現在：" + stoneCount + "ダイヤ";
 			}
 		}
 		
@@ -248,8 +248,8 @@ namespace RaidBossScene
 		public static void SetGentlemanStoneErrorImage()
 		{
 			if(Control.layouts.ContainsKey("RaidBossShop") == true){
-				((UILabel)Control.layouts["RaidBossShop"].transform.Find("Scroll/Info/NowStone").GetComponent<UILabel>()).text = "[ff0000]インターネットに\n接続されていません";
-				((UILabel)Control.layouts["RaidBossShop"].transform.Find("PopUp_kakunin/NowStone").GetComponent<UILabel>()).text = "[ff0000]インターネットに\n接続されていません";
+				Control.layouts["RaidBossShop"].transform.Find("Scroll/Info/NowStone").GetComponent<UILabel>().text = "[ff0000]インターネットに\n接続されていません";
+				Control.layouts["RaidBossShop"].transform.Find("PopUp_kakunin/NowStone").GetComponent<UILabel>().text = "[ff0000]インターネットに\n接続されていません";
 			}
 		}
 		

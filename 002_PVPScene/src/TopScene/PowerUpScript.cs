@@ -115,9 +115,9 @@ namespace TopScene{
 				
 				// buyingGirlId is set by OnClickListBuyButton before this popup is shown, and the
 				// buy button re-checks cost there, not here.
-				GirlSetting.RealGirlData girlData = GirlSetting.GetRealGirlData((int)buyingGirlId, false);
+				GirlSetting.RealGirlData girlData = GirlSetting.GetRealGirlData(buyingGirlId, false);
 				Counter.UseTotalPoint( girlData.firstCost, true );
-				UserData.BuyNewGirl( (int)girlData.id );
+				UserData.BuyNewGirl( girlData.id );
 				BattleMemberController.ReloadAllGirlData();
 
 				Counter.SetPPSImage( com.dornetro.unityLibraries.LS.Control.subLayouts["HeaderCounter"].transform.Find("HeaderCounter").gameObject );
@@ -137,7 +137,7 @@ namespace TopScene{
 				
 				// Both checks are repeated at confirm time because points may have changed while
 				// the popup was open.
-				GirlSetting.RealGirlData girlData = GirlSetting.GetRealGirlData((int)LimitOveringGirlId, false);
+				GirlSetting.RealGirlData girlData = GirlSetting.GetRealGirlData(LimitOveringGirlId, false);
 				if( !girlData.enableLimitOver ) {
 					return;
 				}
@@ -145,15 +145,15 @@ namespace TopScene{
 					return;
 				}
 				Counter.UseTotalPoint( girlData.limitOverCost, true );
-				UserData.SetGirlLimitOver( (int)girlData.id );
-				BattleMemberController.ReloadGirlData((int)girlData.id);
+				UserData.SetGirlLimitOver( girlData.id );
+				BattleMemberController.ReloadGirlData(girlData.id);
 				
 				Counter.SetPPSImage( com.dornetro.unityLibraries.LS.Control.subLayouts["HeaderCounter"].transform.Find("HeaderCounter").gameObject );
 				Hide(new string[]{"PopUp_LimitOver"});
 
 				Sound.LimitOver();
 				
-				SetSingleListImage((int)girlData.id);
+				SetSingleListImage(girlData.id);
 			}, UIButtonMessage.Trigger.OnClick );
 			
 			
@@ -162,18 +162,18 @@ namespace TopScene{
 				// the points spent in Loop would leave no level behind. This also runs when the
 				// popup is closed before the run starts, which writes back the unchanged level.
 				continuationBuyingFlag = false;
-				UserData.SetGirlLevelAt( (int)buyingGirlId, continuationBuyingLevel );
-				BattleMemberController.ReloadGirlData( (int)buyingGirlId );
-				SetSingleListImage((int)buyingGirlId);
+				UserData.SetGirlLevelAt( buyingGirlId, continuationBuyingLevel );
+				BattleMemberController.ReloadGirlData( buyingGirlId );
+				SetSingleListImage(buyingGirlId);
 				Hide(new string[]{"PopUp_ContinuationBuy"});
 			}, UIButtonMessage.Trigger.OnClick );
 			
 			// Tapping outside the popup commits the same way as the close button.
 			ClickEvent.SetOnClickEvent( Find("PopUp_ContinuationBuy/alpha_gray"), delegate(){
 				continuationBuyingFlag = false;
-				UserData.SetGirlLevelAt( (int)buyingGirlId, continuationBuyingLevel );
-				BattleMemberController.ReloadGirlData( (int)buyingGirlId );
-				SetSingleListImage((int)buyingGirlId);
+				UserData.SetGirlLevelAt( buyingGirlId, continuationBuyingLevel );
+				BattleMemberController.ReloadGirlData( buyingGirlId );
+				SetSingleListImage(buyingGirlId);
 				Hide(new string[]{"PopUp_ContinuationBuy"});
 			}, UIButtonMessage.Trigger.OnClick );
 			
@@ -312,15 +312,15 @@ namespace TopScene{
 					// The level stored in UserData is only written back when maxLevel is reached
 					// or when buying stops, so during the run continuationBuyingLevel is the true
 					// level and the stored one lags behind.
-					GirlSetting.RealGirlData girlData = GirlSetting.GetRealGirlData((int)buyingGirlId, false);
-					BigInteger nextLevelCost = GirlSetting.GetNextLevelCost((int)buyingGirlId, continuationBuyingLevel, continuationBuyingLimitOver);
+					GirlSetting.RealGirlData girlData = GirlSetting.GetRealGirlData(buyingGirlId, false);
+					BigInteger nextLevelCost = GirlSetting.GetNextLevelCost(buyingGirlId, continuationBuyingLevel, continuationBuyingLimitOver);
 					
 					// At max level the level is written first so the re-read data reports the
 					// max-level state, which makes enableLimitOver and limitOverCost reflect the
 					// current break.
-					if( continuationBuyingLevel == (int)girlData.maxLevel ){
-						UserData.SetGirlLevelAt( (int)buyingGirlId, continuationBuyingLevel );
-						girlData = GirlSetting.GetRealGirlData( (int)buyingGirlId, false);
+					if( continuationBuyingLevel == girlData.maxLevel ){
+						UserData.SetGirlLevelAt( buyingGirlId, continuationBuyingLevel );
+						girlData = GirlSetting.GetRealGirlData( buyingGirlId, false);
 						// 限界突破する場合
 						if( !girlData.enableLimitOver ){
 							isBuyableFlag = true;
@@ -334,7 +334,7 @@ namespace TopScene{
 						// for every spend inside this loop; only the final commit calls
 						// Counter.ForceSave, once, after the run stops.
 						Counter.UseTotalPoint( girlData.limitOverCost, false );
-						UserData.SetGirlLimitOver( (int)girlData.id );
+						UserData.SetGirlLimitOver( girlData.id );
 						// 限界突破すると同時にレベルを１にして継続強化を続ける
 						Find ("PopUp_ContinuationBuy/BeforLV").GetComponent<UILabel>().text = "1" ;
 						continuationBuyingLimitOver += 1;
@@ -365,9 +365,9 @@ namespace TopScene{
 				// run, so the popup's close buttons must also write continuationBuyingLevel back,
 				// or the points spent would be lost.
 				if( isBuyableFlag ){
-					UserData.SetGirlLevelAt( (int)buyingGirlId, continuationBuyingLevel );
+					UserData.SetGirlLevelAt( buyingGirlId, continuationBuyingLevel );
 					BattleMemberController.ReloadGirlData
-						( (int)buyingGirlId );
+						( buyingGirlId );
 					Counter.ForceSave();
 					SetSingleListImage( buyingGirlId );	
 					continuationBuyingFlag = false;
@@ -523,7 +523,7 @@ namespace TopScene{
 					girlList[ girlId ].transform.Find ("NowLevel").GetComponent<UILabel>().text = "";
 				}else if( girlData.level < girlData.maxLevel ){
 					girlList[ girlId ].transform.Find ("MaxLevel").GetComponent<UILabel>().text = "/" + girlData.maxLevel;
-					girlList[ girlId ].transform.Find ("NowLevel").GetComponent<UILabel>().text = "" + UserData.GetGirlLevel((int)girlData.id);
+					girlList[ girlId ].transform.Find ("NowLevel").GetComponent<UILabel>().text = "" + UserData.GetGirlLevel(girlData.id);
 					float nowX = 490 - girlList[ girlId ].transform.Find ("MaxLevel").GetComponent<UILabel>().printedSize.x;
 					girlList[ girlId ].transform.Find ("NowLevel").localPosition = new Vector3(nowX,22,0);
 				}else{
@@ -585,7 +585,7 @@ namespace TopScene{
 					girlList[ girlId ].transform.Find("PowerUp_ListBase").GetComponent<UISprite>().spriteName = "PowerUp_ListBase1";
 				}
 
-				if( BattleMemberController.IsPVPMember((int)girlData.id)
+				if( BattleMemberController.IsPVPMember(girlData.id)
 				    && UserData.getUserName() != string.Empty
 				    && ( UserData.GetClearStageId() >= 4 || UserData.IsLookedTutorial(5) )
 				    ){
@@ -601,7 +601,7 @@ namespace TopScene{
 			// girlNumber is a girl id; it is turned into the list position whose cache entry holds
 			// that girl, and the cache entry and row at that position are updated.
 			foreach( KeyValuePair<int, GirlSetting.RealGirlData> pair in girlDataCache ){
-				if( (int)pair.Value.id == girlNumber ){
+				if( pair.Value.id == girlNumber ){
 					girlNumber = pair.Key;
 					break;
 				}
@@ -630,7 +630,7 @@ namespace TopScene{
 				girlList[ girlNumber ].transform.Find ("NowLevel").GetComponent<UILabel>().text = "";
 			}else if( girlData.level < girlData.maxLevel ){
 				girlList[ girlNumber ].transform.Find ("MaxLevel").GetComponent<UILabel>().text = "/" + girlData.maxLevel;
-				girlList[ girlNumber ].transform.Find ("NowLevel").GetComponent<UILabel>().text = "" + UserData.GetGirlLevel((int)girlData.id);
+				girlList[ girlNumber ].transform.Find ("NowLevel").GetComponent<UILabel>().text = "" + UserData.GetGirlLevel(girlData.id);
 				float nowX = 490 - girlList[ girlNumber ].transform.Find ("MaxLevel").GetComponent<UILabel>().printedSize.x;
 				girlList[ girlNumber ].transform.Find ("NowLevel").localPosition = new Vector3(nowX,22,0);
 			}else{
@@ -748,7 +748,7 @@ namespace TopScene{
 			}else if( girlData.level >= girlData.maxLevel ){
 				// 限界突破ボタンタップ時
 				if( girlData.enableLimitOver ){
-					LimitOveringGirlId = (int)girlData.id;
+					LimitOveringGirlId = girlData.id;
 					Find( "PopUp_LimitOver/CharacterImage").GetComponent<UISprite>().spriteName = girlData.uniqueName+"_a";
 					Find( "PopUp_LimitOver/Cost").GetComponent<UILabel>().text = Counter.BigIntNumberFormat( girlData.limitOverCost, 1 );
 					if( Counter.IsBuyable( girlData.limitOverCost ) ){
@@ -784,10 +784,10 @@ namespace TopScene{
 					tapPosition = com.dornetro.unityLibraries.LS.Input.GetMousePosition();
 				}else{
 					Counter.UseTotalPoint( girlData.nextLevelCost, true );
-					UserData.SetGirlLevelUp( (int)girlData.id );
-					BattleMemberController.ReloadGirlData( (int)girlData.id );
+					UserData.SetGirlLevelUp( girlData.id );
+					BattleMemberController.ReloadGirlData( girlData.id );
 					Counter.SetPPSImage(com.dornetro.unityLibraries.LS.Control.subLayouts["HeaderCounter"].transform.Find("HeaderCounter").gameObject);
-					SetSingleListImage( (int)girlData.id );
+					SetSingleListImage( girlData.id );
 					if( !animating[listNumber] && UserData.IsPowerUpEffectEnable() ){
 						attackAnimationLeftTime[listNumber] = 0.5f;
 						girlList[ listNumber ].transform.Find ("CharacterImage").GetComponent<UISprite>().spriteName = girlData.uniqueName+"_b";
@@ -807,7 +807,7 @@ namespace TopScene{
 			if( !Counter.IsBuyable( girlData.firstCost ) ){
 				return;
 			}
-			buyingGirlId = (int)girlData.id;
+			buyingGirlId = girlData.id;
 			Find("PopUp_Buy/CharacterImage").GetComponent<UISprite>().spriteName = girlData.uniqueName+"_silhouette";
 			Find("PopUp_Buy/Cost").GetComponent<UILabel>().text = Counter.BigIntNumberFormat(girlData.firstCost, 1);
 			Find("PopUp_Buy/Attack").GetComponent<UILabel>().text = "[000000]+" + Counter.BigIntNumberFormat( girlData.firstAttack, 1 ) + "[000000]/秒";
@@ -816,7 +816,7 @@ namespace TopScene{
 		}
 		private void OnClickContinuationBuyButton( int listNumber){
 			GirlSetting.RealGirlData girlData = girlDataCache[listNumber];
-			buyingGirlId = (int)girlData.id;
+			buyingGirlId = girlData.id;
 			continuationBuyingLevel = girlData.level;
 			continuationBuyingLimitOver = girlData.limitOverLevel;
 			

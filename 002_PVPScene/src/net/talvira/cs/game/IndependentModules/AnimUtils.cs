@@ -226,7 +226,7 @@ namespace net.talvira.cs.game.IndependentModules {
 			if(friction == -1 && fixBounceSize == -1) throw new Exception("バウンスにはfrictionまたはfixBounceSizeの指定が必要です。");
 			if(friction != -1 && fixBounceSize != -1) throw new Exception("バウンスにはfrictionとfixBounceSizeを同時に指定することはできません。");
 
-			float durationSingle = duration / (float)bounceCount / 2f;
+			float durationSingle = duration / bounceCount / 2f;
 
 			float dropTimeFriction = 1f;
 			float currentDropSpeed = 1f;
@@ -621,7 +621,7 @@ namespace net.talvira.cs.game.IndependentModules {
 			}
 			
 			sw.Stop();
-			double elapsedTimeInfoSec3 = (double)sw.ElapsedTicks / (double)Stopwatch.Frequency;
+			double elapsedTimeInfoSec3 = (double)sw.ElapsedTicks / Stopwatch.Frequency;
 			sb.Append("登録計測時間：" +  elapsedTimeInfoSec3 + "\n");
 			
 			sw.Start();
@@ -637,7 +637,7 @@ namespace net.talvira.cs.game.IndependentModules {
 			long postMemory = GC.GetTotalMemory(false);
 			sb.Append("利用メモリ量：" + (postMemory - preMemory) + "\n");
 			
-			double elapsedTimeInfoSec4 = (double)sw.ElapsedTicks / (double)Stopwatch.Frequency;
+			double elapsedTimeInfoSec4 = (double)sw.ElapsedTicks / Stopwatch.Frequency;
 			sb.Append("実行計測時間：" + elapsedTimeInfoSec4 + "\n");
 
 			sb.Append("====UNITTEST END====\n\n");

@@ -34,7 +34,7 @@ namespace net.talvira.cs.game.IndependentModules
 			ulong nowUTCTime;
 			{ // Import the seconds
 				// Transmit timestamp seconds, big-endian at offset 40.
-				ulong intPart  = (ulong)nowTime[40] << 24 | (ulong)nowTime[41] << 16 | (ulong)nowTime[42] << 8 | (ulong)nowTime[43];
+				ulong intPart  = (ulong)nowTime[40] << 24 | (ulong)nowTime[41] << 16 | (ulong)nowTime[42] << 8 | nowTime[43];
 				nowUTCTime = intPart;
 			}
 			return nowUTCTime;
