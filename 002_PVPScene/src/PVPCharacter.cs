@@ -296,20 +296,20 @@ public class PVPCharacter : MonoBehaviour
 		{
 			// Percent buffs use base charaData values, so several 400 or 500 entries add up rather
 			// than compound.
-			if( charaData.skill[ j ] == 400 )
+			if( charaData.skill[ j ] == PVPSetting.Skill.HpUP )
 				maxHp = maxHp + charaData.maxHp * charaData.skillStatus[ j ] / 100;
 		}
 
 		for( int j = 0; j < charaData.skill.Length; j ++ )
 		{
-			if( charaData.skill[ j ] == 500 )
+			if( charaData.skill[ j ] == PVPSetting.Skill.AttackUP )
 				attack = attack + charaData.attack * charaData.skillStatus[ j ] / 100;
 		}
 
 		//スキル - 同族推し(1400)
 		for( int j = 0; j < charaData.skill.Length; j ++ )
 		{
-			if( charaData.skill[ j ] == 1400 )
+			if( charaData.skill[ j ] == PVPSetting.Skill.HpAttackUP )
 			{
 				// Skill 1400 multiplies stats. A status of 3 adds twice the base, tripling it
 				// before other buffs.
@@ -321,14 +321,14 @@ public class PVPCharacter : MonoBehaviour
 		//スキル - 残機(1300)
 		for( int j = 0; j < charaData.skill.Length; j ++ )
 		{
-			if( charaData.skill[ j ] == 1300 )
+			if( charaData.skill[ j ] == PVPSetting.Skill.Revival )
 				remainingLife = charaData.skillStatus[ j ];
 		}
 
 		//スキル - 明鏡止水(1200)
 		for( int j = 0; j < charaData.skill.Length; j ++ )
 		{
-			if( charaData.skill[ j ] == 1200 )
+			if( charaData.skill[ j ] == PVPSetting.Skill.Unrivaled )
 				unrivaledTime = charaData.skillStatus[ j ];
 		}
 
@@ -422,7 +422,7 @@ public class PVPCharacter : MonoBehaviour
 		foreach( int skillId in charaData.skill )
 		{
 			//所属有利
-			if( skillId == 900 )
+			if( skillId == PVPSetting.Skill.AttackerKiller )
 			{
 				System.Collections.Generic.List<int> responseList = new System.Collections.Generic.List<int>();
 
@@ -457,7 +457,7 @@ public class PVPCharacter : MonoBehaviour
 		foreach( int skillId in charaData.skill )
 		{
 			//体力敏感
-			if( skillId == 1000 )
+			if( skillId == PVPSetting.Skill.WeakKiller )
 			{
 				System.Collections.Generic.List<int> responseList = new System.Collections.Generic.List<int>();
 
@@ -499,7 +499,7 @@ public class PVPCharacter : MonoBehaviour
 			foreach( int skillId in charaData.skill )
 			{
 				//一斉驚愕
-				if( skillId == 1100 )
+				if( skillId == PVPSetting.Skill.HelperKiller )
 				{
 					System.Collections.Generic.List<int> responseList = new System.Collections.Generic.List<int>();
 
@@ -539,7 +539,7 @@ public class PVPCharacter : MonoBehaviour
 		int attackCount = 1;
 		for( int j = 0; j < charaData.skill.Length; j ++ )
 		{
-			if( charaData.skill[ j ] == 100 )
+			if( charaData.skill[ j ] == PVPSetting.Skill.ChainAttack )
 				attackCount = charaData.skillStatus[ j ];
 		}
 
@@ -576,7 +576,7 @@ public class PVPCharacter : MonoBehaviour
 				//属性反転効:暗(超ダイアロス)
 				for( int j = 0; j < charaData.skill.Length; j ++ )
 				{
-					if( charaData.skill[ j ] == 800 )
+					if( charaData.skill[ j ] == PVPSetting.Skill.HelperAttackUp )
 						bAttack = bAttack + charaData.attack * charaData.skillStatus[ j ] / 100;
 				}
 			}
@@ -589,7 +589,7 @@ public class PVPCharacter : MonoBehaviour
 			//魔封殺のとき、被害者は即死
 			for( int j = 0; j < charaData.skill.Length; j ++ )
 			{
-				if( charaData.skill[ j ] == 1600 )
+				if( charaData.skill[ j ] == PVPSetting.Skill.RandomizeOnePunch )
 				{
 					// Random.Range(0,100) yields 0..99, so skillStatus is the percent chance of an
 					// instant kill.
@@ -601,7 +601,7 @@ public class PVPCharacter : MonoBehaviour
 			//ガラ割り剣
 			for( int j = 0; j < charaData.skill.Length; j ++ )
 			{
-				if( charaData.skill[ j ] == 1700 )
+				if( charaData.skill[ j ] == PVPSetting.Skill.PercentDamage )
 				{
 					 // Takes a percent of the target's current hp, after the hits above.
 					 transform.parent.Find( targetSide + "Chara" + intArray[ i ] ).GetComponent<PVPCharacter>().SetDamage( transform.parent.Find( targetSide + "Chara" + intArray[ i ] ).GetComponent<PVPCharacter>().hp * charaData.skillStatus[ j ] / 100 );
@@ -614,7 +614,7 @@ public class PVPCharacter : MonoBehaviour
 		//HP回復-【超】HP回復
 		for( int j = 0; j < charaData.skill.Length; j ++ )
 		{
-			if( charaData.skill[ j ] == 200 )
+			if( charaData.skill[ j ] == PVPSetting.Skill.Drain )
 				Heal( charaData.attack * charaData.skillStatus[ j ] / 100 );
 		}
 
@@ -624,7 +624,7 @@ public class PVPCharacter : MonoBehaviour
 			PVPSetting.RealHelpCharacterData targetCharaData = transform.parent.Find( targetSide + "Chara" + intArray[ i ] ).GetComponent<PVPCharacter>().charaData;
 			for( int j = 0; j < targetCharaData.skill.Length; j ++ )
 			{
-				if( targetCharaData.skill[ j ] == 300 )
+				if( targetCharaData.skill[ j ] == PVPSetting.Skill.Reflection )
 				{
 					// Skill 300 on a target reflects part of this attack onto the attacker, once
 					// for each such skill entry.
@@ -644,7 +644,7 @@ public class PVPCharacter : MonoBehaviour
 		//サレテタマルカ
 		for( int j = 0; j < charaData.skill.Length; j ++ )
 		{
-			if( charaData.skill[ j ] == 1500 )
+			if( charaData.skill[ j ] == PVPSetting.Skill.RandomizeNoDamage )
 			{
 				// Skill 1500 gives a percent chance to ignore this hit entirely.
 				if( Random.Range( 0, 100 ) < charaData.skillStatus[ j ] )
@@ -753,7 +753,7 @@ public class PVPCharacter : MonoBehaviour
 		for( int j = 0; j < charaData.skill.Length; j ++ )
 		{
 			int skillStatus = 0;
-			if( charaData.skill[ j ] == 600 )
+			if( charaData.skill[ j ] == PVPSetting.Skill.AllHpUP )
 				skillStatus = charaData.skillStatus[ j ];
 
 			if( skillStatus == 0 )
@@ -774,7 +774,7 @@ public class PVPCharacter : MonoBehaviour
 		for( int j = 0; j < charaData.skill.Length; j ++ )
 		{
 			int skillStatus = 0;
-			if( charaData.skill[ j ] == 700 )
+			if( charaData.skill[ j ] == PVPSetting.Skill.AllAttackUP )
 				skillStatus = charaData.skillStatus[ j ];
 
 			if( skillStatus == 0 )

@@ -2159,11 +2159,11 @@ public class PVPSetting
 			// Skill ids 400, 500, 600, 700 and 1400 are set to 0 for the adjusted enemy.
 			for (int j=0; j<playerPartyString[i].skill.Length; j++) {
 				//攻撃対象の場合はクリテ即死剣などが効かなくする
-				if(playerPartyString[i].skill[j] == 400
-				  || playerPartyString[i].skill[j] == 500
-				  || playerPartyString[i].skill[j] == 600
-				  || playerPartyString[i].skill[j] == 700
-				  || playerPartyString[i].skill[j] == 1400){
+				if(playerPartyString[i].skill[j] == Skill.HpUP
+				  || playerPartyString[i].skill[j] == Skill.AttackUP
+				  || playerPartyString[i].skill[j] == Skill.AllHpUP
+				  || playerPartyString[i].skill[j] == Skill.AllAttackUP
+				  || playerPartyString[i].skill[j] == Skill.HpAttackUP){
 					
 					playerPartyString[i].skill[j] = 0;
 					
@@ -2296,9 +2296,9 @@ public class PVPSetting
 		
 		switch (skillId)
 		{
-		case 0: str = string.Empty; break;
-		case 100: str = string.Empty + skillStatus + "体の敵に攻撃"; break;
-		case 200: str = "吸血 "; 
+		case Skill.None: str = string.Empty; break;
+		case Skill.ChainAttack: str = string.Empty + skillStatus + "体の敵に攻撃"; break;
+		case Skill.Drain: str = "吸血 "; 
 			if (skillStatus <= 8){str+= "小";
 			} else if (skillStatus <= 10){str+= "小+";
 			} else if (skillStatus <= 12){str+= "中";
@@ -2310,7 +2310,7 @@ public class PVPSetting
 			} else if (skillStatus <= 40){str+= "超特大";
 			} else {str+= "超特大+";}
 			break;
-		case 300: str = "ダメージ反射 "; 
+		case Skill.Reflection: str = "ダメージ反射 "; 
 			if (skillStatus <= 8){str+= "小";
 			} else if (skillStatus <= 10){str+= "小+";
 			} else if (skillStatus <= 12){str+= "中";
@@ -2322,7 +2322,7 @@ public class PVPSetting
 			} else if (skillStatus <= 40){str+= "超特大";
 			} else {str+= "超特大+";}
 			break;
-		case 400: str = "自分のHP "; 
+		case Skill.HpUP: str = "自分のHP "; 
 			if (skillStatus <= 50){str+= "小UP"; 
 			} else if (skillStatus <= 62){str+= "小UP+"; 
 			} else if (skillStatus <= 100){str+= "中UP"; 
@@ -2334,7 +2334,7 @@ public class PVPSetting
 			} else if (skillStatus <= 400){str+= "超特大UP"; 
 			} else {str+= "超特大UP+";}
 			break;
-		case 500: str = "自分の攻撃力 "; 
+		case Skill.AttackUP: str = "自分の攻撃力 "; 
 			if (skillStatus <= 50){str+= "小UP"; 
 			} else if (skillStatus <= 62){str+= "小UP+"; 
 			} else if (skillStatus <= 100){str+= "中UP"; 
@@ -2346,7 +2346,7 @@ public class PVPSetting
 			} else if (skillStatus <= 400){str+= "超特大UP"; 
 			} else {str+= "超特大UP+";}
 			break;
-		case 600: str = "全員のHP "; 
+		case Skill.AllHpUP: str = "全員のHP "; 
 			if (skillStatus <= 40){str+= "小UP"; 
 			} else if (skillStatus <= 50){str+= "小UP+"; 
 			} else if (skillStatus <= 80){str+= "中UP"; 
@@ -2358,7 +2358,7 @@ public class PVPSetting
 			} else if (skillStatus <= 320){str+= "超特大UP"; 
 			} else {str+= "超特大UP+";}
 			break;
-		case 700: str = "全員の攻撃力 "; 
+		case Skill.AllAttackUP: str = "全員の攻撃力 "; 
 			if (skillStatus <= 40){str+= "小UP"; 
 			} else if (skillStatus <= 50){str+= "小UP+"; 
 			} else if (skillStatus <= 80){str+= "中UP"; 
@@ -2370,16 +2370,16 @@ public class PVPSetting
 			} else if (skillStatus <= 320){str+= "超特大UP"; 
 			} else {str+= "超特大UP+";}
 			break;
-		case 800: str = "お助けキャラへ攻撃" + (skillStatus + 100) / 100f + "倍"; break;
-		case 900: str = "1番攻撃力の高いキャラを狙う"; break;
-		case 1000: str = "残HPが最少の敵を狙う"; break;
-		case 1100: str = "お助けキャラを狙う"; break;
-		case 1200: str = "開始"+skillStatus+"秒間は無敵"; break;
-		case 1300: str = string.Empty+skillStatus+"度だけ蘇る"; break;
-		case 1400: str = "HP＆攻撃力" + string.Format("{0:#,0}", skillStatus) + "倍"; break;
-		case 1500: str = "確率でダメージ無効"; break;
-		case 1600: str = "確率で一撃死"; break;
-		case 1700: str = "残りHPの"+skillStatus+"％分のダメージ"; break;
+		case Skill.HelperAttackUp: str = "お助けキャラへ攻撃" + (skillStatus + 100) / 100f + "倍"; break;
+		case Skill.AttackerKiller: str = "1番攻撃力の高いキャラを狙う"; break;
+		case Skill.WeakKiller: str = "残HPが最少の敵を狙う"; break;
+		case Skill.HelperKiller: str = "お助けキャラを狙う"; break;
+		case Skill.Unrivaled: str = "開始"+skillStatus+"秒間は無敵"; break;
+		case Skill.Revival: str = string.Empty+skillStatus+"度だけ蘇る"; break;
+		case Skill.HpAttackUP: str = "HP＆攻撃力" + string.Format("{0:#,0}", skillStatus) + "倍"; break;
+		case Skill.RandomizeNoDamage: str = "確率でダメージ無効"; break;
+		case Skill.RandomizeOnePunch: str = "確率で一撃死"; break;
+		case Skill.PercentDamage: str = "残りHPの"+skillStatus+"％分のダメージ"; break;
 
 		default:	
 			break;
