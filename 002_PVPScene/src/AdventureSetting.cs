@@ -132,8 +132,8 @@ public class AdventureSetting
 		}
 		List <StageSetting.treasureSetting> clearBonus=new List<StageSetting.treasureSetting>();
 		// Empty table rows add nothing, so clearBonus can be shorter than materialCount or empty.
-		foreach(StageSetting.treasureSetting[] tsattay in list){
-			foreach(StageSetting.treasureSetting ts in tsattay){
+		foreach(StageSetting.treasureSetting[] treasureArray in list){
+			foreach(StageSetting.treasureSetting ts in treasureArray){
 				clearBonus.Add(ts);
 			}
 		}

@@ -714,9 +714,8 @@ public class PVPCharacter : MonoBehaviour
 	{
 		// Integer ratio in ten-thousandths avoids turning BigInteger to float. Example: hp 250,
 		// maxHp 1000 gives 2500, so 0.25.
-		BigInteger aaaaa = hp * 10000 / maxHp;
-		float ffff = float.Parse( aaaaa.ToString() ) / 10000;
-		float damageRate2 = ffff;
+		BigInteger hpTenThousandths = hp * 10000 / maxHp;
+		float damageRate2 = float.Parse( hpTenThousandths.ToString() ) / 10000;
 		if( damageRate2 > 1.0f )
 			damageRate2 = 1.0f;
 		if( damageRate2 < 0f )
