@@ -257,33 +257,39 @@ public class RaidSceneTests
 	{
 		NewPlayer();
 		Boost(4499900);	// 900,000 a second: 900,000,000 a strike
-		Enter();
-		Player.Click(Boss + "Top_BossDataButtonMusou");
-		Player.Click(Top + "PopUp_MusouKakunin/Popup_ButtonMusou");
-		Assert.True(Active("Layout_MusouResult/win"));
-		// levels 1-10 (630M, 4M, 300M, ... 800M) fall, level 11 (1,000M) stands: 200+...+209 points
-		Assert.Equal("10匹のレイドボスを倒しました！", Label("Layout_MusouResult/win/Normal/text1"));
-		Assert.Equal("獲得ポイント：2045P", Label("Layout_MusouResult/win/Normal/GetPoint"));
-		Assert.Equal(2045, UserData.GetRaidBossStatusInt("gachaPoint"));
-		Dictionary<string, object> boss = OwnBoss();
-		Assert.Equal("11", boss["level"]);
-		Assert.Equal("100000000", boss["currentHitpointBignum"]);
-		Assert.Equal("0", Stamina());
-
-		UserData.BuyRaidBossOniMusou();
-		Player.Click("Layout_MusouResult/win/Button_Close");
-		Player.Wait(0.1f);
-		Assert.Equal("LV11出現中", Label(Boss + "BossLevel"));
-		Player.Click(Boss + "Top_BossDataButtonOniMusou");
-		Assert.Equal("[ff0000]3回攻撃[000000]で、[ff0000]最大3匹[000000]のレイドボスをなぎ倒します", Label(Top + "PopUp_OniMusouKakunin/Text3"));
-		Player.Click(Top + "PopUp_OniMusouKakunin/Top_BossDataButtonOniMusou");
-		Assert.True(Active(Top + "PopUp_StaminaTarinai"));	// it needs 3 stamina
-
+		// Its three hours stay in one weekly campaign (the next begins on Monday at 4:00).
 		Func<long> clock = GameServer.Server.clock;
+		long week = 7 * 86400;
+		long start = new DateTimeOffset(2015, 1, 5, 4, 0, 0, TimeSpan.FromHours(9)).ToUnixTimeSeconds();
 		long now = clock();
-		GameServer.Server.clock = () => now + 3 * 1800;
+		long next = now + week - (now - start) % week;
+		if (next - now < 4 * 3600) now = next + 60;
+		GameServer.Server.clock = () => now;
 		try
 		{
+			Enter();
+			Player.Click(Boss + "Top_BossDataButtonMusou");
+			Player.Click(Top + "PopUp_MusouKakunin/Popup_ButtonMusou");
+			Assert.True(Active("Layout_MusouResult/win"));
+			// levels 1-10 (630M, 4M, 300M, ... 800M) fall, level 11 (1,000M) stands: 200+...+209 points
+			Assert.Equal("10匹のレイドボスを倒しました！", Label("Layout_MusouResult/win/Normal/text1"));
+			Assert.Equal("獲得ポイント：2045P", Label("Layout_MusouResult/win/Normal/GetPoint"));
+			Assert.Equal(2045, UserData.GetRaidBossStatusInt("gachaPoint"));
+			Dictionary<string, object> boss = OwnBoss();
+			Assert.Equal("11", boss["level"]);
+			Assert.Equal("100000000", boss["currentHitpointBignum"]);
+			Assert.Equal("0", Stamina());
+
+			UserData.BuyRaidBossOniMusou();
+			Player.Click("Layout_MusouResult/win/Button_Close");
+			Player.Wait(0.1f);
+			Assert.Equal("LV11出現中", Label(Boss + "BossLevel"));
+			Player.Click(Boss + "Top_BossDataButtonOniMusou");
+			Assert.Equal("[ff0000]3回攻撃[000000]で、[ff0000]最大3匹[000000]のレイドボスをなぎ倒します", Label(Top + "PopUp_OniMusouKakunin/Text3"));
+			Player.Click(Top + "PopUp_OniMusouKakunin/Top_BossDataButtonOniMusou");
+			Assert.True(Active(Top + "PopUp_StaminaTarinai"));	// it needs 3 stamina
+
+			GameServer.Server.clock = () => now + 3 * 1800;
 			Enter();
 			Assert.True(Active(Top + "Scroll/Stamina/Top_StaminaStar3"));
 			Player.Click(Boss + "Top_BossDataButtonOniMusou");
