@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>The "Contents" app-list button (001_part/src/ChkAppListViewScript.cs).</summary>
+/// <summary>The "Contents" app-list button (src/ChkAppListViewScript.cs).</summary>
 public class AppListTests
 {
 	[Fact]
