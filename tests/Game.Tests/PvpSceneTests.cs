@@ -10,7 +10,7 @@ using static com.dornetro.unityLibraries.LS;
 using static Game;
 
 /// <summary>
-/// PVPScene from the start (issue 8): each job through the player's clicks against the game-server stand-in,
+/// PVPScene from the start: each job through the player's clicks against the game-server stand-in,
 /// then the rules they rest on. The PVP facade's own rules (rewards, stamina price, prize tiers) are in
 /// NavigationAndPvpTests.
 /// </summary>
@@ -150,7 +150,7 @@ public class PvpSceneTests : IDisposable
 	// ---- the jobs ----
 
 	[Fact]
-	public void Job34_OpeningLogsInAndShowsStaminaBattlePointsAndThePeriodTheServerGives()
+	public void OpeningLogsInAndShowsStaminaBattlePointsAndThePeriodTheServerGives()
 	{
 		NewDevice("Alice");
 		Launch();
@@ -177,7 +177,7 @@ public class PvpSceneTests : IDisposable
 	}
 
 	[Fact]
-	public void Job35_TheDailyLoginBonusPaysGoldForTheRankOnceADay()
+	public void TheDailyLoginBonusPaysGoldForTheRankOnceADay()
 	{
 		NewDevice("Alice", true);
 		EnterMatching();
@@ -201,7 +201,7 @@ public class PvpSceneTests : IDisposable
 	}
 
 	[Fact]
-	public void Job36_AutoMatchFindsAPlayerAnotherDeviceRegisteredAndTheBattleRunsByItself()
+	public void AutoMatchFindsAPlayerAnotherDeviceRegisteredAndTheBattleRunsByItself()
 	{
 		NewDevice("Bob");
 		Launch();
@@ -225,7 +225,7 @@ public class PvpSceneTests : IDisposable
 	}
 
 	[Fact]
-	public void Job37_AChosenRoomIsFoughtAndWithNoStaminaThePopupComesInstead()
+	public void AChosenRoomIsFoughtAndWithNoStaminaThePopupComesInstead()
 	{
 		NewDevice("Alice");
 		EnterMatching();
@@ -258,7 +258,7 @@ public class PvpSceneTests : IDisposable
 	}
 
 	[Fact]
-	public void Job38_AWinPaysBattlePointsAndGoldAndBothResultsAreReportedToTheServer()
+	public void AWinPaysBattlePointsAndGoldAndBothResultsAreReportedToTheServer()
 	{
 		NewDevice("Alice", true);
 		EnterMatching();
@@ -289,7 +289,7 @@ public class PvpSceneTests : IDisposable
 	}
 
 	[Fact]
-	public void Job39_TheRematchButtonsMatchTheNeighbouringRoomsAgain()
+	public void TheRematchButtonsMatchTheNeighbouringRoomsAgain()
 	{
 		NewDevice("Alice");
 		EnterMatching();
@@ -310,7 +310,7 @@ public class PvpSceneTests : IDisposable
 	}
 
 	[Fact]
-	public void Job40_APremiumBattleWonAgainstTheLastBossCapturesItAndTellsTheServer()
+	public void APremiumBattleWonAgainstTheLastBossCapturesItAndTellsTheServer()
 	{
 		FirstInTheLastCampaign();
 		Player.Click(Top + "Top_ButtonPrizeGet");
@@ -344,7 +344,7 @@ public class PvpSceneTests : IDisposable
 	}
 
 	[Fact]
-	public void Job41_TheRankingPrizeOfTheLastCampaignIsClaimedOnce()
+	public void TheRankingPrizeOfTheLastCampaignIsClaimedOnce()
 	{
 		FirstInTheLastCampaign();
 		Assert.Equal(7, PVPSetting.currentCampaignId);
@@ -364,7 +364,7 @@ public class PvpSceneTests : IDisposable
 	}
 
 	[Fact]
-	public void Job42_NoStaminaIsRefilledWithAHundredDiamondsFromTheMatchingScreen()
+	public void NoStaminaIsRefilledWithAHundredDiamondsFromTheMatchingScreen()
 	{
 		NewDevice("Alice");
 		EnterMatching();
@@ -390,7 +390,7 @@ public class PvpSceneTests : IDisposable
 	}
 
 	[Fact]
-	public void Job43_RankingsListWhatTheServerHoldsAndPageBackAPeriod()
+	public void RankingsListWhatTheServerHoldsAndPageBackAPeriod()
 	{
 		NewDevice("Alice");
 		Launch();	// the server's first campaign, 6
@@ -430,7 +430,7 @@ public class PvpSceneTests : IDisposable
 	}
 
 	[Fact]
-	public void Job44_TheInfoPagesShowThePrizesThePremiumBossAndLeadToTheOtherHelpScreens()
+	public void TheInfoPagesShowThePrizesThePremiumBossAndLeadToTheOtherHelpScreens()
 	{
 		NewDevice("Alice");
 		Launch();
@@ -456,7 +456,7 @@ public class PvpSceneTests : IDisposable
 	}
 
 	[Fact]
-	public void Job45_HelperCharactersArePutInSlotsNineToElevenAndSentWithTheParty()
+	public void HelperCharactersArePutInSlotsNineToElevenAndSentWithTheParty()
 	{
 		NewDevice("Alice", true);
 		UserData.SetHeplCharacterLevel(2002, 1);
@@ -480,7 +480,7 @@ public class PvpSceneTests : IDisposable
 	}
 
 	[Fact]
-	public void Job46_AMembersLookAndSkillMaterialAreChangedRemovedAndAutoEquipped()
+	public void AMembersLookAndSkillMaterialAreChangedRemovedAndAutoEquipped()
 	{
 		NewDevice("Alice", true);
 		UserData.SetSkillMaterialCount(1001, 1);
@@ -518,7 +518,7 @@ public class PvpSceneTests : IDisposable
 	}
 
 	[Fact]
-	public void Job47_AHelperIsBoughtWithBattlePointsAndJoinsTheParty()
+	public void AHelperIsBoughtWithBattlePointsAndJoinsTheParty()
 	{
 		NewDevice("Alice");
 		UserData.SetBattlePoint(new BigInteger(150));
@@ -541,7 +541,7 @@ public class PvpSceneTests : IDisposable
 	}
 
 	[Fact]
-	public void Job48_TheCampaignsLimitedCharacterAndAMaterialAreBoughtWithDiamonds()
+	public void TheCampaignsLimitedCharacterAndAMaterialAreBoughtWithDiamonds()
 	{
 		NewDevice("Alice");
 		Launch();
@@ -576,7 +576,7 @@ public class PvpSceneTests : IDisposable
 	}
 
 	[Fact]
-	public void Job49_ACampaignTheClientHasNoDataForAsksForAnUpdate()
+	public void ACampaignTheClientHasNoDataForAsksForAnUpdate()
 	{
 		NewDevice("Alice");
 		Launch();

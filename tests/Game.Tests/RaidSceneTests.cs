@@ -7,7 +7,7 @@ using Xunit;
 using static com.dornetro.unityLibraries.LS;
 using static Game;
 
-/// <summary>The raid (issue 9): RaidBossScene and RaidBossBattleScene driven by the player against the game-server stand-in.</summary>
+/// <summary>The raid: RaidBossScene and RaidBossBattleScene driven by the player against the game-server stand-in.</summary>
 public class RaidSceneTests
 {
 	const string Top = "Layout_Top/";
@@ -113,7 +113,7 @@ public class RaidSceneTests
 
 
 	[Fact]
-	public void Job50_NicknameIsAskedFromTheStartRefusedEmptyOrOverLongThenSavedAndShown()
+	public void NicknameIsAskedFromTheStartRefusedEmptyOrOverLongThenSavedAndShown()
 	{
 		NewPlayer(null);
 		PlayerPrefs.DeleteKey("L2_Asset_Downloaded_moneyPigFarmAsset01");
@@ -142,7 +142,7 @@ public class RaidSceneTests
 	}
 
 	[Fact]
-	public void Job51_TheTopLogsInFindsTheOwnBossAndSendsThePartyRecord()
+	public void TheTopLogsInFindsTheOwnBossAndSendsThePartyRecord()
 	{
 		NewPlayer();
 		Enter();
@@ -160,7 +160,7 @@ public class RaidSceneTests
 	}
 
 	[Fact]
-	public void Job52_AttackingTheOwnBossPlaysTheBattleAndTakesThePartysDamageAndOneStamina()
+	public void AttackingTheOwnBossPlaysTheBattleAndTakesThePartysDamageAndOneStamina()
 	{
 		NewPlayer();
 		Enter();
@@ -185,7 +185,7 @@ public class RaidSceneTests
 	}
 
 	[Fact]
-	public void Job53_HelpingAFriendIsFreeTheFirstTimeAndItsDamageIsRecordedOnTheirBoss()
+	public void HelpingAFriendIsFreeTheFirstTimeAndItsDamageIsRecordedOnTheirBoss()
 	{
 		NewPlayer();
 		Enter();
@@ -218,7 +218,7 @@ public class RaidSceneTests
 	}
 
 	[Fact]
-	public void Job54_CallingForReinforcementsListsTheAirFriendsWhoseAttacksLandAtTheirTimes()
+	public void CallingForReinforcementsListsTheAirFriendsWhoseAttacksLandAtTheirTimes()
 	{
 		NewPlayer();
 		Enter();
@@ -253,7 +253,7 @@ public class RaidSceneTests
 	}
 
 	[Fact]
-	public void Job55_MusouAndOniMusouKillBossAfterBossForThreeStaminaAndShowTheirResults()
+	public void MusouAndOniMusouKillBossAfterBossForThreeStaminaAndShowTheirResults()
 	{
 		NewPlayer();
 		Boost(4499900);	// 900,000 a second: 900,000,000 a strike
@@ -320,7 +320,7 @@ public class RaidSceneTests
 	}
 
 	[Fact]
-	public void Job56_PrizesAreTakenFromARequestRowAfterABattleWinAndAllAtOnce()
+	public void PrizesAreTakenFromARequestRowAfterABattleWinAndAllAtOnce()
 	{
 		NewPlayer();
 		Enter();
@@ -367,7 +367,7 @@ public class RaidSceneTests
 	}
 
 	[Fact]
-	public void Job57_StaminaIsRefilledForOneHundredDiamondsAndRefusedWithFewer()
+	public void StaminaIsRefilledForOneHundredDiamondsAndRefusedWithFewer()
 	{
 		NewPlayer();
 		Enter();
@@ -394,7 +394,7 @@ public class RaidSceneTests
 	}
 
 	[Fact]
-	public void Job58_RankingsListThePointsPageBackAndGiveLastWeeksPrizeOnce()
+	public void RankingsListThePointsPageBackAndGiveLastWeeksPrizeOnce()
 	{
 		NewPlayer();
 		int me = (int)(long)Json(Ask(Key, "01", "Tester"))["playerId"];
@@ -439,7 +439,7 @@ public class RaidSceneTests
 	}
 
 	[Fact]
-	public void Job59_TheRaidShopSellsSummonsItemsAndOniMusouForDiamondsAndRefusesWhenShort()
+	public void TheRaidShopSellsSummonsItemsAndOniMusouForDiamondsAndRefusesWhenShort()
 	{
 		NewPlayer();
 		Enter();
@@ -472,7 +472,7 @@ public class RaidSceneTests
 	}
 
 	[Fact]
-	public void Job60_GachaDrawsRaiseTheAttackByTheLevelsBaseAndPointsBuyCharacters()
+	public void GachaDrawsRaiseTheAttackByTheLevelsBaseAndPointsBuyCharacters()
 	{
 		NewPlayer();
 		UserData.AddRaidBossGachaPoint(20150);
@@ -502,7 +502,7 @@ public class RaidSceneTests
 	}
 
 	[Fact]
-	public void Job61_InfoPagesShowTheHistoryHowToPrizeTableAndErrorReport()
+	public void InfoPagesShowTheHistoryHowToPrizeTableAndErrorReport()
 	{
 		NewPlayer();
 		Enter();
@@ -527,7 +527,7 @@ public class RaidSceneTests
 	}
 
 	[Fact]
-	public void Jobs5And7_TopSceneShowsTheRaidBadgesAndLastWeeksRankingPrizeOnceTheServerAnswers()
+	public void TopSceneShowsTheRaidBadgesAndLastWeeksRankingPrizeOnceTheServerAnswers()
 	{
 		NewPlayer();
 		int me = (int)(long)Json(Ask(Key, "01", "Tester"))["playerId"];
