@@ -12,6 +12,8 @@ public class RaidSceneTests
 {
 	const string Top = "Layout_Top/";
 	const string Boss = "Layout_Top/Scroll/SelfBoss/BossIs/";
+	/// <summary>Monday 5 January 2015, 4:00 in Japan: the first weekly campaign starts.</summary>
+	static readonly long FirstCampaignStart = new DateTimeOffset(2015, 1, 5, 4, 0, 0, TimeSpan.FromHours(9)).ToUnixTimeSeconds();
 
 	// ---- setting the scene ----
 
@@ -260,9 +262,8 @@ public class RaidSceneTests
 		// Its three hours stay in one weekly campaign (the next begins on Monday at 4:00).
 		Func<long> clock = GameServer.Server.clock;
 		long week = 7 * 86400;
-		long start = new DateTimeOffset(2015, 1, 5, 4, 0, 0, TimeSpan.FromHours(9)).ToUnixTimeSeconds();
 		long now = clock();
-		long next = now + week - (now - start) % week;
+		long next = now + week - (now - FirstCampaignStart) % week;
 		if (next - now < 4 * 3600) now = next + 60;
 		GameServer.Server.clock = () => now;
 		try
@@ -654,15 +655,14 @@ public class RaidSceneTests
 	{
 		NewPlayer();
 		Func<long> clock = GameServer.Server.clock;
-		long start = new DateTimeOffset(2015, 1, 5, 4, 0, 0, TimeSpan.FromHours(9)).ToUnixTimeSeconds();
 		try
 		{
-			GameServer.Server.clock = () => start;
+			GameServer.Server.clock = () => FirstCampaignStart;
 			Enter();
 			Assert.Equal(1, RaidBossSetting.currentCampaignId);
 			Assert.Equal("出現期間：1月5日～1月12日4:00まで", Label(Top + "Scroll/Header/Time"));
 			Assert.Equal("BossIconSlime", Player.Resolve(Boss + "BossIcon").GetComponent<UISprite>().spriteName);
-			GameServer.Server.clock = () => start + 7 * 86400;
+			GameServer.Server.clock = () => FirstCampaignStart + 7 * 86400;
 			Enter();
 			Assert.Equal(2, RaidBossSetting.currentCampaignId);
 			Assert.Equal("BossIconDragon", Player.Resolve(Boss + "BossIcon").GetComponent<UISprite>().spriteName);
