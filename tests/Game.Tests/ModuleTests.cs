@@ -66,6 +66,7 @@ public class ModuleTests
 		Easing.Start("modulePause", Easing.Linear, 0f, 10f, 0f, 10f);
 		Assert.Equal(4f, Easing.Update("modulePause", 4f), 3);
 		Easing.Pause("modulePause", 4f);
+		Assert.Equal(4f, Easing.Update("modulePause", 6f), 3);
 		Easing.Resume("modulePause", 8f);
 		Assert.Equal(5f, Easing.Update("modulePause", 9f), 3);
 		Assert.True(Easing.IsRunning("modulePause", 13f));

@@ -302,8 +302,8 @@ namespace net.talvira.cs.game.IndependentModules
 
 
 		/// <summary>
-		/// Elapsed time is recorded even while paused so Resume can rebase on it; while paused the
-		/// last computed value is returned unchanged.
+		/// Elapsed time is recorded even while paused; Resume rebases on the time Pause recorded.
+		/// While paused the last computed value is returned unchanged.
 		/// </summary>
 		public static float Update( object tag, float currentTime )
 		{
@@ -369,12 +369,12 @@ namespace net.talvira.cs.game.IndependentModules
 		}
 
 		/// <summary>
-		/// Rebases start and end so progress continues from the paused point. Uses currentProgress
-		/// from the last Update, so an Update must have run before Pause or progress time is lost.
+		/// Rebases start and end so progress continues from the paused point, the time Pause recorded.
 		/// </summary>
 		public static void Resume( object tag, float currentTime )
 		{
 			paramSet[tag].paused = false;
+			paramSet[tag].currentProgress = paramSet[tag].pausedTime - paramSet[tag].startTime;
 			paramSet[tag].startTime = currentTime - paramSet[tag].currentProgress;
 			paramSet[tag].endTime = currentTime + (paramSet[tag].length - paramSet[tag].currentProgress);
 		}
